@@ -1,7 +1,3 @@
-using System.Drawing.Imaging;
-using System.Windows.Forms;
-using NORNEVO;
-using Newtonsoft.Json;
 
 namespace LCF_Csharp_DEMO
 {

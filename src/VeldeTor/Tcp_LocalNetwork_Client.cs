@@ -1,6 +1,4 @@
 using System;
-using System.Security;
-using System.IO.Compression;
 using System.Runtime.InteropServices;
 
 namespace VeldeTor

@@ -1,7 +1,3 @@
-using System;
-using System.Drawing;
-using System.IO;
-using System.IO.Compression;
 
 namespace ZenviNo
 {

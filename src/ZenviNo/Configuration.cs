@@ -263,8 +263,7 @@ namespace ZenviNo
                     // appended to, so they grow with each call to Read.
                     L_recentlyOpendFile.Clear();
 
-                    // Language is loaded only when bLanFlow is true. Save writes Language every
-                    // time but never writes bLanFlow.
+                    // Language is loaded only when bLanFlow is true.
                     Machine.bLanFlow = Convert.ToBoolean(ini.IniReadConfig("bLanFlow"));
                     if (Machine.bLanFlow)
                     {
@@ -325,6 +324,7 @@ namespace ZenviNo
                 // Version, Company, MinScore and the two connection switches are written from
                 // Machine, not from this object's fields.
                 ini.IniWriteConfig("Version", Machine.Version);
+                ini.IniWriteConfig("App_path", Appath);
                 ini.IniWriteConfig("Company", Machine.Company);
                 // SystemFile is written here but never read back by Read.
                 ini.IniWriteConfig("SystemFile", Configuration.Systempath);
@@ -375,6 +375,7 @@ namespace ZenviNo
                 ini.IniWriteConfig("OnlyUseHalconInterface", onlyUseHalconInterface.ToString());
                 // The enum is stored as its integer value, matching the Int16 cast in Read.
                 ini.IniWriteConfig("Language", ((int)Machine.language).ToString());
+                ini.IniWriteConfig("bLanFlow", Machine.bLanFlow.ToString());
 
                 // Keys are numbered from 1 to match Read. Read only looks at the first five, so
                 // entries beyond five are written but never loaded.

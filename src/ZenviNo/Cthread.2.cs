@@ -1,11 +1,7 @@
 using System;
-using System.Collections.Concurrent;
-using System.Collections.Generic;
-using System.Linq;
 using System.Windows.Forms;
 using System.Drawing;
 using Microsoft.Extensions.Logging;
-using Garretor.Logging.NLog;
 
 namespace ZenviNo
 {

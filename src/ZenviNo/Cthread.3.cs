@@ -1,27 +1,8 @@
-using Communication;
-using Garretor.Logging;
-using Garretor.Logging.Core;
-using Garretor.VisionandPlc.MotionModules;
-using Garretor.VisionandPlc.Tools;
-using MotionModules.StopWatch;
-using Newtonsoft.Json;
-using NLog;
-using QT.VisionWindow.Controls;
-using SciImageProcess;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Linq;
-using System.Runtime.InteropServices.ComTypes;
 using System.Windows.Forms;
-using Tool;
-using Tool.Dialog;
-using Tool.Dialog.Enum;
-using Tool.Helper;
-using WeifenLuo.WinFormsUI.Docking;
-using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 
 namespace ZenviNo
 {

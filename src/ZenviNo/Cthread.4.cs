@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
-using Kintai.Logging;
-using static Kintai.Logging.LogService;
 
 namespace ZenviNo
 {

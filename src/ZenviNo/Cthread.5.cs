@@ -1,13 +1,8 @@
 using System;
 using System.Drawing;
-using System.Drawing.Design;
 using System.Threading;
 using System.Windows.Forms;
-using Garretor.MessageSystem;
-using Garretor.VisionAndPlc;
 using Garretor.VisionCore.Properties;
-using ZenviNo;
-using ZenviNo.Oprateimage;
 
 //  编辑与作业相关的方法
 namespace ZenviNo

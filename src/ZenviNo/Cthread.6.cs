@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
-using ZenviNo.Properties;
 using HalconDotNet;
 using System.Windows.Forms;
-using ZenviNo.M2Com.Models;
 using System.Linq;
 using System.Text.RegularExpressions;
 

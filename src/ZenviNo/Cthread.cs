@@ -1,16 +1,7 @@
-using ImageProcessing.ShapeModel;
-using Newtonsoft.Json;
-using Zalbetofuncs;
-using Shapemodelpackage;
 using System;
-using System.Collections.Concurrent;
 using System.Drawing;
-using System.Linq;
-using System.Runtime.Serialization.Json;
-using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
-using static ZenviNo.Cthread;
 
 
 namespace ZenviNo

@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
-using Garretor.Logging.NLog.NlogHelper;
 
 using System.Drawing;
 using System.IO;
-using System.Windows.Forms;
 
 namespace ZenviNo
 {

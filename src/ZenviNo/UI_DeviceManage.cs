@@ -3,10 +3,8 @@ using HslCommunication.Profinet.Siemens;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Linq;
 using System.Windows.Forms;
 using Garretor.VisionCore.Properties;
-using Newtonsoft.Json;
 
 
 namespace ZenviNo

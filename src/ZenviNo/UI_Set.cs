@@ -1,9 +1,7 @@
-using Garretor.VisionCore;
 using Microsoft.Win32;
 using System;
 using System.Windows.Forms;
 
-using VisionCore.Windows_SDK;
 
 namespace ZenviNo
 {

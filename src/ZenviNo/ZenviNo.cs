@@ -1,11 +1,5 @@
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.Windows.Forms;
-using System.Drawing;
-using System.Runtime.CompilerServices;
-using System.Net.Sockets;
-using Point = System.Drawing.Point;
 namespace ZenviNo
         {
             [Serializable]

@@ -1,5 +1,3 @@
-using System.ComponentModel;
-using System.Windows.Forms;
 
 namespace VisionCore.Component
 {

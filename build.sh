@@ -1,0 +1,46 @@
+#!/usr/bin/env bash
+# ./build.sh        build the program, the stand-ins and the tests
+# ./build.sh test   build and run the tests (xunit under Mono, inside xvfb-run)
+# ./build.sh run    start the program
+set -e
+ROOT=$(cd "$(dirname "$0")" && pwd)
+OUT="$ROOT/src/bin/Debug/net48"
+
+build() {
+    dotnet build "$ROOT/tests/ZenviNo.Tests/ZenviNo.Tests.csproj" -nologo -v q -clp:NoSummary
+}
+
+case "${1:-}" in
+    "")
+        build
+        ;;
+    test)
+        build
+        TESTS="$ROOT/tests/ZenviNo.Tests/bin/Debug/net48"
+        RUNNER=$(ls -d ~/.nuget/packages/xunit.runner.console/*/tools/net48 | tail -1)
+        cd "$TESTS"
+        set +e
+        xvfb-run -a mono "$RUNNER/xunit.console.exe" ZenviNo.Tests.dll -noappdomain -parallel none -xml "$TESTS/results.xml"
+        rc=$?
+        set -e
+        python3 - "$TESTS/results.xml" <<'PY'
+import sys, xml.etree.ElementTree as ET
+try:
+    a = [x for x in ET.parse(sys.argv[1]).getroot().iter("assembly")]
+    p = sum(int(x.get("passed", 0)) for x in a); f = sum(int(x.get("failed", 0)) for x in a)
+except Exception:
+    p, f = 0, 1
+print(f"{p} passed, {f} failed")
+PY
+        exit $rc
+        ;;
+    run)
+        dotnet build "$ROOT/src/ZenviNo.csproj" -nologo -v q -clp:NoSummary
+        # The program keeps its files (C:\GarreTor\... paths) in the current directory.
+        exec mono "$OUT/ZenviNo.exe"
+        ;;
+    *)
+        echo "usage: $0 [test|run]" >&2
+        exit 2
+        ;;
+esac

@@ -1,0 +1,43 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace ZenviNo
+{
+    /// <summary>
+    /// 流程面板：当前流程名、运行按钮、流程工具树
+    /// </summary>
+    public class UI_Job : Form
+    {
+        private static UI_Job _instance;
+        public static UI_Job M_instance
+        {
+            get
+            {
+                if (_instance == null || _instance.IsDisposed) _instance = new UI_Job();
+                return _instance;
+            }
+        }
+
+        public Label joetool;
+        public Button btn_runOnce;
+        public Button btn_runLoop;
+        /// <summary>
+        /// 承载各流程的面板
+        /// </summary>
+        public Panel jobpanel;
+
+        public UI_Job()
+        {
+            TopLevel = false;
+            FormBorderStyle = FormBorderStyle.None;
+            Panel top = new Panel { Dock = DockStyle.Top, Height = 30 };
+            joetool = new Label { Location = new Point(4, 6), Size = new Size(160, 20) };
+            btn_runOnce = new Button { Location = new Point(170, 2), Size = new Size(80, 26), Text = Machine.language == Language.Cn ? "单次运行" : "Run Once" };
+            btn_runLoop = new Button { Location = new Point(255, 2), Size = new Size(80, 26), Text = "连续运行" };
+            top.Controls.AddRange(new Control[] { joetool, btn_runOnce, btn_runLoop });
+            jobpanel = new Panel { Dock = DockStyle.Fill };
+            Controls.Add(jobpanel);
+            Controls.Add(top);
+        }
+    }
+}
