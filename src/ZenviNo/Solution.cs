@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Runtime.Serialization.Formatters.Binary;
 using Microsoft.Extensions.Logging;
 
 namespace ZenviNo
@@ -45,6 +48,60 @@ namespace ZenviNo
         public Configuration configuration = new Configuration();
         public List<Engine> L_engineList = new List<Engine>();
         public Engine curEngine;
+
+        /// <summary>
+        /// 项目文件
+        /// </summary>
+        public static string ProjectFile { get { return Configuration.Systempath + @"\Config\Project\Project.pro"; } }
+
+        /// <summary>
+        /// 保存方案和流程
+        /// </summary>
+        public static void SaveProject()
+        {
+            try
+            {
+                Directory.CreateDirectory(Configuration.Systempath + @"\Config\Project");
+                using (FileStream stream = new FileStream(ProjectFile, FileMode.Create))
+                {
+                    new BinaryFormatter().Serialize(stream, Instance);
+                }
+                switch (Machine.language)
+                {
+                    case Language.En:
+                        UI_Out.M_instance.OutputMsg("Project saved", Color.Green);
+                        break;
+                    case Language.Cn:
+                        UI_Out.M_instance.OutputMsg("项目已保存", Color.Green);
+                        break;
+                    case Language.Jpn:
+                        UI_Out.M_instance.OutputMsg("プロジェクトを保存しました", Color.Green);
+                        break;
+                    case Language.Thai:
+                        UI_Out.M_instance.OutputMsg("บันทึกโครงการแล้ว", Color.Green);
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                switch (Machine.language)
+                {
+                    case Language.En:
+                        UI_Out.M_instance.OutputMsg("Failed to save project", Color.Red);
+                        break;
+                    case Language.Cn:
+                        UI_Out.M_instance.OutputMsg("项目保存失败", Color.Red);
+                        break;
+                    case Language.Jpn:
+                        UI_Out.M_instance.OutputMsg("プロジェクトの保存に失敗しました", Color.Red);
+                        break;
+                    case Language.Thai:
+                        UI_Out.M_instance.OutputMsg("บันทึกโครงการไม่สำเร็จ", Color.Red);
+                        break;
+                }
+                Log.SaveError(ex);
+            }
+        }
     }
 
     /// <summary>

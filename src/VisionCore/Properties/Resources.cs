@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Drawing;
+
+namespace Garretor.VisionCore.Properties
+{
+    /// <summary>
+    /// 界面图标：空白占位图，按代码中使用的名称
+    /// </summary>
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Bitmap> images = new Dictionary<string, Bitmap>();
+
+        private static Bitmap Get(string name)
+        {
+            lock (images)
+            {
+                if (!images.ContainsKey(name)) images[name] = new Bitmap(16, 16);
+                return images[name];
+            }
+        }
+
+        public static Bitmap _8创建ROI { get { return Get("_8创建ROI"); } }
+        /// <summary>
+        /// 开关：开
+        /// </summary>
+        public static Bitmap 开关_关 { get { return Get("开关_关"); } }
+        /// <summary>
+        /// 开关：关
+        /// </summary>
+        public static Bitmap 开关_关__3_ { get { return Get("开关_关__3_"); } }
+        public static Bitmap 服务器 { get { return Get("服务器"); } }
+        public static Bitmap 客户端 { get { return Get("客户端"); } }
+        public static Bitmap 交叉连接_link { get { return Get("交叉连接_link"); } }
+        public static Bitmap 链接_link_ { get { return Get("链接_link_"); } }
+        public static Bitmap 下拉图标 { get { return Get("下拉图标"); } }
+    }
+}
