@@ -17,10 +17,11 @@ case "${1:-}" in
     test)
         build
         TESTS="$ROOT/tests/ZenviNo.Tests/bin/Debug/net48"
-        RUNNER=$(ls -d ~/.nuget/packages/xunit.runner.console/*/tools/net48 | tail -1)
+        # The runner sits beside the tests, so the program's start-up folder holds the plugin.
+        cp "$(ls -d ~/.nuget/packages/xunit.runner.console/*/tools/net48 | tail -1)"/* "$TESTS/"
         cd "$TESTS"
         set +e
-        xvfb-run -a mono "$RUNNER/xunit.console.exe" ZenviNo.Tests.dll -noappdomain -parallel none -xml "$TESTS/results.xml"
+        xvfb-run -a mono xunit.console.exe ZenviNo.Tests.dll -noappdomain -parallel none -xml "$TESTS/results.xml"
         rc=$?
         set -e
         python3 - "$TESTS/results.xml" <<'PY'
@@ -35,7 +36,7 @@ PY
         exit $rc
         ;;
     run)
-        dotnet build "$ROOT/src/ZenviNo.csproj" -nologo -v q -clp:NoSummary
+        dotnet build "$ROOT/stubs/Plugin.AcqImage/Plugin.AcqImage.csproj" -nologo -v q -clp:NoSummary
         # The program keeps its files (C:\GarreTor\... paths) in the current directory.
         exec mono "$OUT/ZenviNo.exe"
         ;;

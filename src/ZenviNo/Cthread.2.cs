@@ -168,7 +168,7 @@ namespace ZenviNo
                         UI_Out.M_instance.OutputMsg(string.Format("创建了新流程，流程名为：{0}，流程ID为:{1}", jobName, jobID), Color.Black);
                         break;
                     case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg(string.Format("新しいプロセスをクローンしました。プロセス名：{0}、プロセスID：{1}", jobName, jobID), Color.Black);
+                        UI_Out.M_instance.OutputMsg(string.Format("新しいプロセスを作成しました。プロセス名：{0}、プロセスID：{1}", jobName, jobID), Color.Black);
                         break;
                     case Language.Thai:
                         UI_Out.M_instance.OutputMsg(string.Format("สร้างกระบวนการใหม่แล้ว ชื่อกระบวนการ: {0}, ไอดีกระบวนการ: {1}", jobName, jobID), Color.Black);

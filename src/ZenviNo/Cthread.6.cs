@@ -404,7 +404,7 @@ namespace ZenviNo
                     }
                 }
 
-                foreach (Cthread c in Project.Instance.L_engineList[0].L_jobList)
+                foreach (Cthread c in Project.Instance.curEngine.L_jobList)
                 {
                     if (c.ProjectInfo.ProjectID == Convert.ToInt32(job.ProjectInfo.ProjectID))
                     {

@@ -892,7 +892,7 @@ namespace ZenviNo
                     {
                         IFormatter formatter = new BinaryFormatter();
                         Stream stream = new FileStream(sfd.FileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
-                        formatter.Serialize(stream, Project.Instance.curEngine.FindJobByName(name));
+                        formatter.Serialize(stream, Cthread.FindJobByName(name));
                         stream.Close();
                         switch (Machine.language)
                         {

@@ -699,10 +699,8 @@ namespace ZenviNo
 
                         break;
                 }
-                // Nodes[0] only exists if a preset added a tool to temProj. Under shapemodels
-                // nothing is added, so this throws and the catch reports failure, but the job has
-                // already been added to the list.
-                temProj.SelectedNode = temProj.Nodes[0];
+                // Nodes[0] only exists if a preset added a tool to temProj (shapemodels adds none).
+                if (temProj.Nodes.Count > 0) temProj.SelectedNode = temProj.Nodes[0];
                 temProj.ExpandAll();
             }
             catch (Exception ex)

@@ -48,5 +48,21 @@ namespace ZenviNo
         public static double minScore = 0.6;
         public static MachineRunStatu machineRunStatu = MachineRunStatu.Stop;
         public static FormMode curFormMode = FormMode.VisionForm;
+    
+        /// <summary>
+        /// 工具名或模块名（任一语言，可带编号）转为当前语言的名称
+        /// </summary>
+        public static string TranslationStr(string name)
+        {
+            return name;
+        }
+
+        /// <summary>
+        /// 工具节点的提示文字
+        /// </summary>
+        public static string TranslationTool(string name)
+        {
+            return name;
+        }
     }
 }

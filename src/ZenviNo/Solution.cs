@@ -17,6 +17,14 @@ namespace ZenviNo
         /// 方案名称
         /// </summary>
         public string schemeName { get; set; }
+        /// <summary>
+        /// 方案中的流程
+        /// </summary>
+        public List<Cthread> L_jobList = new List<Cthread>();
+        /// <summary>
+        /// h_kvisionrun时运行的流程
+        /// </summary>
+        public string Selectjobname;
     }
 
     /// <summary>
@@ -43,11 +51,48 @@ namespace ZenviNo
         /// 方案改名后刷新标题
         /// </summary>
         public static Action<string> Show;
+        /// <summary>
+        /// 正在加载项目
+        /// </summary>
+        public static bool loadProject;
+        /// <summary>
+        /// 程序锁定，禁止编辑
+        /// </summary>
+        public static bool locked;
+
+        /// <summary>
+        /// 编辑权限：锁定时提示并返回false
+        /// </summary>
+        public static bool CheckLimit()
+        {
+            if (!locked) return true;
+            switch (Machine.language)
+            {
+                case Language.En:
+                    UI_MessageBox.Instance.MessageBoxShow("\r\nThe program is locked, unlock it first", TipType.Tip);
+                    break;
+                case Language.Cn:
+                    UI_MessageBox.Instance.MessageBoxShow("\r\n程序已锁定，请先解锁", TipType.Tip);
+                    break;
+                case Language.Jpn:
+                    UI_MessageBox.Instance.MessageBoxShow("\r\nプログラムはロックされています。先にロックを解除してください", TipType.Tip);
+                    break;
+                case Language.Thai:
+                    UI_MessageBox.Instance.MessageBoxShow("\r\nโปรแกรมถูกล็อก กรุณาปลดล็อกก่อน", TipType.Tip);
+                    break;
+            }
+            return false;
+        }
 
         [NonSerialized]
         public Configuration configuration = new Configuration();
         public List<Engine> L_engineList = new List<Engine>();
         public Engine curEngine;
+        /// <summary>
+        /// 数据出队工具的队列，键为 流程.工具
+        /// </summary>
+        [NonSerialized]
+        public Dictionary<string, Queue<object>> s_QueueDic = new Dictionary<string, Queue<object>>();
 
         /// <summary>
         /// 项目文件
@@ -110,5 +155,93 @@ namespace ZenviNo
     public static class Solution
     {
         public static ILogger _logger = LoggerFactory.Create(builder => builder.AddConsole()).CreateLogger("ZenviNo");
+
+        /// <summary>
+        /// 新建方案：输入方案名，设为当前方案
+        /// </summary>
+        public static void CreateScheme()
+        {
+            switch (Machine.language)
+            {
+                case Language.En:
+                    UI_IntputMessage.Instance.lbl_title.Text = "Please Input New Scheme Name";
+                    UI_IntputMessage.Instance.txt_input.DefaultText = "Please Input New Scheme Name";
+                    UI_IntputMessage.Instance.btn_confirm.Text = "Confirm";
+                    break;
+                case Language.Cn:
+                    UI_IntputMessage.Instance.lbl_title.Text = "请输入新方案名";
+                    UI_IntputMessage.Instance.txt_input.DefaultText = "请输入新方案名";
+                    UI_IntputMessage.Instance.btn_confirm.Text = "确定";
+                    break;
+                case Language.Jpn:
+                    UI_IntputMessage.Instance.lbl_title.Text = "新しいプラン名を入力してください";
+                    UI_IntputMessage.Instance.txt_input.DefaultText = "新しいプラン名を入力してください";
+                    UI_IntputMessage.Instance.btn_confirm.Text = "確認";
+                    break;
+                case Language.Thai:
+                    UI_IntputMessage.Instance.lbl_title.Text = "กรุณาใส่ชื่อโครงการใหม่";
+                    UI_IntputMessage.Instance.txt_input.DefaultText = "กรุณาใส่ชื่อโครงการใหม่";
+                    UI_IntputMessage.Instance.btn_confirm.Text = "ตกลง";
+                    break;
+            }
+            UI_IntputMessage.Instance.passwordChar = false;
+            UI_IntputMessage.Instance.txt_input.TextStr = string.Empty;
+            UI_IntputMessage.Instance.ShowDialog();
+            string name = UI_IntputMessage.input;
+            if (name == string.Empty) return;
+            Engine engine = new Engine { schemeName = name };
+            Project.Instance.L_engineList.Add(engine);
+            Project.Instance.curEngine = engine;
+            Project.Show?.Invoke(name);
+        }
+
+        /// <summary>
+        /// 启动时加载保存的项目，显示各流程
+        /// </summary>
+        public static void LoadProject()
+        {
+            if (!File.Exists(Project.ProjectFile)) return;
+            try
+            {
+                Project.loadProject = true;
+                Project saved;
+                using (FileStream stream = new FileStream(Project.ProjectFile, FileMode.Open, FileAccess.Read))
+                {
+                    saved = (Project)new BinaryFormatter().Deserialize(stream);
+                }
+                Project.Instance.L_engineList = saved.L_engineList;
+                Project.Instance.curEngine = saved.curEngine;
+                if (saved.curEngine == null) return;
+                foreach (Cthread job in saved.curEngine.L_jobList)
+                {
+                    Cthread.InportJob(job);
+                    job.CreateThread();
+                }
+                Project.Show?.Invoke(saved.curEngine.schemeName);
+            }
+            catch (Exception ex)
+            {
+                switch (Machine.language)
+                {
+                    case Language.En:
+                        UI_Out.M_instance.OutputMsg("Failed to load project", Color.Red);
+                        break;
+                    case Language.Cn:
+                        UI_Out.M_instance.OutputMsg("项目加载失败", Color.Red);
+                        break;
+                    case Language.Jpn:
+                        UI_Out.M_instance.OutputMsg("プロジェクトの読み込みに失敗しました", Color.Red);
+                        break;
+                    case Language.Thai:
+                        UI_Out.M_instance.OutputMsg("โหลดโครงการไม่สำเร็จ", Color.Red);
+                        break;
+                }
+                Log.SaveError(ex);
+            }
+            finally
+            {
+                Project.loadProject = false;
+            }
+        }
     }
 }

@@ -25,6 +25,11 @@ namespace ZenviNo
         /// 承载各流程的面板
         /// </summary>
         public Panel jobpanel;
+        /// <summary>
+        /// 鼠标悬停的工具节点
+        /// </summary>
+        public TreeNode lastHoveredNode;
+        private readonly ToolTip toolTip = new ToolTip();
 
         public UI_Job()
         {
@@ -38,6 +43,14 @@ namespace ZenviNo
             jobpanel = new Panel { Dock = DockStyle.Fill };
             Controls.Add(jobpanel);
             Controls.Add(top);
+        }
+    
+        /// <summary>
+        /// 工具节点的悬停提示
+        /// </summary>
+        public ToolTip Tooltip()
+        {
+            return toolTip;
         }
     }
 }

@@ -29,6 +29,24 @@ namespace ZenviNo
 
             menuStrip = new MenuStrip();
             MainMenuStrip = menuStrip;
+            ToolStripMenuItem scheme = new ToolStripMenuItem(L("Scheme", "方案", "プラン", "โครงการ"));
+            scheme.DropDownItems.Add(L("New Scheme", "新建方案", "新規プラン", "สร้างโครงการ"), null, (s, e) => Solution.CreateScheme());
+            scheme.DropDownItems.Add(L("Save", "保存", "保存", "บันทึก"), null, (s, e) => Project.SaveProject());
+            ToolStripMenuItem job = new ToolStripMenuItem(L("Job", "流程", "プロセス", "กระบวนการ"));
+            ToolStripMenuItem newJob = new ToolStripMenuItem(L("New Job", "新建流程", "新規プロセス", "สร้างกระบวนการ"));
+            foreach (Ctheadmodel model in new[] { Ctheadmodel.none, Ctheadmodel.shapemodel, Ctheadmodel.cycle, Ctheadmodel.shapemodels, Ctheadmodel.lineangle })
+            {
+                newJob.DropDownItems.Add(model.ToString(), null, (s, e) => Cthread.CreateJob(model));
+            }
+            job.DropDownItems.Add(newJob);
+            job.DropDownItems.Add(L("New Job With Number", "新建流程(编号)", "新規プロセス(番号)", "สร้างกระบวนการ(หมายเลข)"), null, (s, e) => Cthread.CreateAOIJob());
+            job.DropDownItems.Add(L("Clone", "克隆流程", "プロセスクローン", "โคลนกระบวนการ"), null, (s, e) => Cthread.CloneJob());
+            job.DropDownItems.Add(L("Batch Clone", "批量克隆", "一括クローン", "โคลนหลายรายการ"), null, (s, e) => Cthread.CloneMuchJob());
+            job.DropDownItems.Add(L("Delete", "删除流程", "プロセス削除", "ลบกระบวนการ"), null, (s, e) => Cthread.DeleteJob());
+            job.DropDownItems.Add(L("Delete All", "删除全部流程", "全プロセス削除", "ลบกระบวนการทั้งหมด"), null, (s, e) => Cthread.DelectALLjob());
+            job.DropDownItems.Add(L("Import", "导入流程", "プロセスインポート", "นำเข้ากระบวนการ"), null, (s, e) => ImportJob());
+            job.DropDownItems.Add(L("Export", "导出流程", "プロセスエクスポート", "ส่งออกกระบวนการ"), null, (s, e) => Cthread.ExportJob());
+            menuStrip.Items.AddRange(new ToolStripItem[] { scheme, job });
             Controls.Add(vertical);
             Controls.Add(menuStrip);
 
@@ -37,10 +55,37 @@ namespace ZenviNo
                 vertical.SplitterDistance = vertical.Height - 160;
                 left.SplitterDistance = 240;
                 right.SplitterDistance = 360;
+                Solution.LoadProject();
             };
             Project.Show = ShowTitle;
+            Cthread.Mainshow = () => ShowTitle(Project.Instance.curEngine == null ? null : Project.Instance.curEngine.schemeName);
             PluginSerice.InitPlugin();
             UI_Tool.M_instance.tvw_tools.ExpandAll();
+        }
+
+        /// <summary>
+        /// 按当前语言取文字
+        /// </summary>
+        internal static string L(string en, string cn, string jpn, string thai)
+        {
+            switch (Machine.language)
+            {
+                case Language.En: return en;
+                case Language.Jpn: return jpn;
+                case Language.Thai: return thai;
+                default: return cn;
+            }
+        }
+
+        /// <summary>
+        /// 选择流程文件导入
+        /// </summary>
+        private void ImportJob()
+        {
+            using (OpenFileDialog ofd = new OpenFileDialog { Filter = L("Job", "流程文件", "プロセスファイル", "ไฟล์กระบวนการ") + "|*.job" })
+            {
+                if (ofd.ShowDialog() == DialogResult.OK) Cthread.LoadJob(ofd.FileName);
+            }
         }
 
         /// <summary>

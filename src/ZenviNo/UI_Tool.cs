@@ -1,8 +1,18 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace ZenviNo
 {
+    /// <summary>
+    /// 拖动来源树：流程树（无Tag，为0）或工具箱
+    /// </summary>
+    public enum MoveTreeView
+    {
+        Job,
+        Tools,
+    }
+
     /// <summary>
     /// 工具箱和流程列表
     /// </summary>
@@ -27,6 +37,15 @@ namespace ZenviNo
         /// </summary>
         public TreeView jobView;
         public ImageList imageList;
+        /// <summary>
+        /// 正在从工具箱拖动的节点
+        /// </summary>
+        public static TreeNode m_DragNode;
+        public static TreeNode m_NodeSource;
+        /// <summary>
+        /// 拖动来源树
+        /// </summary>
+        public static MoveTreeView m_MoveTo;
 
         public UI_Tool()
         {
@@ -38,10 +57,109 @@ namespace ZenviNo
             tvw_tools = new TreeView { Dock = DockStyle.Fill, ImageList = imageList, Tag = 1, HideSelection = false };
             jobView = new TreeView { Dock = DockStyle.Fill, ImageList = imageList, HideSelection = false };
             tvw_tools.Nodes.Add("", Machine.language == Language.Cn ? "工具" : "Tools", 38, 38);
+            tvw_tools.ItemDrag += tvw_tools_ItemDrag;
+            jobView.AfterSelect += jobView_AfterSelect;
             SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
             split.Panel1.Controls.Add(tvw_tools);
             split.Panel2.Controls.Add(jobView);
             Controls.Add(split);
+        }
+    
+        /// <summary>
+        /// 从工具箱拖出工具
+        /// </summary>
+        private void tvw_tools_ItemDrag(object sender, ItemDragEventArgs e)
+        {
+            TreeNode node = (TreeNode)e.Item;
+            if (node.Level == 0) return;
+            m_DragNode = node;
+            m_MoveTo = (MoveTreeView)Convert.ToInt32(tvw_tools.Tag);
+            tvw_tools.DoDragDrop(node, DragDropEffects.Move);
+        }
+
+        /// <summary>
+        /// 选中流程时显示它的面板
+        /// </summary>
+        internal void jobView_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node == null || e.Node.Index >= Cthread.Jobcontrolpanels.Count) return;
+            for (int i = 0; i < Cthread.Jobcontrolpanels.Count; i++)
+            {
+                Cthread.Jobcontrolpanels[i].Visible = i == e.Node.Index;
+                Cthread.Jobcontrolpanels[i].Dock = i == e.Node.Index ? DockStyle.Fill : DockStyle.None;
+            }
+            UI_Job.M_instance.joetool.Text = e.Node.Text;
+        }
+
+        /// <summary>
+        /// 向选中流程添加工具：tool为空时新建，否则添加它的副本；index为-1或工具数时加在末尾
+        /// </summary>
+        public void AddTool(string toolName, ToolBase tool = null, int index = -1)
+        {
+            try
+            {
+                if (jobView.SelectedNode == null) return;
+                Cthread job = Cthread.FindJobByName(jobView.SelectedNode.Text);
+                string pluginName = Machine.TranslationStr(toolName);
+                if (!PluginSerice.s_PluginDic.ContainsKey(pluginName))
+                {
+                    switch (Machine.language)
+                    {
+                        case Language.En:
+                            UI_Out.M_instance.OutputMsg("Tool [" + toolName + "] is not installed", Color.Red);
+                            break;
+                        case Language.Cn:
+                            UI_Out.M_instance.OutputMsg("工具 [" + toolName + "] 未安装", Color.Red);
+                            break;
+                        case Language.Jpn:
+                            UI_Out.M_instance.OutputMsg("ツール [" + toolName + "] はインストールされていません", Color.Red);
+                            break;
+                        case Language.Thai:
+                            UI_Out.M_instance.OutputMsg("ไม่ได้ติดตั้งเครื่องมือ [" + toolName + "]", Color.Red);
+                            break;
+                    }
+                    return;
+                }
+                ToolBase newTool = tool == null
+                    ? (ToolBase)Activator.CreateInstance(PluginSerice.s_PluginDic[pluginName].ModuleObjType)
+                    : Cthread.ObjectCopierToolInfo.Clone(tool);
+                newTool.ModuleParam.PluginName = pluginName;
+                newTool.jobName = job.jobName;
+                newTool.ModuleParam.ProjectID = job.ProjectInfo.ProjectID;
+                job.AddModuleObj(newTool);
+                TreeView tree = Cthread.GetJobTree(job.jobName);
+                if (index < 0 || index >= job.L_toolList.Count - 1)
+                {
+                    index = job.L_toolList.Count - 1;
+                }
+                else
+                {
+                    job.L_toolList.Remove(newTool);
+                    job.L_toolList.Insert(index, newTool);
+                }
+                TreeNode node = new TreeNode(newTool.ModuleParam.ModuleName, 38, 38);
+                tree.Nodes.Insert(index, node);
+                tree.SelectedNode = node;
+            }
+            catch (Exception ex)
+            {
+                switch (Machine.language)
+                {
+                    case Language.En:
+                        UI_Out.M_instance.OutputMsg("Add Tool Error", Color.Red);
+                        break;
+                    case Language.Cn:
+                        UI_Out.M_instance.OutputMsg("添加工具异常", Color.Red);
+                        break;
+                    case Language.Jpn:
+                        UI_Out.M_instance.OutputMsg("ツール追加異常", Color.Red);
+                        break;
+                    case Language.Thai:
+                        UI_Out.M_instance.OutputMsg("ข้อยกเว้นการเพิ่มเครื่องมือ", Color.Red);
+                        break;
+                }
+                Log.SaveError(ex);
+            }
         }
     }
 }

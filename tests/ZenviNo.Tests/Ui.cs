@@ -17,11 +17,17 @@ namespace ZenviNo.Tests
         public static int Answer(Action act, params Func<Form, bool>[] answers)
         {
             int next = 0;
+            Form closing = null;
             EventHandler idle = (s, e) =>
             {
                 if (next >= answers.Length) return;
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (modal != null && answers[next](modal)) next++;
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible && f != closing);
+                if (modal == null || !answers[next](modal)) return;
+                next++;
+                closing = modal;
+                EventHandler hidden = null;
+                hidden = (s2, e2) => { closing = null; modal.VisibleChanged -= hidden; };
+                modal.VisibleChanged += hidden;
             };
             Application.Idle += idle;
             try { act(); }
@@ -41,6 +47,53 @@ namespace ZenviNo.Tests
                 f.DialogResult = result;
                 return true;
             };
+        }
+
+        private static UI_Main main;
+
+        /// <summary>
+        /// The main window (made once, as the program makes it) with no scheme and no job.
+        /// </summary>
+        public static UI_Main Fresh()
+        {
+            if (main == null)
+            {
+                File.Delete(Project.ProjectFile);
+                main = new UI_Main();
+                main.Show();
+            }
+            Project.Instance = new Project();
+            Project.locked = false;
+            Cthread.Jobcontrolpanels.Clear();
+            UI_Tool.M_instance.jobView.Nodes.Clear();
+            UI_Job.M_instance.jobpanel.Controls.Clear();
+            UI_Out.M_instance.rtb_out.Clear();
+            return main;
+        }
+
+        /// <summary>
+        /// A scheme named "S" with the given jobs made through the menu's "new job".
+        /// </summary>
+        public static void Scheme(params string[] jobs)
+        {
+            Fresh();
+            Engine engine = new Engine { schemeName = "S" };
+            Project.Instance.L_engineList.Add(engine);
+            Project.Instance.curEngine = engine;
+            foreach (string job in jobs) Answer(() => Cthread.CreateJob(), Input(job));
+        }
+
+        /// <summary>
+        /// Types text into the one-line input dialog and confirms.
+        /// </summary>
+        public static Func<Form, bool> Input(string text)
+        {
+            return On<UI_IntputMessage>(f => f.txt_input.TextStr = text);
+        }
+
+        public static string Log()
+        {
+            return UI_Out.M_instance.rtb_out.Text;
         }
 
         /// <summary>
