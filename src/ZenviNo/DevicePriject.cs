@@ -124,7 +124,7 @@ namespace ZenviNo
                                 }
                                 catch (Exception ex)
                                 {
-                                    UI_Out.M_instance.Output("相机配置文件拷贝失败", Color.Red);
+                                    UI_Out.M_instance.Output("设备配置文件拷贝失败", Color.Red);
                                     Log.SaveError(ex);
                                 }
                             }
@@ -133,16 +133,16 @@ namespace ZenviNo
                                 switch (Machine.language)
                                 {
                                     case Language.En:
-                                        UI_Out.M_instance.Output("Failed to save the camera configuration", Color.Black);
+                                        UI_Out.M_instance.Output("Failed to save the device configuration", Color.Black);
                                         break;
                                     case Language.Cn:
-                                        UI_Out.M_instance.OutputMsg("相机配置保存失败", Color.Black);
+                                        UI_Out.M_instance.OutputMsg("设备配置保存失败", Color.Black);
                                         break;
                                     case Language.Jpn:
-                                        UI_Out.M_instance.Output("カメラ設定の保存に失敗しました", Color.Black);
+                                        UI_Out.M_instance.Output("デバイス設定の保存に失敗しました", Color.Black);
                                         break;
                                     case Language.Thai:
-                                        UI_Out.M_instance.OutputMsg("การบันทึกการตั้งค่ากล้องล้มเหลว", Color.Black);
+                                        UI_Out.M_instance.OutputMsg("การบันทึกการตั้งค่าอุปกรณ์ล้มเหลว", Color.Black);
                                         break;
                                 }
 
@@ -254,16 +254,16 @@ namespace ZenviNo
                                 switch (Machine.language)
                                 {
                                     case Language.En:
-                                        UI_Out.M_instance.Output("Camera configuration file copy failed", Color.Red);
+                                        UI_Out.M_instance.Output("Device configuration file copy failed", Color.Red);
                                         break;
                                     case Language.Cn:
-                                        UI_Out.M_instance.Output("相机配置文件拷贝失败", Color.Red);
+                                        UI_Out.M_instance.Output("设备配置文件拷贝失败", Color.Red);
                                         break;
                                     case Language.Jpn:
-                                        UI_Out.M_instance.Output("カメラ設定ファイルのコピーに失敗しました", Color.Red);
+                                        UI_Out.M_instance.Output("デバイス設定ファイルのコピーに失敗しました", Color.Red);
                                         break;
                                     case Language.Thai:
-                                        UI_Out.M_instance.Output("การคัดลอกไฟล์การตั้งค่ากล้องล้มเหลว", Color.Red);
+                                        UI_Out.M_instance.Output("การคัดลอกไฟล์การตั้งค่าอุปกรณ์ล้มเหลว", Color.Red);
                                         break;
                                 }
 
@@ -275,16 +275,16 @@ namespace ZenviNo
                             switch (Machine.language)
                             {
                                 case Language.En:
-                                    UI_Out.M_instance.Output("Failed to save the camera configuration", Color.Black);
+                                    UI_Out.M_instance.Output("Failed to save the device configuration", Color.Black);
                                     break;
                                 case Language.Cn:
-                                    UI_Out.M_instance.OutputMsg("相机配置保存失败", Color.Black);
+                                    UI_Out.M_instance.OutputMsg("设备配置保存失败", Color.Black);
                                     break;
                                 case Language.Jpn:
-                                    UI_Out.M_instance.Output("カメラ設定の保存に失敗しました", Color.Black);
+                                    UI_Out.M_instance.Output("デバイス設定の保存に失敗しました", Color.Black);
                                     break;
                                 case Language.Thai:
-                                    UI_Out.M_instance.OutputMsg("การบันทึกการตั้งค่ากล้องล้มเหลว", Color.Black);
+                                    UI_Out.M_instance.OutputMsg("การบันทึกการตั้งค่าอุปกรณ์ล้มเหลว", Color.Black);
                                     break;
                             }
 
@@ -332,16 +332,16 @@ namespace ZenviNo
                     switch (Machine.language)
                     {
                         case Language.En:
-                            UI_Out.M_instance.Output("Camera serialization failed！", Color.Red);
+                            UI_Out.M_instance.Output("Device serialization failed！", Color.Red);
                             break;
                         case Language.Cn:
-                            UI_Out.M_instance.Output("相机序列化失败！", Color.Red);
+                            UI_Out.M_instance.Output("设备序列化失败！", Color.Red);
                             break;
                         case Language.Jpn:
-                            UI_Out.M_instance.Output("カメラのシリアライズに失敗しました！", Color.Red);
+                            UI_Out.M_instance.Output("デバイスのシリアライズに失敗しました！", Color.Red);
                             break;
                         case Language.Thai:
-                            UI_Out.M_instance.Output("การแปลงกล้องเป็นรูปแบบอนุกรมล้มเหลว！", Color.Red);
+                            UI_Out.M_instance.Output("การแปลงอุปกรณ์เป็นรูปแบบอนุกรมล้มเหลว！", Color.Red);
                             break;
                     }
 
@@ -354,16 +354,16 @@ namespace ZenviNo
                 switch (Machine.language)
                 {
                     case Language.En:
-                        UI_MessageBox.Instance.MessageBoxShow("Camera serialization failed", TipType.Error);
+                        UI_MessageBox.Instance.MessageBoxShow("Device serialization failed", TipType.Error);
                         break;
                     case Language.Cn:
-                        UI_MessageBox.Instance.MessageBoxShow("相机序列化失败", TipType.Error);
+                        UI_MessageBox.Instance.MessageBoxShow("设备序列化失败", TipType.Error);
                         break;
                     case Language.Jpn:
-                        UI_MessageBox.Instance.MessageBoxShow("カメラのシリアライズに失敗しました", TipType.Error);
+                        UI_MessageBox.Instance.MessageBoxShow("デバイスのシリアライズに失敗しました", TipType.Error);
                         break;
                     case Language.Thai:
-                        UI_MessageBox.Instance.MessageBoxShow("การแปลงกล้องเป็นรูปแบบอนุกรมล้มเหลว", TipType.Error);
+                        UI_MessageBox.Instance.MessageBoxShow("การแปลงอุปกรณ์เป็นรูปแบบอนุกรมล้มเหลว", TipType.Error);
                         break;
                 }
 

@@ -41,10 +41,10 @@ namespace ZenviNo
         public static UI_DeviceManage Instance
         {
             // Created on the first read and reused afterwards, so every caller gets the same form
-            // and its state.
+            // and its state; created again once disposed.
             get
             {
-                if (_instance == null)
+                if (_instance == null || _instance.IsDisposed)
                     _instance = new UI_DeviceManage();
                 return _instance;
             }
@@ -623,6 +623,7 @@ namespace ZenviNo
                             }
                             else
                             {
+                                communacation.ReceiveString -= ECommunacation_ReceiveString;
                                 communacation.ReceiveString += ECommunacation_ReceiveString;
                                 // The editor values are copied into the connection before Connect,
                                 // so the typed address and port are what get used. They are copied
@@ -636,6 +637,7 @@ namespace ZenviNo
 
                                     UI_TCPClinet.Instance.cNumericUpDown1.Enabled = false;
                                     UI_TCPClinet.Instance.remarks.Enabled = false;
+                                    UI_TCPClinet.Instance.cTextBox1.Enabled = false;
                                     // Stored settings and the Open flag change only on success, so
                                     // a failed attempt leaves the saved address and port as they
                                     // were.
@@ -674,6 +676,7 @@ namespace ZenviNo
                                 {
                                     // The server attaches the receive handler only after Connect
                                     // succeeds; the remarks and port are stored at the same point.
+                                    communacation1.ReceiveString -= ECommunacation_ReceiveString;
                                     communacation1.ReceiveString += ECommunacation_ReceiveString;
                                     communacation1.Remarks = UI_TCPServer.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
@@ -711,6 +714,7 @@ namespace ZenviNo
                             }
                             else
                             {
+                                communacation2.ReceiveString -= ECommunacation_ReceiveString;
                                 communacation2.ReceiveString += ECommunacation_ReceiveString;
                                 communacation2.PortName = (string)UI_Serial.Instance.cbx_portName.TextStr;
                                 communacation2.BaudRate = (string)UI_Serial.Instance.cbx_baudRate.TextStr;
@@ -756,6 +760,7 @@ namespace ZenviNo
                             }
                             else
                             {
+                                deviceome.ReceiveString -= ECommunacation_ReceiveString;
                                 deviceome.ReceiveString += ECommunacation_ReceiveString;
                                 deviceome.RemotePort = (int)UI_UDPServer.Instance.cNumericUpDown1.Value;
                                 deviceome.LocalPort = (int)UI_UDPServer.Instance.cNumericUpDown2.Value;
@@ -947,6 +952,30 @@ namespace ZenviNo
         }
 
         /// <summary>
+        /// 按读入的设备重建连接和列表；开机自动连接时打开保存为打开的设备
+        /// </summary>
+        internal void LoadDevices()
+        {
+            foreach (KeyValuePair<string, DeviceMange> item in DevicePriject.Instance.deviceManges)
+            {
+                ECommunacation com = EComManageer.GetECommunacation(EComManageer.CreateECom(item.Key));
+                com.RemoteIP = item.Value.RemoteIP ?? com.RemoteIP;
+                com.RemotePort = item.Value.RemotePort;
+                com.LocalPort = item.Value.LocalPort;
+                com.Remarks = item.Value.Remarks;
+                com.IsSendByHex = item.Value.Hexsendstr;
+                com.IsReceivedByHex = item.Value.Hexrecstr;
+                bool open = Project.Instance.configuration.autoConnectAfterStart && item.Value.Open && EComManageer.Connect(item.Key);
+                if (open)
+                    com.ReceiveString += ECommunacation_ReceiveString;
+                string tag = new[] { "TCPSever", "TCPClient", "Serial", "UDP", "MCClient", "S7Client" }[(int)com.Model];
+                int row = dgv_deviceList.Rows.Add(item.Key, tag.EndsWith("Client") ? Resources.客户端 : Resources.服务器, open ? Resources.开关_关 : Resources.开关_关__3_);
+                dgv_deviceList.Rows[row].Tag = tag;
+                dgv_deviceList.Rows[row].Height = 30;
+            }
+        }
+
+        /// <summary>
         /// Clears only the stored settings; live connections and grid rows are left as they are.
         /// </summary>
         internal void UpdataDeviceManges()
@@ -975,7 +1004,7 @@ namespace ZenviNo
                 dgv_deviceList.Rows[item_create_state].Tag = "TCPClient";
                 dgv_deviceList.Rows[item_create_state].Height = 30;
                 dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
+                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.客户端;
                 dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
 
                 //设置参数面板显示tcpip   
@@ -1007,6 +1036,7 @@ namespace ZenviNo
             try
             {
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.SerialPort);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
                 cancel = true;
 
                 int item_create_state = dgv_deviceList.Rows.Add();

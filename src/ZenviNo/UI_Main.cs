@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 namespace ZenviNo
@@ -38,9 +39,38 @@ namespace ZenviNo
                 left.SplitterDistance = 240;
                 right.SplitterDistance = 360;
             };
+            ToolStripMenuItem device = new ToolStripMenuItem();
+            switch (Machine.language)
+            {
+                case Language.En:
+                    device.Text = "Communication";
+                    break;
+                case Language.Cn:
+                    device.Text = "通讯";
+                    break;
+                case Language.Jpn:
+                    device.Text = "通信";
+                    break;
+                case Language.Thai:
+                    device.Text = "การสื่อสาร";
+                    break;
+            }
+            // 模态显示：关闭只隐藏窗口，设备列表保留
+            device.Click += (s, e) => UI_DeviceManage.Instance.ShowDialog();
+            menuStrip.Items.Add(device);
+
             Project.Show = ShowTitle;
             PluginSerice.InitPlugin();
             UI_Tool.M_instance.tvw_tools.ExpandAll();
+
+            // 通讯设备：读入设备管理关闭时保存的文件
+            Configuration config = Project.Instance.configuration;
+            string netFile = Configuration.Systempath + "\\Config\\Project\\Net\\" + (Machine.netcheck ? new[] { config.ProgramTitle0, config.ProgramTitle1, config.ProgramTitle2, config.ProgramTitle3, config.ProgramTitle4, config.ProgramTitle5 }[(int)Machine.programtitlenum] : config.NetTitle) + ".net";
+            if (File.Exists(netFile))
+            {
+                DevicePriject.LoadDevice(netFile);
+                UI_DeviceManage.Instance.LoadDevices();
+            }
         }
 
         /// <summary>

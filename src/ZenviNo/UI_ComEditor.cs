@@ -1,0 +1,242 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO.Ports;
+using System.Windows.Forms;
+using HslCommunication.Profinet.Siemens;
+using ZenviNo.Controls;
+
+namespace ZenviNo
+{
+    /// <summary>
+    /// 通讯参数窗口，嵌入设备管理的参数面板：每行一个参数，下面是收发记录
+    /// </summary>
+    public class UI_ComEditor<T> : Form where T : UI_ComEditor<T>, new()
+    {
+        private static T _instance;
+        public static T Instance
+        {
+            get
+            {
+                if (_instance == null || _instance.IsDisposed) _instance = new T();
+                return _instance;
+            }
+        }
+
+        internal Label label2 = new Label();
+        internal CTextBox remarks = new CTextBox();
+        internal TextBox textBox2 = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, BackColor = Color.White };
+        /// <summary>
+        /// 控件文字：英、中、日、泰文，以|分隔
+        /// </summary>
+        private readonly Dictionary<Control, string> texts = new Dictionary<Control, string>();
+        private int top = 10;
+
+        public UI_ComEditor()
+        {
+            TopLevel = false;
+            FormBorderStyle = FormBorderStyle.None;
+            BackColor = Color.White;
+            Size = new Size(535, 410);
+            Row("Device|设备|デバイス|อุปกรณ์", label2);
+        }
+
+        /// <summary>
+        /// 添加一行参数：标题和输入控件
+        /// </summary>
+        protected void Row(string text, Control input)
+        {
+            Label caption = new Label { Location = new Point(10, top + 3), AutoSize = true };
+            texts[caption] = text;
+            input.SetBounds(150, top, 220, 23);
+            Controls.Add(caption);
+            Controls.Add(input);
+            top += 30;
+        }
+
+        /// <summary>
+        /// 最后添加：备注、收发记录，可收发文本时还有发送框、发送和清除按钮
+        /// </summary>
+        protected void AddLog(bool send)
+        {
+            Row("Remarks|备注|備考|หมายเหตุ", remarks);
+            textBox2.SetBounds(10, top, 515, (send ? 368 : 400) - top);
+            Controls.Add(textBox2);
+            if (send)
+            {
+                CTextBox message = new CTextBox();
+                message.SetBounds(10, 376, 335, 23);
+                Controls.Add(message);
+                AddButton("Send|发送|送信|ส่ง", 355, () => UI_DeviceManage.Instance.Sendstr(message.TextStr));
+                AddButton("Clear|清除|クリア|ล้าง", 440, () =>
+                {
+                    UI_DeviceManage.Instance.Clearstr();
+                    textBox2.Clear();
+                });
+            }
+            ChangeLg();
+        }
+
+        private void AddButton(string text, int x, Action click)
+        {
+            Button button = new Button { Location = new Point(x, 375), Size = new Size(80, 25) };
+            button.Click += Do(click);
+            texts[button] = text;
+            Controls.Add(button);
+        }
+
+        /// <summary>
+        /// 事件处理，出错写入错误日志
+        /// </summary>
+        protected static EventHandler Do(Action act)
+        {
+            return (s, e) =>
+            {
+                try { act(); }
+                catch (Exception ex) { Log.SaveError(ex); }
+            };
+        }
+
+        /// <summary>
+        /// 设置语言
+        /// </summary>
+        public void ChangeLg()
+        {
+            foreach (KeyValuePair<Control, string> item in texts)
+            {
+                string[] text = item.Value.Split('|');
+                switch (Machine.language)
+                {
+                    case Language.En:
+                        item.Key.Text = text[0];
+                        break;
+                    case Language.Cn:
+                        item.Key.Text = text[1];
+                        break;
+                    case Language.Jpn:
+                        item.Key.Text = text[2];
+                        break;
+                    case Language.Thai:
+                        item.Key.Text = text[3];
+                        break;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// TCP服务端参数
+    /// </summary>
+    public class UI_TCPServer : UI_ComEditor<UI_TCPServer>
+    {
+        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
+        internal CCheckBox cCheckBox1 = new CCheckBox();
+        internal CCheckBox cCheckBox2 = new CCheckBox();
+
+        public UI_TCPServer()
+        {
+            Row("Local port|本地端口|ローカルポート|พอร์ตภายใน", cNumericUpDown1);
+            Row("Send as hex|十六进制发送|16進数で送信|ส่งเป็นฐานสิบหก", cCheckBox1);
+            Row("Receive as hex|十六进制接收|16進数で受信|รับเป็นฐานสิบหก", cCheckBox2);
+            cCheckBox1.CheckedChanged += Do(() => UI_DeviceManage.Instance.HexChexsend(cCheckBox1.Checked));
+            cCheckBox2.CheckedChanged += Do(() => UI_DeviceManage.Instance.Hexchexrecd(cCheckBox2.Checked));
+            AddLog(true);
+        }
+    }
+
+    /// <summary>
+    /// TCP客户端参数
+    /// </summary>
+    public class UI_TCPClinet : UI_ComEditor<UI_TCPClinet>
+    {
+        internal CTextBox cTextBox1 = new CTextBox();
+        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
+
+        public UI_TCPClinet()
+        {
+            Row("Server IP|服务端IP|サーバーIP|IP เซิร์ฟเวอร์", cTextBox1);
+            Row("Server port|服务端端口|サーバーポート|พอร์ตเซิร์ฟเวอร์", cNumericUpDown1);
+            AddLog(true);
+        }
+    }
+
+    /// <summary>
+    /// 串口参数
+    /// </summary>
+    public class UI_Serial : UI_ComEditor<UI_Serial>
+    {
+        internal CComboBox cbx_portName = new CComboBox();
+        internal CComboBox cbx_baudRate = new CComboBox();
+        internal CTextBox tbx_dataBit = new CTextBox();
+        internal CComboBox cbx_stopBit = new CComboBox();
+        internal CComboBox cbx_parityBit = new CComboBox();
+        internal Label label8 { get { return label2; } }
+
+        public UI_Serial()
+        {
+            cbx_portName.Items.AddRange(SerialPort.GetPortNames());
+            cbx_baudRate.Items.AddRange(new object[] { "4800", "9600", "19200", "38400", "57600", "115200" });
+            cbx_stopBit.Items.AddRange(new object[] { "One", "OnePointFive", "Two" });
+            cbx_parityBit.Items.AddRange(Enum.GetNames(typeof(Parity)));
+            Row("Port|串口号|ポート|พอร์ต", cbx_portName);
+            Row("Baud rate|波特率|ボーレート|อัตราบอด", cbx_baudRate);
+            Row("Data bits|数据位|データビット|บิตข้อมูล", tbx_dataBit);
+            Row("Stop bits|停止位|ストップビット|บิตหยุด", cbx_stopBit);
+            Row("Parity|校验位|パリティ|พาริตี", cbx_parityBit);
+            AddLog(true);
+        }
+    }
+
+    /// <summary>
+    /// UDP参数
+    /// </summary>
+    public class UI_UDPServer : UI_ComEditor<UI_UDPServer>
+    {
+        internal CTextBox cTextBox1 = new CTextBox();
+        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
+        internal CNumericUpDown cNumericUpDown2 = new CNumericUpDown();
+
+        public UI_UDPServer()
+        {
+            Row("Remote IP|远程IP|リモートIP|IP ปลายทาง", cTextBox1);
+            Row("Remote port|远程端口|リモートポート|พอร์ตปลายทาง", cNumericUpDown1);
+            Row("Local port|本地端口|ローカルポート|พอร์ตภายใน", cNumericUpDown2);
+            AddLog(true);
+        }
+    }
+
+    /// <summary>
+    /// 三菱MC客户端参数
+    /// </summary>
+    public class UI_MCClient : UI_ComEditor<UI_MCClient>
+    {
+        internal CTextBox cTextBox1 = new CTextBox();
+        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
+
+        public UI_MCClient()
+        {
+            Row("PLC IP|PLC IP|PLC IP|IP ของ PLC", cTextBox1);
+            Row("PLC port|PLC端口|PLCポート|พอร์ต PLC", cNumericUpDown1);
+            AddLog(false);
+        }
+    }
+
+    /// <summary>
+    /// 西门子S7客户端参数；型号下拉项按SiemensPLCS的值排列，序号为值减1
+    /// </summary>
+    public class UI_S7Client : UI_ComEditor<UI_S7Client>
+    {
+        internal CTextBox cTextBox1 = new CTextBox();
+        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
+        internal CComboBox cComboBox1 = new CComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+
+        public UI_S7Client()
+        {
+            cComboBox1.Items.AddRange(Enum.GetNames(typeof(SiemensPLCS)));
+            Row("PLC model|PLC型号|PLC型式|รุ่น PLC", cComboBox1);
+            Row("PLC IP|PLC IP|PLC IP|IP ของ PLC", cTextBox1);
+            Row("PLC port|PLC端口|PLCポート|พอร์ต PLC", cNumericUpDown1);
+            AddLog(false);
+        }
+    }
+}

@@ -1,0 +1,129 @@
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using EasyVision.Common.communacation;
+using Garretor.VisionCore.Properties;
+using Xunit;
+
+namespace ZenviNo.Tests
+{
+    public class DeviceTests
+    {
+        public DeviceTests()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            EComManageer.DisConnectAll();
+            EComManageer.s_ECommunacationDic.Clear();
+            DevicePriject.Instance = new DevicePriject();
+        }
+
+        private static int FreePort()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Adds a TCP server on the port and clicks its switch the given number of times.
+        /// </summary>
+        private static void AddServer(UI_DeviceManage form, int port, int clicks)
+        {
+            form.contextMenuStrip1.Items[0].PerformClick();
+            UI_TCPServer.Instance.cNumericUpDown1.Value = port;
+            MethodInfo cellClick = typeof(UI_DeviceManage).GetMethod("dgv_deviceList_CellClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            for (int i = 0; i < clicks; i++)
+                cellClick.Invoke(form, new object[] { form.dgv_deviceList, new DataGridViewCellEventArgs(2, form.dgv_deviceList.RowCount - 1) });
+        }
+
+        [Fact]
+        public void ServerLogsEachLineOnceAfterReconnectAndDeleteAndClearCloseIt()
+        {
+            using (UI_DeviceManage form = new UI_DeviceManage())
+            {
+                form.Show();
+                int port = FreePort();
+                AddServer(form, port, 3);
+                string key = (string)form.dgv_deviceList.Rows[0].Cells[0].Value;
+                Assert.Same(Resources.开关_关, form.dgv_deviceList.Rows[0].Cells[2].Value);
+
+                using (TcpClient client = new TcpClient("127.0.0.1", port))
+                {
+                    byte[] line = Encoding.ASCII.GetBytes("hello\r\n");
+                    client.GetStream().Write(line, 0, line.Length);
+                    for (int i = 0; i < 300 && DevicePriject.Instance.deviceManges[key].Restr == null; i++)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(10);
+                    }
+                }
+                Assert.Matches(@"^\d\d:\d\d:\d\d:hello\r?\n$", DevicePriject.Instance.deviceManges[key].Restr);
+                Assert.Equal(DevicePriject.Instance.deviceManges[key].Restr, UI_TCPServer.Instance.textBox2.Text);
+
+                AddServer(form, FreePort(), 0);
+                form.contextMenuStrip2.Items[0].PerformClick();
+                Assert.Equal(new[] { key }, DevicePriject.Instance.deviceManges.Keys);
+                Assert.Equal(new[] { key }, EComManageer.s_ECommunacationDic.Keys);
+
+                form.contextMenuStrip2.Items[1].PerformClick();
+                Assert.Equal(0, form.dgv_deviceList.RowCount);
+                Assert.Empty(DevicePriject.Instance.deviceManges);
+                Assert.Throws<SocketException>(() => new TcpClient("127.0.0.1", port));
+            }
+        }
+
+        [Fact]
+        public void DevicesSavedOnCloseAreListedAndConnectedAtStart()
+        {
+            Ui.CleanFiles();
+            int port = FreePort(), rows = 0;
+            using (UI_Main main = new UI_Main())
+            {
+                ToolStripItem open = main.menuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "通讯");
+                Func<Form, bool> close = f =>
+                {
+                    rows = ((UI_DeviceManage)f).dgv_deviceList.RowCount;
+                    ((UI_DeviceManage)f).btn_close.PerformClick();
+                    return true;
+                };
+                Func<Form, bool> add = f =>
+                {
+                    AddServer((UI_DeviceManage)f, port, 1);
+                    return close(f);
+                };
+                Assert.Equal(2, Ui.Answer(() => { open.PerformClick(); open.PerformClick(); }, add, close));
+                Assert.Equal(1, rows);
+            }
+            EComManageer.DisConnectAll();
+            EComManageer.s_ECommunacationDic.Clear();
+            DevicePriject.Instance = new DevicePriject();
+            UI_DeviceManage.Instance.Dispose();
+            Project.Instance.configuration.autoConnectAfterStart = true;
+            try
+            {
+                using (new UI_Main())
+                {
+                    DataGridViewRow row = UI_DeviceManage.Instance.dgv_deviceList.Rows.Cast<DataGridViewRow>().Single();
+                    Assert.Equal("TCPSever", row.Tag);
+                    ECommunacation com = EComManageer.GetECommunacation((string)row.Cells[0].Value);
+                    Assert.Equal(port, com.LocalPort);
+                    Assert.True(com.IsConnected);
+                    Assert.Same(Resources.开关_关, row.Cells[2].Value);
+                }
+            }
+            finally
+            {
+                Project.Instance.configuration.autoConnectAfterStart = false;
+                EComManageer.DisConnectAll();
+                Ui.CleanFiles();
+            }
+        }
+    }
+}
