@@ -211,6 +211,7 @@ namespace ZenviNo
                     NetTitle = ini.IniReadConfig("NetTitle");
                     Version = ini.IniReadConfig("Version");
                     Appath= ini.IniReadConfig("App_path");
+                    dataPath = ini.IniReadConfig("DataPath");
                     _company = ini.IniReadConfig("Company");
                     // Only the title of the station picked by Machine.programtitlenum is loaded,
                     // and the other five keep their defaults. Save writes back the same single
@@ -325,6 +326,7 @@ namespace ZenviNo
                 // Machine, not from this object's fields.
                 ini.IniWriteConfig("Version", Machine.Version);
                 ini.IniWriteConfig("App_path", Appath);
+                ini.IniWriteConfig("DataPath", dataPath);
                 ini.IniWriteConfig("Company", Machine.Company);
                 // SystemFile is written here but never read back by Read.
                 ini.IniWriteConfig("SystemFile", Configuration.Systempath);

@@ -102,6 +102,35 @@ namespace ZenviNo
                 Log.SaveError(ex);
             }
         }
+
+        /// <summary>
+        /// 编辑锁：锁定时禁止编辑
+        /// </summary>
+        public static bool locked = false;
+
+        /// <summary>
+        /// 锁定时提示并返回false
+        /// </summary>
+        public static bool CheckLimit()
+        {
+            if (!locked) return true;
+            switch (Machine.language)
+            {
+                case Language.En:
+                    UI_MessageBox.Instance.MessageBoxShow("The program is locked, unlock it first", TipType.Tip);
+                    break;
+                case Language.Cn:
+                    UI_MessageBox.Instance.MessageBoxShow("程序已锁定，请先解锁", TipType.Tip);
+                    break;
+                case Language.Jpn:
+                    UI_MessageBox.Instance.MessageBoxShow("プログラムはロックされています。先にロックを解除してください", TipType.Tip);
+                    break;
+                case Language.Thai:
+                    UI_MessageBox.Instance.MessageBoxShow("โปรแกรมถูกล็อก กรุณาปลดล็อกก่อน", TipType.Tip);
+                    break;
+            }
+            return false;
+        }
     }
 
     /// <summary>

@@ -29,6 +29,10 @@ namespace ZenviNo
 
             menuStrip = new MenuStrip();
             MainMenuStrip = menuStrip;
+            Project.locked = Project.Instance.configuration.autoLockAfterStart;
+            menuStrip.Items.Add(Lang("Settings", "设置", "設定", "การตั้งค่า"), null, (s, e) => UI_Set.Instance.Show());
+            ToolStripItem lockItem = menuStrip.Items.Add(LockText(), null, null);
+            lockItem.Click += (s, e) => { Project.locked = !Project.locked; lockItem.Text = LockText(); };
             Controls.Add(vertical);
             Controls.Add(menuStrip);
 
@@ -53,6 +57,28 @@ namespace ZenviNo
             form.Dock = DockStyle.Fill;
             host.Controls.Add(form);
             form.Show();
+        }
+
+        /// <summary>
+        /// 按当前语言选菜单文字
+        /// </summary>
+        private static string Lang(string en, string cn, string jpn, string thai)
+        {
+            switch (Machine.language)
+            {
+                case Language.En: return en;
+                case Language.Jpn: return jpn;
+                case Language.Thai: return thai;
+                default: return cn;
+            }
+        }
+
+        /// <summary>
+        /// 锁定时显示“解锁”，否则显示“锁定”
+        /// </summary>
+        private static string LockText()
+        {
+            return Project.locked ? Lang("Unlock", "解锁", "ロック解除", "ปลดล็อก") : Lang("Lock", "锁定", "ロック", "ล็อก");
         }
 
         /// <summary>

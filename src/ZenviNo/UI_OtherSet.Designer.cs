@@ -24,7 +24,7 @@ namespace ZenviNo
          {
              get
              {
-                if (_instance == null)
+                if (_instance == null || _instance.IsDisposed)
                     _instance = new UI_OtherSet();
                 return _instance;
              }

@@ -24,7 +24,7 @@ namespace ZenviNo
         {
             get
             {
-                if (_instance == null) _instance = new UI_Set();
+                if (_instance == null || _instance.IsDisposed) _instance = new UI_Set();
                 return _instance;
             }
         }
@@ -262,14 +262,13 @@ namespace ZenviNo
                 }
                 // The trimmed title also becomes the scheme name and is passed to any Show
                 // subscriber.
-                Project.Instance.curEngine.schemeName = UI_BaseSet.Instance.tbx_programTitle.TextStr.Trim();
-                Project.Show?.Invoke(Project.Instance.curEngine.schemeName);
+                if (Project.Instance.curEngine != null)
+                    Project.Instance.curEngine.schemeName = UI_BaseSet.Instance.tbx_programTitle.TextStr.Trim();
+                Project.Show?.Invoke(Project.Instance.curEngine?.schemeName);
                 Project.Instance.configuration.switchedToAutoMode = UI_OtherSet.Instance.ckb_switchedToAutoRunMode.Checked;
                 Configuration.dataPath = UI_BaseSet.Instance.tbx_dataPath.TextStr.Trim();
                 Project.Instance.configuration.autoConnectAfterStart = UI_OtherSet.Instance.ckb_autoConnect.Checked;
                 Project.Instance.configuration.autoRunAfterStart = UI_OtherSet.Instance.cCheckBox1.Checked;
-                // endStop is taken from the same checkbox as autoRunAfterStart.
-                Project.Instance.configuration.endStop = UI_OtherSet.Instance.cCheckBox1.Checked;
                 // Convert.ToInt16 throws OverflowException for values above 32767 or below -32768.
                 Project.Instance.configuration.dataSaveDays = Convert.ToInt16(UI_BaseSet.Instance.ckb_dataSaveDays.Value);
                 Project.Instance.configuration.autoLockAfterStart = UI_OtherSet.Instance.ckb_autoLock.Checked;
