@@ -48,6 +48,10 @@ namespace ZenviNo
             job.DropDownItems.Add(L("Import", "导入流程", "プロセスインポート", "นำเข้ากระบวนการ"), null, (s, e) => ImportJob());
             job.DropDownItems.Add(L("Export", "导出流程", "プロセスエクスポート", "ส่งออกกระบวนการ"), null, (s, e) => Cthread.ExportJob());
             menuStrip.Items.AddRange(new ToolStripItem[] { scheme, job });
+            Project.locked = Project.Instance.configuration.autoLockAfterStart;
+            menuStrip.Items.Add(L("Settings", "设置", "設定", "การตั้งค่า"), null, (s, e) => UI_Set.Instance.Show());
+            ToolStripItem lockItem = menuStrip.Items.Add(LockText(), null, null);
+            lockItem.Click += (s, e) => { Project.locked = !Project.locked; lockItem.Text = LockText(); };
             Controls.Add(vertical);
             Controls.Add(menuStrip);
 
@@ -113,6 +117,14 @@ namespace ZenviNo
             form.Dock = DockStyle.Fill;
             host.Controls.Add(form);
             form.Show();
+        }
+
+        /// <summary>
+        /// 锁定时显示“解锁”，否则显示“锁定”
+        /// </summary>
+        private static string LockText()
+        {
+            return Project.locked ? L("Unlock", "解锁", "ロック解除", "ปลดล็อก") : L("Lock", "锁定", "ロック", "ล็อก");
         }
 
         /// <summary>

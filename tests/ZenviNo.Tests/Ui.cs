@@ -74,13 +74,14 @@ namespace ZenviNo.Tests
         /// <summary>
         /// A scheme named "S" with the given jobs made through the menu's "new job".
         /// </summary>
-        public static void Scheme(params string[] jobs)
+        public static UI_Main Scheme(params string[] jobs)
         {
-            Fresh();
+            UI_Main main = Fresh();
             Engine engine = new Engine { schemeName = "S" };
             Project.Instance.L_engineList.Add(engine);
             Project.Instance.curEngine = engine;
             foreach (string job in jobs) Answer(() => Cthread.CreateJob(), Input(job));
+            return main;
         }
 
         /// <summary>
