@@ -2,12 +2,14 @@
 # ./build.sh        build the program, the stand-ins and the tests
 # ./build.sh test   build and run the tests (xunit under Mono, inside xvfb-run)
 # ./build.sh run    start the program
+# ./build.sh example  run the example program (library parts nothing in the program calls)
 set -e
 ROOT=$(cd "$(dirname "$0")" && pwd)
 OUT="$ROOT/src/bin/Debug/net48"
 
 build() {
     dotnet build "$ROOT/tests/ZenviNo.Tests/ZenviNo.Tests.csproj" -nologo -v q -clp:NoSummary
+    dotnet build "$ROOT/examples/Example.csproj" -nologo -v q -clp:NoSummary
 }
 
 case "${1:-}" in
@@ -35,13 +37,17 @@ print(f"{p} passed, {f} failed")
 PY
         exit $rc
         ;;
+    example)
+        dotnet build "$ROOT/examples/Example.csproj" -nologo -v q -clp:NoSummary
+        mono "$ROOT/examples/bin/Debug/net48/Example.exe"
+        ;;
     run)
         dotnet build "$ROOT/stubs/Plugin.AcqImage/Plugin.AcqImage.csproj" -nologo -v q -clp:NoSummary
         # The program keeps its files (C:\GarreTor\... paths) in the current directory.
         exec mono "$OUT/ZenviNo.exe"
         ;;
     *)
-        echo "usage: $0 [test|run]" >&2
+        echo "usage: $0 [test|run|example]" >&2
         exit 2
         ;;
 esac

@@ -59,9 +59,8 @@ namespace ZenviNo
             {
                 // 重置统计数据
                 ResetStatistics();
-                // lastUpdateTime moves only here and on the first call, so the checks compare
-                // against the last reset. Example: a 00:10 date-change reset is followed by
-                // another one after 07:00.
+                // lastUpdateTime moves only here and on the first call, so the check compares
+                // against the last reset.
                 lastUpdateTime = currentTime;
             }
 
@@ -93,23 +92,10 @@ namespace ZenviNo
                 return false;
             }
 
-            // 检查是否跨天
-            if (currentTime.Date > lastUpdateTime.Date)
-            {
-                // Any change of calendar date resets, even before the day shift starts, so night
-                // shift counts made after midnight start again from zero.
-                return true;
-            }
-
-            // 检查是否从前一天进入白班
-            if (currentTime.TimeOfDay >= DayShiftStartTime && lastUpdateTime.TimeOfDay < DayShiftStartTime)
-            {
-                // Same-day crossing of the day shift start, e.g. last 06:50 and now 07:05 with the
-                // default 07:00.
-                return true;
-            }
-
-            return false;
+            // 生产日从白班开始时间算起，夜班跨过午夜仍属同一生产日
+            var s = currentTime.Date + DayShiftStartTime;
+            if (currentTime < s) s = s.AddDays(-1);
+            return lastUpdateTime < s;
         }
         /// <summary>
         /// 根据当前时间获取班次类型
