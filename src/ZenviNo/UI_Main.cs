@@ -72,7 +72,14 @@ namespace ZenviNo
             PluginSerice.InitPlugin();
             UI_Tool.M_instance.tvw_tools.ExpandAll();
 
-            // 通讯设备：读入设备管理关闭时保存的文件
+            RestoreDevices();
+        }
+
+        /// <summary>
+        /// 通讯设备：读入设备管理关闭时保存的文件
+        /// </summary>
+        internal static void RestoreDevices()
+        {
             Configuration config = Project.Instance.configuration;
             string netFile = Configuration.Systempath + "\\Config\\Project\\Net\\" + (Machine.netcheck ? new[] { config.ProgramTitle0, config.ProgramTitle1, config.ProgramTitle2, config.ProgramTitle3, config.ProgramTitle4, config.ProgramTitle5 }[(int)Machine.programtitlenum] : config.NetTitle) + ".net";
             if (File.Exists(netFile))

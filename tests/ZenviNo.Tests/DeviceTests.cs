@@ -84,23 +84,21 @@ namespace ZenviNo.Tests
         {
             Ui.CleanFiles();
             int port = FreePort(), rows = 0;
-            using (UI_Main main = new UI_Main())
+            UI_Main main = Ui.Fresh();
+            ToolStripItem open = main.menuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "通讯");
+            Func<Form, bool> close = f =>
             {
-                ToolStripItem open = main.menuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "通讯");
-                Func<Form, bool> close = f =>
-                {
-                    rows = ((UI_DeviceManage)f).dgv_deviceList.RowCount;
-                    ((UI_DeviceManage)f).btn_close.PerformClick();
-                    return true;
-                };
-                Func<Form, bool> add = f =>
-                {
-                    AddServer((UI_DeviceManage)f, port, 1);
-                    return close(f);
-                };
-                Assert.Equal(2, Ui.Answer(() => { open.PerformClick(); open.PerformClick(); }, add, close));
-                Assert.Equal(1, rows);
-            }
+                rows = ((UI_DeviceManage)f).dgv_deviceList.RowCount;
+                ((UI_DeviceManage)f).btn_close.PerformClick();
+                return true;
+            };
+            Func<Form, bool> add = f =>
+            {
+                AddServer((UI_DeviceManage)f, port, 1);
+                return close(f);
+            };
+            Assert.Equal(2, Ui.Answer(() => { open.PerformClick(); open.PerformClick(); }, add, close));
+            Assert.Equal(1, rows);
             EComManageer.DisConnectAll();
             EComManageer.s_ECommunacationDic.Clear();
             DevicePriject.Instance = new DevicePriject();
@@ -108,15 +106,13 @@ namespace ZenviNo.Tests
             Project.Instance.configuration.autoConnectAfterStart = true;
             try
             {
-                using (new UI_Main())
-                {
-                    DataGridViewRow row = UI_DeviceManage.Instance.dgv_deviceList.Rows.Cast<DataGridViewRow>().Single();
-                    Assert.Equal("TCPSever", row.Tag);
-                    ECommunacation com = EComManageer.GetECommunacation((string)row.Cells[0].Value);
-                    Assert.Equal(port, com.LocalPort);
-                    Assert.True(com.IsConnected);
-                    Assert.Same(Resources.开关_关, row.Cells[2].Value);
-                }
+                UI_Main.RestoreDevices();
+                DataGridViewRow row = UI_DeviceManage.Instance.dgv_deviceList.Rows.Cast<DataGridViewRow>().Single();
+                Assert.Equal("TCPSever", row.Tag);
+                ECommunacation com = EComManageer.GetECommunacation((string)row.Cells[0].Value);
+                Assert.Equal(port, com.LocalPort);
+                Assert.True(com.IsConnected);
+                Assert.Same(Resources.开关_关, row.Cells[2].Value);
             }
             finally
             {
