@@ -49,6 +49,8 @@ namespace ZenviNo
             job.DropDownItems.Add(L("Export", "导出流程", "プロセスエクスポート", "ส่งออกกระบวนการ"), null, (s, e) => Cthread.ExportJob());
             menuStrip.Items.AddRange(new ToolStripItem[] { scheme, job });
             Project.locked = Project.Instance.configuration.autoLockAfterStart;
+            if (Project.Instance.configuration.maxSizeAfterStart) WindowState = FormWindowState.Maximized;
+            FormClosing += (s, e) => { if (Project.Instance.configuration.saveWhenExit) Project.SaveProject(); };
             menuStrip.Items.Add(L("Settings", "设置", "設定", "การตั้งค่า"), null, (s, e) => UI_Set.Instance.Show());
             ToolStripItem lockItem = menuStrip.Items.Add(LockText(), null, null);
             lockItem.Click += (s, e) => { Project.locked = !Project.locked; lockItem.Text = LockText(); };
