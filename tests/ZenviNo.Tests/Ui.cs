@@ -56,8 +56,10 @@ namespace ZenviNo.Tests
         /// </summary>
         public static UI_Main Fresh()
         {
-            if (main == null)
+            // Another UI_Main (made by a test) takes the panels away; a new one takes them back.
+            if (main == null || UI_Job.M_instance.TopLevelControl != main)
             {
+                if (main != null) main.Dispose();
                 File.Delete(Project.ProjectFile);
                 main = new UI_Main();
                 main.Show();
