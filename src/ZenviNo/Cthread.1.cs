@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using HalconDotNet;
@@ -128,44 +130,121 @@ namespace ZenviNo
         /// 调试图像窗口名
         /// </summary>
         public string debugImageWindow = string.Empty;
+        [field: NonSerialized]
         public RunMode RunMode { get; set; }
         /// <summary>
         /// 连续运行中
         /// </summary>
+        [NonSerialized]
         public bool m_ThreadStatus;
+        [NonSerialized]
         public JobRunStates jobRunStates = JobRunStates.None;
         [NonSerialized]
         private Thread m_Thread;
 
         /// <summary>
-        /// 创建流程的运行线程
+        /// 创建流程的运行线程：空闲时等待运行模式，单次运行一遍后回到None，连续运行直到Stop
         /// </summary>
         public void CreateThread()
         {
+            m_Thread = new Thread(() =>
+            {
+                while (true)
+                {
+                    if (RunMode == RunMode.RunOnce || (RunMode == RunMode.RunCycle && m_ThreadStatus))
+                    {
+                        jobRunStates = JobRunStates.Running;
+                        RunPass();
+                        if (RunMode == RunMode.RunOnce || !m_ThreadStatus)
+                        {
+                            RunMode = RunMode.None;
+                            jobRunStates = JobRunStates.RanToCompletion;
+                        }
+                    }
+                    else Thread.Sleep(10);
+                }
+            }) { IsBackground = true };
+            m_Thread.Start();
         }
 
         /// <summary>
-        /// 按运行模式运行流程
+        /// 按运行模式运行流程：连续运行置m_ThreadStatus，单次运行等待运行结束
         /// </summary>
         public void Start()
         {
+            if (RunMode == RunMode.RunCycle) m_ThreadStatus = true;
+            while (RunMode == RunMode.RunOnce)
+            {
+                Application.DoEvents();
+                Thread.Sleep(1);
+            }
         }
 
         /// <summary>
-        /// 工具的输出类型和名称
+        /// 按L_toolList顺序执行启用的工具一遍，条件分支和循环经LogicMethod跳转，最后显示图像
+        /// </summary>
+        private void RunPass()
+        {
+            try
+            {
+                m_ModulenameList = L_toolList.Select(t => t.ModuleParam.ModuleName).ToList();
+                m_ModuleMap = L_toolList.ToDictionary(t => t.ModuleParam.ModuleName, t => t.ModuleParam);
+                Convert2ModuleNameTreeNode();
+                int index = 0;
+                while (index < m_ModulenameList.Count)
+                {
+                    m_ExeModuleName = m_ModulenameList[index];
+                    ModuleParam moduleParam = m_ModuleMap[m_ExeModuleName];
+                    bool flag = moduleParam.IsUse && L_toolList[index].ExeModule();
+                    bool isNextModuleUpdate = false;
+                    LogicMethod(ref moduleParam, flag, ref isNextModuleUpdate);
+                    index = m_ModulenameList.IndexOf(m_ExeModuleName) + (isNextModuleUpdate ? 0 : 1);
+                }
+                string image = GetoneImage();
+                if (image != null) GetImageWindowControl()?.ShowImage(GeOutPutParamByNamestring(image, "HImage") as HImage);
+            }
+            catch (Exception ex)
+            {
+                switch (Machine.language)
+                {
+                    case Language.En: UI_Out.M_instance.OutputMsg(m_ExeModuleName + ": The Job Run Error", Color.Red); break;
+                    case Language.Cn: UI_Out.M_instance.OutputMsg(m_ExeModuleName + "：流程运行异常", Color.Red); break;
+                    case Language.Jpn: UI_Out.M_instance.OutputMsg(m_ExeModuleName + "：プロセスの実行に異常があります", Color.Red); break;
+                    case Language.Thai: UI_Out.M_instance.OutputMsg(m_ExeModuleName + ": ข้อยกเว้นการทำงานของกระบวนการ", Color.Red); break;
+                }
+                Log.SaveError(ex);
+                // 出错时结束连续运行，按钮回到"连续运行"
+                if (m_ThreadStatus) UI_Job.M_instance.Invoke(new Action(Stop));
+            }
+        }
+
+        /// <summary>
+        /// 工具的输出类型和名称（未运行的工具没有输出）
         /// </summary>
         public void GetOutDataType(string moduleName, out List<string> types, out List<string> names)
         {
             types = new List<string>();
             names = new List<string>();
+            Dictionary<string, Dictionary<string, object>> outputs;
+            if (!m_OutPutMap.TryGetValue(moduleName, out outputs)) return;
+            foreach (KeyValuePair<string, Dictionary<string, object>> output in outputs)
+            {
+                types.Add((string)output.Value["类型"]);
+                names.Add(output.Key);
+            }
         }
 
         /// <summary>
-        /// 工具的一个输出的值
+        /// 工具的一个输出的值：id为"工具名.输出名"，outputtype为输出类型；没有此输出时为null
         /// </summary>
         public object GeOutPutParamByNamestring(string id, string outputtype)
         {
-            return null;
+            int dot = id.LastIndexOf('.');
+            Dictionary<string, Dictionary<string, object>> outputs;
+            Dictionary<string, object> output;
+            if (dot < 0 || !m_OutPutMap.TryGetValue(id.Substring(0, dot), out outputs) || !outputs.TryGetValue(id.Substring(dot + 1), out output)
+                || (string)output["类型"] != outputtype) return null;
+            return output["值"];
         }
 
         /// <summary>

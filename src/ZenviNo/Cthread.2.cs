@@ -187,6 +187,7 @@ namespace ZenviNo
                 // The job joins the current engine's list before its tree exists. Mainshow
                 // therefore already sees the new job.
                 Project.Instance.curEngine.L_jobList.Add(myJob);
+                myJob.CreateThread();
                 Mainshow?.Invoke();
                 TreeView tree = new TreeView();
 

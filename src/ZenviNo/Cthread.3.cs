@@ -135,7 +135,7 @@ namespace ZenviNo
                             // with the loop-start node that shares its suffix.
                             if (!moveNode.Text.Contains("循环结束"))
                             {
-                                if (moveNode.Text.StartsWith("循环工具"))
+                                if (moveNode.Text.StartsWith("循环开始"))
                                 {
                                     // The suffix after the four-character loop-start prefix pairs
                                     // it with the end node, for example prefix + "_1" with end
@@ -836,8 +836,6 @@ namespace ZenviNo
                     }
                     return;
                 }
-                // If Start throws, the button stays disabled, because the catch does not enable it
-                // again.
                 UI_Job.M_instance.btn_runOnce.Enabled = false;
                 if (h_kvisionrun)
                 {
@@ -863,8 +861,6 @@ namespace ZenviNo
 
                     }
                 }
-               
-                UI_Job.M_instance.btn_runOnce.Enabled = true;
             }
             catch (Exception ex)
             {
@@ -885,6 +881,10 @@ namespace ZenviNo
                 }
             
                 Log.SaveError(ex);
+            }
+            finally
+            {
+                UI_Job.M_instance.btn_runOnce.Enabled = true;
             }
 
         }

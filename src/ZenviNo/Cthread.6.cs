@@ -271,7 +271,7 @@ namespace ZenviNo
             m_OutPutMap.Remove("จับภาพ");//默认相机
             m_OutPutMap.Remove("กาวเงินเส้น");//默认涂色检查
             
-            OutPutMa.Clear();
+            OutPutMa = new Dictionary<string, Dictionary<string, object>>();
         }
 
         #region 右键菜单

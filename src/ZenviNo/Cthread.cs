@@ -549,6 +549,7 @@ namespace ZenviNo
                 newJob.ProjectInfo.ProjectName = injob;
                 newJob.ShowNode = true;
                 Project.Instance.curEngine.L_jobList.Add(newJob);
+                newJob.CreateThread();
 
                 Mainshow?.Invoke();
 

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -43,6 +44,27 @@ namespace ZenviNo
             jobpanel = new Panel { Dock = DockStyle.Fill };
             Controls.Add(jobpanel);
             Controls.Add(top);
+            btn_runOnce.Click += (s, e) => Cthread.RunCurJob();
+            btn_runLoop.Click += btn_runLoop_Click;
+        }
+
+        /// <summary>
+        /// 连续运行选中的流程；运行中按钮为"停止"，停止运行中的流程
+        /// </summary>
+        internal void btn_runLoop_Click(object sender, EventArgs e)
+        {
+            if (btn_runLoop.Text == "停止")
+            {
+                foreach (Cthread running in Project.Instance.curEngine.L_jobList)
+                    if (running.m_ThreadStatus) running.Stop();
+                return;
+            }
+            if (UI_Tool.M_instance.jobView.SelectedNode == null) return;
+            Cthread job = Cthread.FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text);
+            if (job == null) return;
+            job.RunMode = RunMode.RunCycle;
+            btn_runLoop.Text = "停止";
+            job.Start();
         }
     
         /// <summary>

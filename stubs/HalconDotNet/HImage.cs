@@ -67,6 +67,11 @@ namespace HalconDotNet
             return pinned.AddrOfPinnedObject();
         }
 
+        ~HImage()
+        {
+            Dispose();
+        }
+
         public void Dispose()
         {
             if (pinned.IsAllocated) pinned.Free();
