@@ -56,10 +56,8 @@ namespace ZenviNo.Tests
         /// </summary>
         public static UI_Main Fresh()
         {
-            // Another UI_Main (made by a test) takes the panels away; a new one takes them back.
-            if (main == null || UI_Job.M_instance.TopLevelControl != main)
+            if (main == null)
             {
-                if (main != null) main.Dispose();
                 File.Delete(Project.ProjectFile);
                 main = new UI_Main();
                 main.Show();
