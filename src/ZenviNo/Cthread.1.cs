@@ -173,6 +173,8 @@ namespace ZenviNo
         /// </summary>
         void toolStripItem_启用全部_Click(object sender, EventArgs e)
         {
+            foreach (ToolBase tool in L_toolList) tool.ModuleParam.IsUse = true;
+            foreach (TreeNode node in GetJobTree(jobName).Nodes) node.ForeColor = System.Drawing.Color.Black;
         }
 
         /// <summary>
@@ -180,6 +182,8 @@ namespace ZenviNo
         /// </summary>
         void toolStripItem_忽略全部_Click(object sender, EventArgs e)
         {
+            foreach (ToolBase tool in L_toolList) tool.ModuleParam.IsUse = false;
+            foreach (TreeNode node in GetJobTree(jobName).Nodes) node.ForeColor = System.Drawing.Color.DarkGray;
         }
     }
 }

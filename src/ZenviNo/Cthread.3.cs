@@ -142,29 +142,31 @@ namespace ZenviNo
                                     // prefix + "_1".
                                     string addStr = moveNode.Text.Substring(4);
                                     string endModuleName = "循环结束" + addStr;
+                                    TreeNode endNode = GetJobTree(jobName).Nodes.Cast<TreeNode>().First(n => n.Text == endModuleName);
                                     moveNode.Remove();
-                                    GetJobTree(jobName).Nodes.RemoveByKey(endModuleName);
+                                    endNode.Remove();
                                     GetJobTree(jobName).Nodes.Insert(targetNode.Index, moveNode);
                                     int forIndex = L_toolList.FindIndex(c => c.ModuleParam.ModuleName == moveNode.Text);
                                     int forEndIndex = L_toolList.FindIndex(c => c.ModuleParam.ModuleName == endModuleName);
                                     // The loop-end node's new position comes from the distance
                                     // between the two tools in L_toolList, worked out before
                                     // L_toolList is reordered.
-                                    GetJobTree(jobName).Nodes.Insert(forIndex - forEndIndex+targetNode.Index-1, endModuleName);
+                                    GetJobTree(jobName).Nodes.Insert(targetNode.Index - 1 + (forEndIndex - forIndex), endNode);
+                                    // Both tools are taken out and put back at their nodes'
+                                    // places, the start first, so run order follows the tree.
+                                    ToolBase endTool = L_toolList[forEndIndex];
+                                    L_toolList.Remove(endTool);
                                     for (int i = 0; i < L_toolList.Count; i++)
                                     {
                                         if (L_toolList[i].ModuleParam.ModuleName == moveNode.Text)
                                         {
                                             ToolBase toolbase = L_toolList[i];
                                             L_toolList.RemoveAt(i);
-                                            // L_toolList is reordered with targetNode.Index - 1
-                                            // while the tree used targetNode.Index, because
-                                            // removing moveNode earlier in the list shifts the
-                                            // target up by one.
-                                            L_toolList.Insert(targetNode.Index - 1, toolbase);
+                                            L_toolList.Insert(moveNode.Index, toolbase);
                                             break;
                                         }
                                     }
+                                    L_toolList.Insert(endNode.Index, endTool);
                                 }
                                 else
                                 {

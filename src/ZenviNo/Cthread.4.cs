@@ -162,11 +162,10 @@ namespace ZenviNo
                 }
                 for (int i = 0; i < L_toolList.Count; i++)
                 {
-                    // An unchanged label also matches here, since the tool still carries its old
-                    // name, so committing an edit without changing the text takes the duplicate
-                    // path.
-                    if (L_toolList[i].ModuleParam.ModuleName == label)
+                    // The tool being renamed still carries its old name, so it is skipped here.
+                    if (L_toolList[i].ModuleParam.ModuleName == label && L_toolList[i].ModuleParam.ModuleName != nodeTextBeforeEdit)
                     {
+                        e.CancelEdit = true;
                         ((TreeView)sender).SelectedNode.Text = nodeTextBeforeEdit;
                         Application.DoEvents();
                         switch (Machine.language)

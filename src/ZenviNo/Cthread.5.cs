@@ -400,6 +400,9 @@ namespace ZenviNo
 						// The insert entries are added on a separate background thread after the
 						// menu is already open. All ten entries share InsertTool, so that handler
 						// has to tell them apart by the clicked item.
+						// The drop-down itself is made here on the UI thread (a drop-down made on the
+						// thread below never opens under Mono); the thread only fills it.
+						ToolStripDropDown insertDropDown = ((ToolStripMenuItem)rightClickMenu.Items[2]).DropDown;
 						Thread thr = new Thread(delegate()
 						{
 							switch (Machine.language)

@@ -832,7 +832,7 @@ namespace ZenviNo
         /// </summary>
         internal void tvw_job_MouseMove(object sender, MouseEventArgs e)
         {
-            if (Machine.language != Language.Thai || Machine.language != Language.Jpn)
+            if (Machine.language != Language.Thai && Machine.language != Language.Jpn)
                 return;
 
             try

@@ -169,16 +169,16 @@ namespace ZenviNo
                 switch (Machine.language)
                 {
                     case Language.En:
-                        UI_Out.M_instance.OutputMsg("Enable/Ignore Module Exceptions", Color.Red);
+                        UI_Out.M_instance.OutputMsg("Run Module Error", Color.Red);
                         break;
                     case Language.Cn:
-                        UI_Out.M_instance.OutputMsg("启用/忽略模块异常", Color.Red);
+                        UI_Out.M_instance.OutputMsg("执行模块异常", Color.Red);
                         break;
                     case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg("モジュール有効化/無視エラー", Color.Red);
+                        UI_Out.M_instance.OutputMsg("モジュール実行エラー", Color.Red);
                         break;
                     case Language.Thai:
-                        UI_Out.M_instance.OutputMsg("ข้อยกเว้นการเปิดใช้งาน/ละเว้นโมดูล", Color.Red);
+                        UI_Out.M_instance.OutputMsg("ข้อยกเว้นการเรียกใช้โมดูล", Color.Red);
                         break;
                 }
 

@@ -568,6 +568,7 @@ namespace ZenviNo
                 temProj.DragEnter += new DragEventHandler(newJob.tvw_job_DragEnter);
                 temProj.DragDrop += new DragEventHandler(newJob.tvw_job_DragDrop);
                 temProj.MouseMove += new MouseEventHandler(newJob.tvw_job_MouseMove);
+                temProj.MouseDown += new MouseEventHandler(newJob.tvw_tools_MouseDown);
 
                 temProj.Dock = DockStyle.Fill;
                 temProj.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));

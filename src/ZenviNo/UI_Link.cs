@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
@@ -51,10 +52,22 @@ namespace ZenviNo
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(460, 320);
             dgv_link = new DataGridView { Dock = DockStyle.Fill, DataSource = table, ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
-            btn_confirm = new Button { Dock = DockStyle.Bottom, Height = 30, Text = Machine.language == Language.Cn ? "确定" : "Confirm", DialogResult = DialogResult.OK };
+            Text = UI_Main.L("Link", "连接", "リンク", "เชื่อมโยง");
+            btn_confirm = new Button { Dock = DockStyle.Bottom, Height = 30, Text = UI_Main.L("Confirm", "确定", "確認", "ตกลง"), DialogResult = DialogResult.OK };
             Controls.Add(dgv_link);
             Controls.Add(btn_confirm);
             AcceptButton = btn_confirm;
+        }
+
+        /// <summary>
+        /// 打开时列出选中流程中选中工具之前的工具（SelectTool填入Instance的表）
+        /// </summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            _instance = this;
+            table.Rows.Clear();
+            Cthread.FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text).SelectTool();
+            base.OnLoad(e);
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)

@@ -127,6 +127,14 @@ namespace ZenviNo
                 newTool.jobName = job.jobName;
                 newTool.ModuleParam.ProjectID = job.ProjectInfo.ProjectID;
                 job.AddModuleObj(newTool);
+                // 名称已被节点占用（如重命名过的工具）时加后缀_1.._100，超出则不添加
+                string name = job.GetNewToolName(newTool.ModuleParam.ModuleName);
+                if (name == "TooMuch" || name == "Error")
+                {
+                    job.L_toolList.Remove(newTool);
+                    return;
+                }
+                newTool.ModuleParam.ModuleName = name;
                 TreeView tree = Cthread.GetJobTree(job.jobName);
                 if (index < 0 || index >= job.L_toolList.Count - 1)
                 {
@@ -137,7 +145,7 @@ namespace ZenviNo
                     job.L_toolList.Remove(newTool);
                     job.L_toolList.Insert(index, newTool);
                 }
-                TreeNode node = new TreeNode(newTool.ModuleParam.ModuleName, 38, 38);
+                TreeNode node = new TreeNode(name, 38, 38) { ForeColor = newTool.ModuleParam.IsUse ? Color.Black : Color.DarkGray };
                 tree.Nodes.Insert(index, node);
                 tree.SelectedNode = node;
             }

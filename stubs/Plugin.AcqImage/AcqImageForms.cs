@@ -15,7 +15,7 @@ namespace Plugin.AcqImage
         {
             ClientSize = new Size(420, 110);
             StartPosition = FormStartPosition.CenterScreen;
-            lbl_title.Text = Text = Machine.language == ZenviNo.Language.Cn ? "采集图像" : "Camer";
+            lbl_title.Text = Text = Machine.TranslationStr("采集图像");
             tbx_path = new TextBox { Location = new Point(8, 34), Size = new Size(320, 23) };
             Button browse = new Button { Location = new Point(334, 33), Size = new Size(78, 25), Text = "..." };
             Button ok = new Button { Location = new Point(334, 72), Size = new Size(78, 28), Text = "OK", DialogResult = DialogResult.OK };

@@ -56,7 +56,8 @@ namespace ZenviNo.Tests
         /// </summary>
         public static UI_Main Fresh()
         {
-            if (main == null)
+            // A test that opens its own main window moves the panels there and disposes them.
+            if (main == null || UI_Tool.M_instance.TopLevelControl != main)
             {
                 File.Delete(Project.ProjectFile);
                 main = new UI_Main();
