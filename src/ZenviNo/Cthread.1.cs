@@ -252,6 +252,8 @@ namespace ZenviNo
         /// </summary>
         void toolStripItem_启用全部_Click(object sender, EventArgs e)
         {
+            foreach (ToolBase tool in L_toolList) tool.ModuleParam.IsUse = true;
+            foreach (TreeNode node in GetJobTree(jobName).Nodes) node.ForeColor = System.Drawing.Color.Black;
         }
 
         /// <summary>
@@ -259,6 +261,8 @@ namespace ZenviNo
         /// </summary>
         void toolStripItem_忽略全部_Click(object sender, EventArgs e)
         {
+            foreach (ToolBase tool in L_toolList) tool.ModuleParam.IsUse = false;
+            foreach (TreeNode node in GetJobTree(jobName).Nodes) node.ForeColor = System.Drawing.Color.DarkGray;
         }
     }
 }
