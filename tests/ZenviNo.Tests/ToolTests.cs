@@ -155,10 +155,10 @@ namespace ZenviNo.Tests
             job.tvw_job_DragDrop(tree, Drop(tree.Nodes[4], tree.Nodes[1].Bounds.Y + 5));
             Assert.Equal(new[] { "采集图像0", "采集图像4", "采集图像1", "采集图像2", "采集图像3" }, Nodes());
 
-            Rename(1, "循环工具_1");
-            Rename(3, "循环结束_1");
+            Rename(1, "循环开始1");
+            Rename(3, "循环结束1");
             job.tvw_job_DragDrop(tree, Drop(tree.Nodes[1], tree.Nodes[4].Bounds.Y + 5));
-            Assert.Equal(new[] { "采集图像0", "采集图像1", "循环工具_1", "采集图像3", "循环结束_1" }, Nodes());
+            Assert.Equal(new[] { "采集图像0", "采集图像1", "循环开始1", "采集图像3", "循环结束1" }, Nodes());
         }
 
         [Fact]

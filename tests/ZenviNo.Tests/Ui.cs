@@ -56,8 +56,7 @@ namespace ZenviNo.Tests
         /// </summary>
         public static UI_Main Fresh()
         {
-            // A test that opens its own main window moves the panels there and disposes them.
-            if (main == null || UI_Tool.M_instance.TopLevelControl != main)
+            if (main == null)
             {
                 File.Delete(Project.ProjectFile);
                 main = new UI_Main();
