@@ -105,21 +105,7 @@ namespace ZenviNo
             foreach (KeyValuePair<Control, string> item in texts)
             {
                 string[] text = item.Value.Split('|');
-                switch (Machine.language)
-                {
-                    case Language.En:
-                        item.Key.Text = text[0];
-                        break;
-                    case Language.Cn:
-                        item.Key.Text = text[1];
-                        break;
-                    case Language.Jpn:
-                        item.Key.Text = text[2];
-                        break;
-                    case Language.Thai:
-                        item.Key.Text = text[3];
-                        break;
-                }
+                item.Key.Text = UI_Main.L(text[0], text[1], text[2], text[3]);
             }
         }
     }
