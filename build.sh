@@ -2,7 +2,7 @@
 # ./build.sh        build the program, the stand-ins and the tests
 # ./build.sh test   build and run the tests (xunit under Mono, inside xvfb-run)
 # ./build.sh run    start the program
-# ./build.sh example  run the example program (library parts nothing in the program calls)
+# ./build.sh example [args]  run the example program (library parts nothing in the program calls)
 set -e
 ROOT=$(cd "$(dirname "$0")" && pwd)
 OUT="$ROOT/src/bin/Debug/net48"
@@ -39,7 +39,8 @@ PY
         ;;
     example)
         dotnet build "$ROOT/examples/Example.csproj" -nologo -v q -clp:NoSummary
-        mono "$ROOT/examples/bin/Debug/net48/Example.exe"
+        shift
+        mono "$ROOT/examples/bin/Debug/net48/Example.exe" "$@"
         ;;
     run)
         dotnet build "$ROOT/stubs/Plugin.AcqImage/Plugin.AcqImage.csproj" -nologo -v q -clp:NoSummary

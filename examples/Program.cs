@@ -1,7 +1,10 @@
 // Example: reaches the library parts of ZenviNo that nothing in the program calls.
+// Usage: Example.exe [results] [cameras] [section:key=value,...] [error code]
+//   e.g. Example.exe OK,NG,OK Cam1,Cam2 Sensor:exposure=100,name=line RT_SUCCESS
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using LCF_Csharp_DEMO;
 using VeldeTor;
@@ -11,42 +14,79 @@ using ZenviNo;
 static class Example
 {
     [STAThread]
-    static void Main()
+    static void Main(string[] args)
     {
-        // Production statistics by shift, kept in ./shiftStatistics.json.
+        string[] results = Arg(args, 0, "OK,NG,OK").Split(',');
+        string[] cameras = Arg(args, 1, "Cam1,Cam2").Split(',');
+        string[] profile = Arg(args, 2, "Sensor:exposure=100,name=line").Split(new[] { ':' }, 2);
+        string code = Arg(args, 3, "RT_SUCCESS");
+
+        // Production statistics by shift, kept in ./shiftStatistics.json. Counted from an empty
+        // file; the counts so far go through the file and are loaded back before the last result.
+        File.Delete("shiftStatistics.json");
+        for (int i = 0; i < results.Length - 1; i++)
+            ProductionStatisticsManager.UpdateStatistics(results[i]);
+        ProductionStatisticsManager.SaveStatisticsToFile();
+        ProductionStatisticsManager.LoadStatisticsFromFile();
         ProductionStatisticsManager.StatisticsChanged += (s, e) =>
         {
             foreach (var shift in e.ShiftStatistics)
-                Console.WriteLine("{0}: OK {1}, NG {2}", shift.Type, shift.Statistics.OKCount, shift.Statistics.NGCount);
+                Console.WriteLine("{0}: OK {1}, NG {2}, yield {3:0.#}%", shift.Type, shift.Statistics.OKCount, shift.Statistics.NGCount, shift.Statistics.Yield);
         };
-        ProductionStatisticsManager.LoadStatisticsFromFile();
-        ProductionStatisticsManager.UpdateStatistics("OK");
-        ProductionStatisticsManager.UpdateStatistics("NG");
-        Console.WriteLine("statistics file: " + Path.GetFullPath("shiftStatistics.json"));
+        ProductionStatisticsManager.UpdateStatistics(results[results.Length - 1]);
 
         // Camera list saved and loaded again.
-        CamerProject.Instance.Camername.Add("Cam1");
+        CamerProject.Instance.Camername.Clear();
+        CamerProject.Instance.Camername.AddRange(cameras);
         CamerProject.SaveCamer();
         string camFile = Configuration.Systempath + "\\Config\\Project\\Camer\\" + Project.Instance.configuration.CamerTitle + ".cam";
         Console.WriteLine("cameras: " + string.Join(",", CamerProject.LoadCamer(camFile).Camername));
 
-        // INI profile through the kernel32 profile functions.
+        // INI profile through the kernel32 profile functions; numbers are saved as Int32.
+        Dictionary<string, object> saved = new Dictionary<string, object>();
+        foreach (string pair in profile[1].Split(','))
+        {
+            string[] kv = pair.Split(new[] { '=' }, 2);
+            int number;
+            saved[kv[0]] = int.TryParse(kv[1], out number) ? (object)number : kv[1];
+        }
         ProfilesOPClass profiles = new ProfilesOPClass();
-        profiles.saveConfigToFile("example.ini", "Sensor", new Dictionary<string, object> { { "exposure", 100 }, { "name", "line" } });
-        Dictionary<string, object> map = new Dictionary<string, object> { { "exposure", 0 }, { "name", "" } };
-        profiles.loadConfigFromFile("example.ini", "Sensor", ref map);
-        Console.WriteLine("sections: " + string.Join(",", profiles.getAllSectionNames("example.ini")) + "; exposure " + map["exposure"] + ", name " + map["name"]);
+        File.Delete("example.ini");
+        profiles.saveConfigToFile("example.ini", profile[0], saved);
+        Dictionary<string, object> map = saved.ToDictionary(x => x.Key, x => (object)null);
+        profiles.loadConfigFromFile("example.ini", profile[0], ref map);
+        Console.WriteLine("sections: " + string.Join(",", profiles.getAllSectionNames("example.ini")));
+        foreach (var item in map)
+            Console.WriteLine("{0} = {1} ({2})", item.Key, item.Value, item.Value == null ? "not loaded" : item.Value.GetType().Name);
 
-        // Controller return codes.
-        Console.WriteLine("RT_SUCCESS: " + LEReturnValue.GetEnumDesc(ErrorCode.RT_SUCCESS));
+        // Controller return code, by name or number.
+        Console.WriteLine(code + ": " + LEReturnValue.GetEnumDesc((ErrorCode)Enum.Parse(typeof(ErrorCode), code)));
 
-        // Link control on a form.
+        // Link control on a form: its link button opens UI_Link, which is confirmed at once.
         using (Form form = new Form())
         {
             LinkControls link = new LinkControls { Dock = DockStyle.Top, ControlType = EControlType.Both, DataType = DataType.图像 };
             form.Controls.Add(link);
-            form.Shown += (s, e) => { link.Text = "采集图像0.图像 "; Console.WriteLine("link: " + link.Text); form.Close(); };
+            Timer confirm = new Timer { Interval = 500 };
+            confirm.Tick += (s, e) =>
+            {
+                confirm.Stop();
+                Form dialog = Application.OpenForms.OfType<UI_Link>().FirstOrDefault();
+                Console.WriteLine("link dialog: " + (dialog == null ? "not open" : dialog.Text));
+                if (dialog != null) dialog.DialogResult = DialogResult.OK;
+            };
+            form.Shown += (s, e) =>
+            {
+                confirm.Start();
+                ((Button)link.Controls.Find("bt_Link", false)[0]).PerformClick();
+                form.Close();
+            };
             Application.Run(form);
         }
+    }
+
+    static string Arg(string[] args, int index, string fallback)
+    {
+        return args.Length > index ? args[index] : fallback;
     }
 }

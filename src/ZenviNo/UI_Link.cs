@@ -60,13 +60,15 @@ namespace ZenviNo
         }
 
         /// <summary>
-        /// 打开时列出选中流程中选中工具之前的工具（SelectTool填入Instance的表）
+        /// 打开时列出选中流程中选中工具之前的工具（SelectTool填入Instance的表）；未选流程时为空
         /// </summary>
         protected override void OnLoad(EventArgs e)
         {
             _instance = this;
             table.Rows.Clear();
-            Cthread.FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text).SelectTool();
+            TreeNode jobNode = UI_Tool.M_instance.jobView.SelectedNode;
+            Cthread job = jobNode == null ? null : Cthread.FindJobByName(jobNode.Text);
+            if (job != null) job.SelectTool();
             base.OnLoad(e);
         }
 
