@@ -21,12 +21,11 @@ static class Example
         string[] profile = Arg(args, 2, "Sensor:exposure=100,name=line").Split(new[] { ':' }, 2);
         string code = Arg(args, 3, "RT_SUCCESS");
 
-        // Production statistics by shift, kept in ./shiftStatistics.json. Counted from an empty
-        // file; the counts so far go through the file and are loaded back before the last result.
+        // Production statistics by shift, kept in ./shiftStatistics.json, which each update saves.
+        // Counted from an empty file; the list is loaded back from the file before the last result.
         File.Delete("shiftStatistics.json");
         for (int i = 0; i < results.Length - 1; i++)
             ProductionStatisticsManager.UpdateStatistics(results[i]);
-        ProductionStatisticsManager.SaveStatisticsToFile();
         ProductionStatisticsManager.LoadStatisticsFromFile();
         ProductionStatisticsManager.StatisticsChanged += (s, e) =>
         {
