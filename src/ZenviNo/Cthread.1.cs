@@ -205,13 +205,7 @@ namespace ZenviNo
             }
             catch (Exception ex)
             {
-                switch (Machine.language)
-                {
-                    case Language.En: UI_Out.M_instance.OutputMsg(m_ExeModuleName + ": The Job Run Error", Color.Red); break;
-                    case Language.Cn: UI_Out.M_instance.OutputMsg(m_ExeModuleName + "：流程运行异常", Color.Red); break;
-                    case Language.Jpn: UI_Out.M_instance.OutputMsg(m_ExeModuleName + "：プロセスの実行に異常があります", Color.Red); break;
-                    case Language.Thai: UI_Out.M_instance.OutputMsg(m_ExeModuleName + ": ข้อยกเว้นการทำงานของกระบวนการ", Color.Red); break;
-                }
+                UI_Out.M_instance.OutputMsg(m_ExeModuleName + UI_Main.L(": The Job Run Error", "：流程运行异常", "：プロセスの実行に異常があります", ": ข้อยกเว้นการทำงานของกระบวนการ"), Color.Red);
                 Log.SaveError(ex);
                 // 出错时结束连续运行，按钮回到"连续运行"
                 if (m_ThreadStatus) UI_Job.M_instance.Invoke(new Action(Stop));

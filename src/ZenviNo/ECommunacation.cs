@@ -92,17 +92,7 @@ namespace EasyVision.Common.communacation
         public string GetInfoStr()
         {
             string end = Model == CommunicationModel.SerialPort ? PortName + " " + BaudRate : Model == CommunicationModel.TCPIPSever ? "*:" + LocalPort : RemoteIP + ":" + RemotePort;
-            switch (Machine.language)
-            {
-                case Language.En:
-                    return Model + " " + end + (IsConnected ? " connected" : " not connected");
-                case Language.Jpn:
-                    return Model + " " + end + (IsConnected ? " 接続中" : " 未接続");
-                case Language.Thai:
-                    return Model + " " + end + (IsConnected ? " เชื่อมต่อแล้ว" : " ยังไม่เชื่อมต่อ");
-                default:
-                    return Model + " " + end + (IsConnected ? " 已连接" : " 未连接");
-            }
+            return Model + " " + end + (IsConnected ? UI_Main.L(" connected", " 已连接", " 接続中", " เชื่อมต่อแล้ว") : UI_Main.L(" not connected", " 未连接", " 未接続", " ยังไม่เชื่อมต่อ"));
         }
 
         internal bool Connect()
@@ -291,21 +281,7 @@ namespace EasyVision.Common.communacation
                 com.DisConnect();
                 Log.SaveError(ex);
             }
-            switch (Machine.language)
-            {
-                case Language.En:
-                    UI_Out.M_instance.OutputMsg(key + " failed to connect", Color.Red);
-                    break;
-                case Language.Cn:
-                    UI_Out.M_instance.OutputMsg(key + " 连接失败", Color.Red);
-                    break;
-                case Language.Jpn:
-                    UI_Out.M_instance.OutputMsg(key + " 接続に失敗しました", Color.Red);
-                    break;
-                case Language.Thai:
-                    UI_Out.M_instance.OutputMsg(key + " เชื่อมต่อไม่สำเร็จ", Color.Red);
-                    break;
-            }
+            UI_Out.M_instance.OutputMsg(key + UI_Main.L(" failed to connect", " 连接失败", " 接続に失敗しました", " เชื่อมต่อไม่สำเร็จ"), Color.Red);
             return false;
         }
 

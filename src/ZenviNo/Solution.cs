@@ -66,21 +66,7 @@ namespace ZenviNo
         public static bool CheckLimit()
         {
             if (!locked) return true;
-            switch (Machine.language)
-            {
-                case Language.En:
-                    UI_MessageBox.Instance.MessageBoxShow("\r\nThe program is locked, unlock it first", TipType.Tip);
-                    break;
-                case Language.Cn:
-                    UI_MessageBox.Instance.MessageBoxShow("\r\n程序已锁定，请先解锁", TipType.Tip);
-                    break;
-                case Language.Jpn:
-                    UI_MessageBox.Instance.MessageBoxShow("\r\nプログラムはロックされています。先にロックを解除してください", TipType.Tip);
-                    break;
-                case Language.Thai:
-                    UI_MessageBox.Instance.MessageBoxShow("\r\nโปรแกรมถูกล็อก กรุณาปลดล็อกก่อน", TipType.Tip);
-                    break;
-            }
+            UI_MessageBox.Instance.MessageBoxShow(UI_Main.L("\r\nThe program is locked, unlock it first", "\r\n程序已锁定，请先解锁", "\r\nプログラムはロックされています。先にロックを解除してください", "\r\nโปรแกรมถูกล็อก กรุณาปลดล็อกก่อน"), TipType.Tip);
             return false;
         }
 
@@ -111,39 +97,11 @@ namespace ZenviNo
                 {
                     new BinaryFormatter().Serialize(stream, Instance);
                 }
-                switch (Machine.language)
-                {
-                    case Language.En:
-                        UI_Out.M_instance.OutputMsg("Project saved", Color.Green);
-                        break;
-                    case Language.Cn:
-                        UI_Out.M_instance.OutputMsg("项目已保存", Color.Green);
-                        break;
-                    case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg("プロジェクトを保存しました", Color.Green);
-                        break;
-                    case Language.Thai:
-                        UI_Out.M_instance.OutputMsg("บันทึกโครงการแล้ว", Color.Green);
-                        break;
-                }
+                UI_Out.M_instance.OutputMsg(UI_Main.L("Project saved", "项目已保存", "プロジェクトを保存しました", "บันทึกโครงการแล้ว"), Color.Green);
             }
             catch (Exception ex)
             {
-                switch (Machine.language)
-                {
-                    case Language.En:
-                        UI_Out.M_instance.OutputMsg("Failed to save project", Color.Red);
-                        break;
-                    case Language.Cn:
-                        UI_Out.M_instance.OutputMsg("项目保存失败", Color.Red);
-                        break;
-                    case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg("プロジェクトの保存に失敗しました", Color.Red);
-                        break;
-                    case Language.Thai:
-                        UI_Out.M_instance.OutputMsg("บันทึกโครงการไม่สำเร็จ", Color.Red);
-                        break;
-                }
+                UI_Out.M_instance.OutputMsg(UI_Main.L("Failed to save project", "项目保存失败", "プロジェクトの保存に失敗しました", "บันทึกโครงการไม่สำเร็จ"), Color.Red);
                 Log.SaveError(ex);
             }
         }
@@ -161,29 +119,8 @@ namespace ZenviNo
         /// </summary>
         public static void CreateScheme()
         {
-            switch (Machine.language)
-            {
-                case Language.En:
-                    UI_IntputMessage.Instance.lbl_title.Text = "Please Input New Scheme Name";
-                    UI_IntputMessage.Instance.txt_input.DefaultText = "Please Input New Scheme Name";
-                    UI_IntputMessage.Instance.btn_confirm.Text = "Confirm";
-                    break;
-                case Language.Cn:
-                    UI_IntputMessage.Instance.lbl_title.Text = "请输入新方案名";
-                    UI_IntputMessage.Instance.txt_input.DefaultText = "请输入新方案名";
-                    UI_IntputMessage.Instance.btn_confirm.Text = "确定";
-                    break;
-                case Language.Jpn:
-                    UI_IntputMessage.Instance.lbl_title.Text = "新しいプラン名を入力してください";
-                    UI_IntputMessage.Instance.txt_input.DefaultText = "新しいプラン名を入力してください";
-                    UI_IntputMessage.Instance.btn_confirm.Text = "確認";
-                    break;
-                case Language.Thai:
-                    UI_IntputMessage.Instance.lbl_title.Text = "กรุณาใส่ชื่อโครงการใหม่";
-                    UI_IntputMessage.Instance.txt_input.DefaultText = "กรุณาใส่ชื่อโครงการใหม่";
-                    UI_IntputMessage.Instance.btn_confirm.Text = "ตกลง";
-                    break;
-            }
+            UI_IntputMessage.Instance.lbl_title.Text = UI_IntputMessage.Instance.txt_input.DefaultText = UI_Main.L("Please Input New Scheme Name", "请输入新方案名", "新しいプラン名を入力してください", "กรุณาใส่ชื่อโครงการใหม่");
+            UI_IntputMessage.Instance.btn_confirm.Text = UI_Main.L("Confirm", "确定", "確認", "ตกลง");
             UI_IntputMessage.Instance.passwordChar = false;
             UI_IntputMessage.Instance.txt_input.TextStr = string.Empty;
             UI_IntputMessage.Instance.ShowDialog();
@@ -221,21 +158,7 @@ namespace ZenviNo
             }
             catch (Exception ex)
             {
-                switch (Machine.language)
-                {
-                    case Language.En:
-                        UI_Out.M_instance.OutputMsg("Failed to load project", Color.Red);
-                        break;
-                    case Language.Cn:
-                        UI_Out.M_instance.OutputMsg("项目加载失败", Color.Red);
-                        break;
-                    case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg("プロジェクトの読み込みに失敗しました", Color.Red);
-                        break;
-                    case Language.Thai:
-                        UI_Out.M_instance.OutputMsg("โหลดโครงการไม่สำเร็จ", Color.Red);
-                        break;
-                }
+                UI_Out.M_instance.OutputMsg(UI_Main.L("Failed to load project", "项目加载失败", "プロジェクトの読み込みに失敗しました", "โหลดโครงการไม่สำเร็จ"), Color.Red);
                 Log.SaveError(ex);
             }
             finally

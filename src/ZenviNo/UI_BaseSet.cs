@@ -50,29 +50,9 @@ namespace ZenviNo
 
         public void ChangeEn()
         {
-            switch (Machine.language)
-            {
-                case Language.En:
-                    lbl_dataPath.Text = "Data path";
-                    lbl_programTitle.Text = "Station title";
-                    lbl_dataSaveDays.Text = "Days to keep data";
-                    break;
-                case Language.Cn:
-                    lbl_dataPath.Text = "数据路径";
-                    lbl_programTitle.Text = "工位名称";
-                    lbl_dataSaveDays.Text = "数据保存天数";
-                    break;
-                case Language.Jpn:
-                    lbl_dataPath.Text = "データパス";
-                    lbl_programTitle.Text = "工程名";
-                    lbl_dataSaveDays.Text = "データ保存日数";
-                    break;
-                case Language.Thai:
-                    lbl_dataPath.Text = "ที่เก็บข้อมูล";
-                    lbl_programTitle.Text = "ชื่อสถานี";
-                    lbl_dataSaveDays.Text = "จำนวนวันที่เก็บข้อมูล";
-                    break;
-            }
+            lbl_dataPath.Text = UI_Main.L("Data path", "数据路径", "データパス", "ที่เก็บข้อมูล");
+            lbl_programTitle.Text = UI_Main.L("Station title", "工位名称", "工程名", "ชื่อสถานี");
+            lbl_dataSaveDays.Text = UI_Main.L("Days to keep data", "数据保存天数", "データ保存日数", "จำนวนวันที่เก็บข้อมูล");
         }
     }
 }

@@ -50,25 +50,8 @@ namespace ZenviNo
 
         protected override void OnShown(System.EventArgs e)
         {
-            switch (Machine.language)
-            {
-                case Language.En:
-                    btn_yes.Text = "Yes";
-                    btn_no.Text = "No";
-                    break;
-                case Language.Cn:
-                    btn_yes.Text = "是";
-                    btn_no.Text = "否";
-                    break;
-                case Language.Jpn:
-                    btn_yes.Text = "はい";
-                    btn_no.Text = "いいえ";
-                    break;
-                case Language.Thai:
-                    btn_yes.Text = "ใช่";
-                    btn_no.Text = "ไม่";
-                    break;
-            }
+            btn_yes.Text = UI_Main.L("Yes", "是", "はい", "ใช่");
+            btn_no.Text = UI_Main.L("No", "否", "いいえ", "ไม่");
             base.OnShown(e);
         }
 

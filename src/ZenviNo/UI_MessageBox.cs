@@ -50,25 +50,8 @@ namespace ZenviNo
         /// </summary>
         public DialogResult MessageBoxShow(string msg, TipType tipType)
         {
-            switch (Machine.language)
-            {
-                case Language.En:
-                    Text = tipType == TipType.Error ? "Error" : "Tip";
-                    btn_confirm.Text = "Confirm";
-                    break;
-                case Language.Cn:
-                    Text = tipType == TipType.Error ? "错误" : "提示";
-                    btn_confirm.Text = "确定";
-                    break;
-                case Language.Jpn:
-                    Text = tipType == TipType.Error ? "エラー" : "ヒント";
-                    btn_confirm.Text = "確認";
-                    break;
-                case Language.Thai:
-                    Text = tipType == TipType.Error ? "ข้อผิดพลาด" : "คำแนะนำ";
-                    btn_confirm.Text = "ตกลง";
-                    break;
-            }
+            Text = tipType == TipType.Error ? UI_Main.L("Error", "错误", "エラー", "ข้อผิดพลาด") : UI_Main.L("Tip", "提示", "ヒント", "คำแนะนำ");
+            btn_confirm.Text = UI_Main.L("Confirm", "确定", "確認", "ตกลง");
             lbl_info.ForeColor = tipType == TipType.Error ? Color.Red : Color.Black;
             lbl_info.Text = msg.Trim();
             return ShowDialog();

@@ -103,21 +103,7 @@ namespace ZenviNo
                 string pluginName = Machine.TranslationStr(toolName);
                 if (!PluginSerice.s_PluginDic.ContainsKey(pluginName))
                 {
-                    switch (Machine.language)
-                    {
-                        case Language.En:
-                            UI_Out.M_instance.OutputMsg("Tool [" + toolName + "] is not installed", Color.Red);
-                            break;
-                        case Language.Cn:
-                            UI_Out.M_instance.OutputMsg("工具 [" + toolName + "] 未安装", Color.Red);
-                            break;
-                        case Language.Jpn:
-                            UI_Out.M_instance.OutputMsg("ツール [" + toolName + "] はインストールされていません", Color.Red);
-                            break;
-                        case Language.Thai:
-                            UI_Out.M_instance.OutputMsg("ไม่ได้ติดตั้งเครื่องมือ [" + toolName + "]", Color.Red);
-                            break;
-                    }
+                    UI_Out.M_instance.OutputMsg(string.Format(UI_Main.L("Tool [{0}] is not installed", "工具 [{0}] 未安装", "ツール [{0}] はインストールされていません", "ไม่ได้ติดตั้งเครื่องมือ [{0}]"), toolName), Color.Red);
                     return;
                 }
                 ToolBase newTool = tool == null
@@ -151,21 +137,7 @@ namespace ZenviNo
             }
             catch (Exception ex)
             {
-                switch (Machine.language)
-                {
-                    case Language.En:
-                        UI_Out.M_instance.OutputMsg("Add Tool Error", Color.Red);
-                        break;
-                    case Language.Cn:
-                        UI_Out.M_instance.OutputMsg("添加工具异常", Color.Red);
-                        break;
-                    case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg("ツール追加異常", Color.Red);
-                        break;
-                    case Language.Thai:
-                        UI_Out.M_instance.OutputMsg("ข้อยกเว้นการเพิ่มเครื่องมือ", Color.Red);
-                        break;
-                }
+                UI_Out.M_instance.OutputMsg(UI_Main.L("Add Tool Error", "添加工具异常", "ツール追加異常", "ข้อยกเว้นการเพิ่มเครื่องมือ"), Color.Red);
                 Log.SaveError(ex);
             }
         }
