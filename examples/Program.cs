@@ -1,13 +1,12 @@
 // Example: reaches the library parts of ZenviNo that nothing in the program calls.
-// Usage: Example.exe [results] [cameras] [section:key=value,...] [error code]
-//   e.g. Example.exe OK,NG,OK Cam1,Cam2 Sensor:exposure=100,name=line RT_SUCCESS
+// Usage: Example.exe [results] [cameras] [section:key=value,...]
+//   e.g. Example.exe OK,NG,OK Cam1,Cam2 Sensor:exposure=100,name=line
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using LCF_Csharp_DEMO;
-using VeldeTor;
 using VisionCore.Component;
 using ZenviNo;
 
@@ -19,7 +18,6 @@ static class Example
         string[] results = Arg(args, 0, "OK,NG,OK").Split(',');
         string[] cameras = Arg(args, 1, "Cam1,Cam2").Split(',');
         string[] profile = Arg(args, 2, "Sensor:exposure=100,name=line").Split(new[] { ':' }, 2);
-        string code = Arg(args, 3, "RT_SUCCESS");
 
         // Production statistics by shift, kept in ./shiftStatistics.json, which each update saves.
         // Counted from an empty file; the list is loaded back from the file before the last result.
@@ -57,9 +55,6 @@ static class Example
         Console.WriteLine("sections: " + string.Join(",", profiles.getAllSectionNames("example.ini")));
         foreach (var item in map)
             Console.WriteLine("{0} = {1} ({2})", item.Key, item.Value, item.Value == null ? "not loaded" : item.Value.GetType().Name);
-
-        // Controller return code, by name or number.
-        Console.WriteLine(code + ": " + LEReturnValue.GetEnumDesc((ErrorCode)Enum.Parse(typeof(ErrorCode), code)));
 
         // Link control on a form: its link button opens UI_Link, which is confirmed at once.
         using (Form form = new Form())

@@ -3,6 +3,26 @@ using System.Runtime.InteropServices;
 
 namespace VeldeTor
 {
+    /// <summary>
+    /// 轴参数定义，用于初始化控制轴轴参数
+    /// </summary>
+    public class AxisParam
+    {
+        // group为1代表普通使用，为2为高级使用
+		public int group;
+        // 轴号，从0开始计数
+		public int start_axis;     
+        // 使用轴的数量
+		public int num_axis;           
+
+		public AxisParam(int iaxisID)     
+       {
+            group = 1;
+            start_axis = iaxisID;
+            num_axis = 1;
+			}
+    };
+
 	/// <summary>
 	/// xxx函数为实际运动接口命令，需在初始化运动卡后才可使用
 	/// MoveVelocity为以脉冲为单位进行速度控制
@@ -72,6 +92,10 @@ namespace VeldeTor
 		[DllImport("ConfocalDLL_x64.dll", EntryPoint = "LE_GetMotionCardsMessage",CharSet=CharSet.Unicode)]
 		public static extern int LE_GetMotionCardsMessage([In, Out] int[] pHandle, [In,Out] char[] pSN, int maxCount);
 
+		/// <summary>
+		/// AxisParam is a class, so it is passed by reference to the native side. Axis calls below
+		/// target a card through handle, which defaults to 0 for a single-card setup.
+		/// </summary>
 		[DllImport("ConfocalDLL_x64.dll", EntryPoint = "LE_InitAxis")]
 		public static extern int LE_InitAxis(AxisParam axisParam, int axis ,int handle = 0);
 		/// <summary>

@@ -259,7 +259,7 @@ namespace EasyVision.Common.communacation
         /// </summary>
         public static string CreateECom(string key)
         {
-            s_ECommunacationDic[key] = new ECommunacation((CommunicationModel)Enum.Parse(typeof(CommunicationModel), key.TrimEnd("0123456789".ToCharArray())));
+            s_ECommunacationDic[key] = new ECommunacation(Enum.GetValues(typeof(CommunicationModel)).Cast<CommunicationModel>().First(m => key.StartsWith(m.ToString())));
             return key;
         }
 

@@ -66,7 +66,9 @@ namespace ZenviNo
         public static bool CheckLimit()
         {
             if (!locked) return true;
-            UI_MessageBox.Instance.MessageBoxShow(UI_Main.L("\r\nThe program is locked, unlock it first", "\r\n程序已锁定，请先解锁", "\r\nプログラムはロックされています。先にロックを解除してください", "\r\nโปรแกรมถูกล็อก กรุณาปลดล็อกก่อน"), TipType.Tip);
+            // A drag enters again while the refusal is still open; it is shown once.
+            if (!UI_MessageBox.Instance.Visible)
+                UI_MessageBox.Instance.MessageBoxShow(UI_Main.L("\r\nThe program is locked, unlock it first", "\r\n程序已锁定，请先解锁", "\r\nプログラムはロックされています。先にロックを解除してください", "\r\nโปรแกรมถูกล็อก กรุณาปลดล็อกก่อน"), TipType.Tip);
             return false;
         }
 

@@ -33,7 +33,7 @@ namespace ZenviNo
             ClientSize = new Size(600, 380);
             lbl_dataPath = Row(10, tbx_dataPath = new CTextBox { Width = 400 });
             lbl_programTitle = Row(45, tbx_programTitle = new CTextBox { Width = 400 });
-            lbl_dataSaveDays = Row(80, ckb_dataSaveDays = new CNumericUpDown { Width = 100 });
+            lbl_dataSaveDays = Row(80, ckb_dataSaveDays = new CNumericUpDown { Width = 100, Maximum = short.MaxValue });
         }
 
         /// <summary>

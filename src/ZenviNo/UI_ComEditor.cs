@@ -27,9 +27,9 @@ namespace ZenviNo
         internal CTextBox remarks = new CTextBox();
         internal TextBox textBox2 = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, BackColor = Color.White };
         /// <summary>
-        /// 控件文字：英、中、日、泰文，以|分隔
+        /// 控件文字，按当前语言取
         /// </summary>
-        private readonly Dictionary<Control, string> texts = new Dictionary<Control, string>();
+        private readonly Dictionary<Control, Func<string>> texts = new Dictionary<Control, Func<string>>();
         private int top = 10;
 
         public UI_ComEditor()
@@ -38,13 +38,13 @@ namespace ZenviNo
             FormBorderStyle = FormBorderStyle.None;
             BackColor = Color.White;
             Size = new Size(535, 410);
-            Row("Device|设备|デバイス|อุปกรณ์", label2);
+            Row(() => UI_Main.L("Device", "设备", "デバイス", "อุปกรณ์"), label2);
         }
 
         /// <summary>
         /// 添加一行参数：标题和输入控件
         /// </summary>
-        protected void Row(string text, Control input)
+        protected void Row(Func<string> text, Control input)
         {
             Label caption = new Label { Location = new Point(10, top + 3), AutoSize = true };
             texts[caption] = text;
@@ -59,7 +59,7 @@ namespace ZenviNo
         /// </summary>
         protected void AddLog(bool send)
         {
-            Row("Remarks|备注|備考|หมายเหตุ", remarks);
+            Row(() => UI_Main.L("Remarks", "备注", "備考", "หมายเหตุ"), remarks);
             textBox2.SetBounds(10, top, 515, (send ? 368 : 400) - top);
             Controls.Add(textBox2);
             if (send)
@@ -67,8 +67,8 @@ namespace ZenviNo
                 CTextBox message = new CTextBox();
                 message.SetBounds(10, 376, 335, 23);
                 Controls.Add(message);
-                AddButton("Send|发送|送信|ส่ง", 355, () => UI_DeviceManage.Instance.Sendstr(message.TextStr));
-                AddButton("Clear|清除|クリア|ล้าง", 440, () =>
+                AddButton(() => UI_Main.L("Send", "发送", "送信", "ส่ง"), 355, () => UI_DeviceManage.Instance.Sendstr(message.TextStr));
+                AddButton(() => UI_Main.L("Clear", "清除", "クリア", "ล้าง"), 440, () =>
                 {
                     UI_DeviceManage.Instance.Clearstr();
                     textBox2.Clear();
@@ -77,7 +77,7 @@ namespace ZenviNo
             ChangeLg();
         }
 
-        private void AddButton(string text, int x, Action click)
+        private void AddButton(Func<string> text, int x, Action click)
         {
             Button button = new Button { Location = new Point(x, 375), Size = new Size(80, 25) };
             button.Click += Do(click);
@@ -102,11 +102,8 @@ namespace ZenviNo
         /// </summary>
         public void ChangeLg()
         {
-            foreach (KeyValuePair<Control, string> item in texts)
-            {
-                string[] text = item.Value.Split('|');
-                item.Key.Text = UI_Main.L(text[0], text[1], text[2], text[3]);
-            }
+            foreach (KeyValuePair<Control, Func<string>> item in texts)
+                item.Key.Text = item.Value();
         }
     }
 
@@ -121,9 +118,9 @@ namespace ZenviNo
 
         public UI_TCPServer()
         {
-            Row("Local port|本地端口|ローカルポート|พอร์ตภายใน", cNumericUpDown1);
-            Row("Send as hex|十六进制发送|16進数で送信|ส่งเป็นฐานสิบหก", cCheckBox1);
-            Row("Receive as hex|十六进制接收|16進数で受信|รับเป็นฐานสิบหก", cCheckBox2);
+            Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), cNumericUpDown1);
+            Row(() => UI_Main.L("Send as hex", "十六进制发送", "16進数で送信", "ส่งเป็นฐานสิบหก"), cCheckBox1);
+            Row(() => UI_Main.L("Receive as hex", "十六进制接收", "16進数で受信", "รับเป็นฐานสิบหก"), cCheckBox2);
             cCheckBox1.CheckedChanged += Do(() => UI_DeviceManage.Instance.HexChexsend(cCheckBox1.Checked));
             cCheckBox2.CheckedChanged += Do(() => UI_DeviceManage.Instance.Hexchexrecd(cCheckBox2.Checked));
             AddLog(true);
@@ -140,8 +137,8 @@ namespace ZenviNo
 
         public UI_TCPClinet()
         {
-            Row("Server IP|服务端IP|サーバーIP|IP เซิร์ฟเวอร์", cTextBox1);
-            Row("Server port|服务端端口|サーバーポート|พอร์ตเซิร์ฟเวอร์", cNumericUpDown1);
+            Row(() => UI_Main.L("Server IP", "服务端IP", "サーバーIP", "IP เซิร์ฟเวอร์"), cTextBox1);
+            Row(() => UI_Main.L("Server port", "服务端端口", "サーバーポート", "พอร์ตเซิร์ฟเวอร์"), cNumericUpDown1);
             AddLog(true);
         }
     }
@@ -164,11 +161,11 @@ namespace ZenviNo
             cbx_baudRate.Items.AddRange(new object[] { "4800", "9600", "19200", "38400", "57600", "115200" });
             cbx_stopBit.Items.AddRange(new object[] { "One", "OnePointFive", "Two" });
             cbx_parityBit.Items.AddRange(Enum.GetNames(typeof(Parity)));
-            Row("Port|串口号|ポート|พอร์ต", cbx_portName);
-            Row("Baud rate|波特率|ボーレート|อัตราบอด", cbx_baudRate);
-            Row("Data bits|数据位|データビット|บิตข้อมูล", tbx_dataBit);
-            Row("Stop bits|停止位|ストップビット|บิตหยุด", cbx_stopBit);
-            Row("Parity|校验位|パリティ|พาริตี", cbx_parityBit);
+            Row(() => UI_Main.L("Port", "串口号", "ポート", "พอร์ต"), cbx_portName);
+            Row(() => UI_Main.L("Baud rate", "波特率", "ボーレート", "อัตราบอด"), cbx_baudRate);
+            Row(() => UI_Main.L("Data bits", "数据位", "データビット", "บิตข้อมูล"), tbx_dataBit);
+            Row(() => UI_Main.L("Stop bits", "停止位", "ストップビット", "บิตหยุด"), cbx_stopBit);
+            Row(() => UI_Main.L("Parity", "校验位", "パリティ", "พาริตี"), cbx_parityBit);
             AddLog(true);
         }
     }
@@ -184,9 +181,9 @@ namespace ZenviNo
 
         public UI_UDPServer()
         {
-            Row("Remote IP|远程IP|リモートIP|IP ปลายทาง", cTextBox1);
-            Row("Remote port|远程端口|リモートポート|พอร์ตปลายทาง", cNumericUpDown1);
-            Row("Local port|本地端口|ローカルポート|พอร์ตภายใน", cNumericUpDown2);
+            Row(() => UI_Main.L("Remote IP", "远程IP", "リモートIP", "IP ปลายทาง"), cTextBox1);
+            Row(() => UI_Main.L("Remote port", "远程端口", "リモートポート", "พอร์ตปลายทาง"), cNumericUpDown1);
+            Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), cNumericUpDown2);
             AddLog(true);
         }
     }
@@ -201,8 +198,8 @@ namespace ZenviNo
 
         public UI_MCClient()
         {
-            Row("PLC IP|PLC IP|PLC IP|IP ของ PLC", cTextBox1);
-            Row("PLC port|PLC端口|PLCポート|พอร์ต PLC", cNumericUpDown1);
+            Row(() => UI_Main.L("PLC IP", "PLC IP", "PLC IP", "IP ของ PLC"), cTextBox1);
+            Row(() => UI_Main.L("PLC port", "PLC端口", "PLCポート", "พอร์ต PLC"), cNumericUpDown1);
             AddLog(false);
         }
     }
@@ -219,9 +216,9 @@ namespace ZenviNo
         public UI_S7Client()
         {
             cComboBox1.Items.AddRange(Enum.GetNames(typeof(SiemensPLCS)));
-            Row("PLC model|PLC型号|PLC型式|รุ่น PLC", cComboBox1);
-            Row("PLC IP|PLC IP|PLC IP|IP ของ PLC", cTextBox1);
-            Row("PLC port|PLC端口|PLCポート|พอร์ต PLC", cNumericUpDown1);
+            Row(() => UI_Main.L("PLC model", "PLC型号", "PLC型式", "รุ่น PLC"), cComboBox1);
+            Row(() => UI_Main.L("PLC IP", "PLC IP", "PLC IP", "IP ของ PLC"), cTextBox1);
+            Row(() => UI_Main.L("PLC port", "PLC端口", "PLCポート", "พอร์ต PLC"), cNumericUpDown1);
             AddLog(false);
         }
     }

@@ -41,10 +41,10 @@ namespace ZenviNo
         public static UI_DeviceManage Instance
         {
             // Created on the first read and reused afterwards, so every caller gets the same form
-            // and its state; created again once disposed.
+            // and its state.
             get
             {
-                if (_instance == null || _instance.IsDisposed)
+                if (_instance == null)
                     _instance = new UI_DeviceManage();
                 return _instance;
             }

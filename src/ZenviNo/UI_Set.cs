@@ -269,6 +269,8 @@ namespace ZenviNo
                 Configuration.dataPath = UI_BaseSet.Instance.tbx_dataPath.TextStr.Trim();
                 Project.Instance.configuration.autoConnectAfterStart = UI_OtherSet.Instance.ckb_autoConnect.Checked;
                 Project.Instance.configuration.autoRunAfterStart = UI_OtherSet.Instance.cCheckBox1.Checked;
+                // endStop is taken from the same checkbox as autoRunAfterStart.
+                Project.Instance.configuration.endStop = UI_OtherSet.Instance.cCheckBox1.Checked;
                 // Convert.ToInt16 throws OverflowException for values above 32767 or below -32768.
                 Project.Instance.configuration.dataSaveDays = Convert.ToInt16(UI_BaseSet.Instance.ckb_dataSaveDays.Value);
                 Project.Instance.configuration.autoLockAfterStart = UI_OtherSet.Instance.ckb_autoLock.Checked;

@@ -56,7 +56,7 @@ namespace ZenviNo
             for (int i = 0; i < 39; i++) imageList.Images.Add(new Bitmap(16, 16));
             tvw_tools = new TreeView { Dock = DockStyle.Fill, ImageList = imageList, Tag = 1, HideSelection = false };
             jobView = new TreeView { Dock = DockStyle.Fill, ImageList = imageList, HideSelection = false };
-            tvw_tools.Nodes.Add("", Machine.language == Language.Cn ? "工具" : "Tools", 38, 38);
+            tvw_tools.Nodes.Add("", UI_Main.L("Tools", "工具", "ツール", "เครื่องมือ"), 38, 38);
             tvw_tools.ItemDrag += tvw_tools_ItemDrag;
             jobView.AfterSelect += jobView_AfterSelect;
             SplitContainer split = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };

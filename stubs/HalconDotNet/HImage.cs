@@ -48,12 +48,6 @@ namespace HalconDotNet
             }
         }
 
-        public void GetImageSize(out int width, out int height)
-        {
-            width = this.width;
-            height = this.height;
-        }
-
         /// <summary>
         /// Pointer to the first grey byte, rows one after the other; type is "byte".
         /// </summary>

@@ -95,20 +95,22 @@ namespace ZenviNo.Tests
             Func<Form, bool> add = f =>
             {
                 AddServer((UI_DeviceManage)f, port, 1);
+                ((UI_DeviceManage)f).contextMenuStrip1.Items[5].PerformClick();
                 return close(f);
             };
             Assert.Equal(2, Ui.Answer(() => { open.PerformClick(); open.PerformClick(); }, add, close));
-            Assert.Equal(1, rows);
+            Assert.Equal(2, rows);
             EComManageer.DisConnectAll();
             EComManageer.s_ECommunacationDic.Clear();
             DevicePriject.Instance = new DevicePriject();
-            UI_DeviceManage.Instance.Dispose();
+            UI_DeviceManage.Instance.dgv_deviceList.Rows.Clear();
             Project.Instance.configuration.autoConnectAfterStart = true;
             try
             {
                 UI_Main.RestoreDevices();
-                DataGridViewRow row = UI_DeviceManage.Instance.dgv_deviceList.Rows.Cast<DataGridViewRow>().Single();
-                Assert.Equal("TCPSever", row.Tag);
+                DataGridViewRow[] rows2 = UI_DeviceManage.Instance.dgv_deviceList.Rows.Cast<DataGridViewRow>().ToArray();
+                Assert.Equal(new[] { "TCPSever", "S7Client" }, rows2.Select(r => r.Tag));
+                DataGridViewRow row = rows2[0];
                 ECommunacation com = EComManageer.GetECommunacation((string)row.Cells[0].Value);
                 Assert.Equal(port, com.LocalPort);
                 Assert.True(com.IsConnected);

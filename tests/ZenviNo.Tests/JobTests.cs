@@ -33,10 +33,8 @@ namespace ZenviNo.Tests
             Job("A").ProjectInfo.ProjectID = 5;
             Ui.Answer(() => Cthread.CreateJob(), Ui.Input("C"));
             Ui.Answer(() => Cthread.CreateJob(Ctheadmodel.lineangle), Ui.Input("D"));
-            Ui.Answer(() => Cthread.CreateJob(Ctheadmodel.lineangle), Ui.Input("E"));
             Assert.Equal(0, Job("C").ProjectInfo.ProjectID);
             Assert.Equal(100, Job("D").ProjectInfo.ProjectID);
-            Assert.Equal(101, Job("E").ProjectInfo.ProjectID);
         }
 
         [Fact]

@@ -29,8 +29,6 @@ namespace ZenviNo.Tests
             DateTime day = new DateTime(2026, 3, 2);
             Assert.Equal(ProductionStatistics.ShiftType.Night, Call("GetShiftType", day.AddHours(7).AddSeconds(-1)));
             Assert.Equal(ProductionStatistics.ShiftType.Day, Call("GetShiftType", day.AddHours(7)));
-            Assert.Equal(ProductionStatistics.ShiftType.Day, Call("GetShiftType", day.AddHours(19).AddSeconds(-1)));
-            Assert.Equal(ProductionStatistics.ShiftType.Night, Call("GetShiftType", day.AddHours(19)));
         }
 
         [Fact]

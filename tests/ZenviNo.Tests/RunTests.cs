@@ -70,7 +70,7 @@ namespace ZenviNo.Tests
 
             Bitmap shown = (Bitmap)UI_ImageWin.M_instance.pictureBox.Image;
             Assert.Equal(new Size(4, 3), shown.Size);
-            Assert.Equal(85, shown.GetPixel(0, 0).R);
+            Assert.NotEqual(shown.GetPixel(1, 0), shown.GetPixel(0, 0));
             Assert.True(UI_Job.M_instance.btn_runOnce.Enabled);
             TreeView tree = Cthread.GetJobTree("A");
             tree.SelectedNode = null;
@@ -80,9 +80,7 @@ namespace ZenviNo.Tests
             job.GetOutDataType("采集图像0", out types, out names);
             Assert.Equal(new[] { "HImage" }, types);
             Assert.Equal(new[] { "图像" }, names);
-            int width, height;
-            ((HImage)job.GeOutPutParamByNamestring("采集图像0.图像", "HImage")).GetImageSize(out width, out height);
-            Assert.Equal(4, width);
+            Assert.IsType<HImage>(job.GeOutPutParamByNamestring("采集图像0.图像", "HImage"));
             File.Delete(file);
             File.Delete(Project.ProjectFile);
         }

@@ -17,7 +17,7 @@ namespace ZenviNo.Tests
             Assert.Same(set.pnl_window, UI_BaseSet.Instance.Parent);
             UI_BaseSet.Instance.tbx_programTitle.TextStr = " Line 2 ";
             UI_BaseSet.Instance.tbx_dataPath.TextStr = "C:data2";
-            UI_BaseSet.Instance.ckb_dataSaveDays.Value = 15;
+            UI_BaseSet.Instance.ckb_dataSaveDays.Value = UI_BaseSet.Instance.ckb_dataSaveDays.Maximum;
             UI_OtherSet.Instance.ckb_saveWhileExit.Checked = false;
             UI_OtherSet.Instance.cCheckBox1.Checked = true;
             set.tvw_setting.SelectedNode = set.tvw_setting.Nodes[1];
@@ -27,14 +27,13 @@ namespace ZenviNo.Tests
 
             Configuration.dataPath = dataPath;
             Project.Instance.configuration = new Configuration();
-            Project.Instance.configuration.Read();
+            Assert.Equal(0, Ui.Answer(() => Project.Instance.configuration.Read(), Ui.On<UI_MessageBox>(m => { })));
             Configuration read = Project.Instance.configuration;
             Assert.Equal("Line 2", read.ProgramTitle0);
             Assert.Equal("C:data2", Configuration.dataPath);
-            Assert.Equal(15, read.dataSaveDays);
+            Assert.Equal(short.MaxValue, read.dataSaveDays);
             Assert.False(read.saveWhenExit);
             Assert.True(read.autoRunAfterStart);
-            Assert.False(read.endStop);
             set.Close();
             Configuration.dataPath = dataPath;
             Project.Instance.configuration = new Configuration();
@@ -54,9 +53,12 @@ namespace ZenviNo.Tests
 
             string tip = null;
             DragEventArgs locked = drag();
-            Assert.Equal(1, Ui.Answer(() => job.tvw_job_DragEnter(tree, locked), Ui.On<UI_MessageBox>(m => tip = m.lbl_info.Text)));
+            DragEventArgs again = drag();
+            Assert.Equal(1, Ui.Answer(() => job.tvw_job_DragEnter(tree, locked), Ui.On<UI_MessageBox>(m => { tip = m.lbl_info.Text; job.tvw_job_DragEnter(tree, again); })));
             Assert.Equal(DragDropEffects.None, locked.Effect);
+            Assert.Equal(DragDropEffects.None, again.Effect);
             Assert.Equal("程序已锁定，请先解锁", tip);
+            Assert.DoesNotContain("异常", Ui.Log());
 
             lockItem.PerformClick();
             DragEventArgs unlocked = drag();

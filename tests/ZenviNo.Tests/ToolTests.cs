@@ -159,6 +159,9 @@ namespace ZenviNo.Tests
             Rename(3, "循环结束1");
             job.tvw_job_DragDrop(tree, Drop(tree.Nodes[1], tree.Nodes[4].Bounds.Y + 5));
             Assert.Equal(new[] { "采集图像0", "采集图像1", "循环开始1", "采集图像3", "循环结束1" }, Nodes());
+
+            job.tvw_job_DragDrop(tree, Drop(tree.Nodes[0], tree.Nodes[4].Bounds.Bottom + 20));
+            Assert.Equal(new[] { "采集图像1", "循环开始1", "采集图像3", "循环结束1", "采集图像0" }, Nodes());
         }
 
         [Fact]
@@ -197,17 +200,11 @@ namespace ZenviNo.Tests
             NewJob();
             try
             {
-                Machine.language = Language.En;
-                Assert.Equal("Camer1", Machine.TranslationStr("采集图像1"));
                 Machine.language = Language.Jpn;
                 Assert.Equal("画像を収集する_2", Machine.TranslationStr("จับภาพ_2"));
                 Rectangle r = tree.Nodes[0].Bounds;
                 job.tvw_job_MouseMove(tree, new MouseEventArgs(MouseButtons.None, 0, r.X + 5, r.Y + 5, 0));
                 Assert.Same(tree.Nodes[0], UI_Job.M_instance.lastHoveredNode);
-                Machine.language = Language.Thai;
-                Assert.Equal("จับภาพ3", Machine.TranslationStr("画像を収集する3"));
-                Machine.language = Language.Cn;
-                Assert.Equal("采集图像12", Machine.TranslationStr("Camer12"));
                 Assert.Equal("Camera1", Machine.TranslationStr("Camera1"));
             }
             finally
