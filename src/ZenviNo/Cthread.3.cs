@@ -94,7 +94,7 @@ namespace ZenviNo
                         moveNode.Remove();
                         // Moves the node to the end of the tree and the matching tool to the end
                         // of L_toolList, keeping tree order and run order the same.
-                        GetJobTree(jobName).Nodes.Insert(GetJobTree(jobName).Nodes.Count, moveNode);
+                        GetJobTree(jobName).Nodes.Add(moveNode);
                         for (int i = 0; i < L_toolList.Count; i++)
                         {
                             if (L_toolList[i].ModuleParam.ModuleName == moveNode.Text)
