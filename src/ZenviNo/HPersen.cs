@@ -91,7 +91,7 @@ namespace ZenviNo
         /// <summary>
         /// Results are kept in static fields, so every instance shares the last scan, and
         /// ConnectDev reads deviceNumber from here; until a scan has found a sensor, ConnectDev
-        /// skips the device call entirely.
+        /// skips the device call and leaves the instance not connected.
         /// </summary>
         public static new void SearchCameras(out List<CamInfo> m_CamInfoList)
         {
@@ -130,8 +130,8 @@ namespace ZenviNo
                 // Any existing handle is closed first, so calling this again reconnects rather
                 // than holding two handles.
                 DisConnectDev();
-                // When no scan has found a device, the connect call is skipped and the code below
-                // still marks the instance connected.
+                // When no scan has found a device, the connect call is skipped and the instance
+                // stays not connected.
                 if (deviceNumber != 0)
                 {
                     ret = LCFDevice.LCF_ConnectDevice(_cameraID, (ushort)controllerPort, out g_handler);
@@ -140,6 +140,11 @@ namespace ZenviNo
                         m_bConnected = false;
                         return;
                     }
+                }
+                else
+                {
+                    m_bConnected = false;
+                    return;
                 }
 
                 m_bConnected = true;
@@ -203,9 +208,9 @@ namespace ZenviNo
                 }
                 else if (arg.rid == LCF_DataRid_t.LCF_RID_CACHE_REACH_THRE) //缓存轮廓数达到阈值触发，可通过修改cache_countour_threshold参数修改阈值的大小
                 {
-                    // Only trigger modes 0 and 1 export; after selecting the external trigger
-                    // m_TrigerMode is 2, so a cache-threshold event then exports nothing.
-                    if (m_TrigerMode == 1 && g_GetDataMethod == 2)      ///批量测量并且编码器模式
+                    // The external trigger (stored mode 2) is the encoder with a port trigger, so
+                    // it exports like the encoder mode.
+                    if ((m_TrigerMode == 1 || m_TrigerMode == 2) && g_GetDataMethod == 2)      ///批量测量并且编码器模式
                     {
                         // Passing 0 means no clamp on the profile count, so everything cached is
                         // exported.
@@ -252,6 +257,7 @@ namespace ZenviNo
                 else if (arg.rid == LCF_DataRid_t.LCF_RID_API_CALL_EXCEPTION)   ///API调用过程中异常，API入参不合法等，可根据错误消息修改参数
                 {
                     string exception = Marshal.PtrToStringAnsi(arg.data);
+                    UI_Out.M_instance.Output(exception + "\r\n", Color.Red);
                 }
             }
             else if (arg.eventType == LCF_EventTypeDef.LCF_EventType_Disconnect)
@@ -316,15 +322,14 @@ namespace ZenviNo
 
         private void Disimage(HImageEX imageEH, HImageEX imageGH)
         {
-            // The wait handles are released before the image is built, so waiters may resume
-            // before m_Image has been replaced.
+            imageEH.Format = Format.UINT;
+            BeforeImage = imageEH;
+            m_Image = AffineImage(BeforeImage, m_ImgAdjust, m_ImgRotate);
+            // Waiters are released only once m_Image holds the new image.
             eventWait.Set();
             camerWait.Set();
             camerfresh.Set();
             Multipleframe.Set();
-            imageEH.Format = Format.UINT;
-            BeforeImage = imageEH;
-            m_Image = AffineImage(BeforeImage, m_ImgAdjust, m_ImgRotate);
             if (this.dispImgCallback != null)
             {
                 dispImgCallback(m_Image, 0);
@@ -420,24 +425,34 @@ namespace ZenviNo
                         }
                     }
 
-                    IntPtr ptrHei = Marshal.UnsafeAddrOfPinnedArrayElement(fDataHei, 0);
-                    IntPtr ptrInt = Marshal.UnsafeAddrOfPinnedArrayElement(fDataInt, 0);
+                    // Both float arrays stay pinned while GenImage1 copies them.
+                    GCHandle handleHei = GCHandle.Alloc(fDataHei, GCHandleType.Pinned);
+                    GCHandle handleInt = GCHandle.Alloc(fDataInt, GCHandleType.Pinned);
+                    try
+                    {
+                        IntPtr ptrHei = handleHei.AddrOfPinnedObject();
+                        IntPtr ptrInt = handleInt.AddrOfPinnedObject();
 
 
-                    ((HImage)m_ImageH).GenImage1("real", (int)export_result.x_count, (int)export_result.y_count, ptrHei);
+                        ((HImage)m_ImageH).GenImage1("real", (int)export_result.x_count, (int)export_result.y_count, ptrHei);
 
-                    ((HImage)m_ImageI).GenImage1("byte", (int)export_result.x_count, (int)export_result.y_count, ptrInt);
+                        ((HImage)m_ImageI).GenImage1("real", (int)export_result.x_count, (int)export_result.y_count, ptrInt);
+                    }
+                    finally
+                    {
+                        handleHei.Free();
+                        handleInt.Free();
+                    }
 
-                    // Waiters are released before display; they see the new m_Image because it is
-                    // assigned right after.
-                    eventWait.Set();
-                    camerWait.Set();
-                    camerfresh.Set();
-                    Multipleframe.Set();
                     m_ImageH.Format = Format.UINT;
                     m_ImageI.Format = Format.GRAY;
                     BeforeImage = m_ImageH;
                     m_Image = AffineImage(BeforeImage, m_ImgAdjust, m_ImgRotate);
+                    // Waiters are released only once m_Image holds the new image.
+                    eventWait.Set();
+                    camerWait.Set();
+                    camerfresh.Set();
+                    Multipleframe.Set();
 
                     // Acquisition is stopped before display and before the cache is cleared, so no
                     // new profiles arrive between export and clear.
@@ -661,19 +676,18 @@ namespace ZenviNo
                 {
                     case TRIGGER_MODE.内触发:
                         ret = LCFDevice.LCF_SetIntParameter(g_handler, "trigger_mode", 0);                             ///设置触发模式为内触发
-                        // m_TrigerMode is set even if the device call fails, so after a failure it
-                        // can differ from the device setting.
-                        m_TrigerMode = 0;
+                        // m_TrigerMode changes only when the device accepts the mode.
+                        if (ret == LCF_StatusTypeDef.LCF_Status_Succeed) m_TrigerMode = 0;
                         break;
                     case TRIGGER_MODE.编码器:
                         ret = LCFDevice.LCF_SetIntParameter(g_handler, "trigger_mode", 1);                             ///设置触发模式为编码器触发
-                        m_TrigerMode = 1;
+                        if (ret == LCF_StatusTypeDef.LCF_Status_Succeed) m_TrigerMode = 1;
                         break;
                     case TRIGGER_MODE.外触发:
                         // The device value is 3 while the stored mode is 2; the callback and
                         // capture logic test only the stored value.
                         ret = LCFDevice.LCF_SetIntParameter(g_handler, "trigger_mode", 3);                             ///设置触发模式为编码器+端口双重触发
-                        m_TrigerMode = 2;
+                        if (ret == LCF_StatusTypeDef.LCF_Status_Succeed) m_TrigerMode = 2;
                         break;
                 }
                 if (ret != LCF_StatusTypeDef.LCF_Status_Succeed)

@@ -565,6 +565,7 @@ namespace ZenviNo
                         Callbackindex++;
                         Solution._logger.LogInformation("回调次数：" + Callbackindex.ToString());
                         HImage temp = m_Image.Clone();
+                        temp.Dispose();
                     }
                 }
                 // The map must have been produced for this camera's image size, since MapImage
@@ -573,7 +574,9 @@ namespace ZenviNo
                 {
                     HObject mapimg;
                     HOperatorSet.MapImage(m_Image, Mapimg, out mapimg);
-                    m_Image = new HImage(mapimg);  //会泄露内存
+                    if (!ReferenceEquals(m_Image, BeforeImage)) m_Image.Dispose();
+                    m_Image = new HImage(mapimg);
+                    mapimg.Dispose();
                 }
                 // These four events are released only after m_Image holds the finished frame. A
                 // waiter that wakes here therefore sees the remapped image when CheckMap is on,
@@ -728,7 +731,8 @@ namespace ZenviNo
                 default:
                     {
                         // All non-mono pixel formats are asked for as packed RGB8, using the same
-                        // query-size-then-fill pattern as the mono branch.
+                        // query-size-then-fill pattern as the mono branch; the interleaved R, G, B
+                        // bytes become a three-channel image.
                         nRet = SciCamera.Net.SciCam.PayloadConvertImage(ref attr.imgAttr, pImage, SciCamera.Net.SciCam.SciCamPixelType.PixelType_Gvsp_RGB8_Packed, IntPtr.Zero, ref bufferLen, true);
                         if (nRet == 0)
                         {
@@ -738,7 +742,7 @@ namespace ZenviNo
                                 nRet = SciCamera.Net.SciCam.PayloadConvertImage(ref attr.imgAttr, pImage, SciCamera.Net.SciCam.SciCamPixelType.PixelType_Gvsp_RGB8_Packed, pBuffer, ref bufferLen, true);
                                 if (nRet == 0)
                                 {
-                                    BeforeImage.GenImage1("byte", (int)nWidth, (int)nHeight, pBuffer);
+                                    BeforeImage.GenImageInterleaved(pBuffer, "rgb", (int)nWidth, (int)nHeight, -1, "byte", (int)nWidth, (int)nHeight, 0, 0, -1, 0);
                                 }
                             }
                             catch (Exception ex)
@@ -796,6 +800,7 @@ namespace ZenviNo
                 if (0 != nRet)
                 {
                     UI_Out.M_instance.Output("打开相机失败", Color.Red);
+                    m_SciCamera.DeleteDevice();
                     return;
                 }
 
@@ -814,6 +819,8 @@ namespace ZenviNo
                 if (0 != nRet)
                 {
                     UI_Out.M_instance.Output("启动采集失败", Color.Red);
+                    m_SciCamera.CloseDevice();
+                    m_SciCamera.DeleteDevice();
                     return;
                 }
                 m_bConnected = true;
@@ -865,7 +872,7 @@ namespace ZenviNo
         /// <summary>
         /// TriggerMode is switched off only for 内触发 and on for every other mode. Return codes are
         /// summed, so any single failing call makes the result false. m_TrigerMode is then stored
-        /// as 1 for software, 2 for rising edge and 3 for falling edge.
+        /// as the internal-trigger value, 1 for software, 2 for rising edge and 3 for falling edge.
         /// </summary>
         public override bool SetTriggerMode(TRIGGER_MODE mode)
         {
@@ -878,6 +885,7 @@ namespace ZenviNo
             switch (mode)
             {
                 case TRIGGER_MODE.内触发://内触发
+                    m_TrigerMode = (int)TRIGGER_MODE.内触发;
                     break;
                 case TRIGGER_MODE.软触发:
                     nRet += m_SciCamera.SetEnumValueByString("TriggerSource", "Software");

@@ -123,8 +123,8 @@ namespace ZenviNo
                 {
                     if (_TrigerMode == (int)TRIGGER_MODE.硬触发)
                     {
-                        // Hardware trigger: block until Disimage signals that a frame has arrived,
-                        // then reset so the next capture waits for a new frame.
+                        // Hardware trigger: block until SignalWait is set elsewhere, then reset it
+                        // so the next capture waits again.
                         SignalWait.WaitOne();
                         SignalWait.Reset();
                     }
@@ -168,6 +168,7 @@ namespace ZenviNo
                 ret = m_Cam.connect(Deviceip, mcurrnetId);
                 if (ret != 0)
                 {
+                    m_Cam.uninit();
                     return;
                 }
                 // Register the display callback before start, so frames delivered as soon as
@@ -271,7 +272,7 @@ namespace ZenviNo
                     {
                         // The pin keeps the managed array at a fixed address while native code
                         // reads it through the pointer; it is released when the using block ends.
-                        SR7LinkFunc.SR_3D_EXE_Show(pin.Pointer, xPitch, yPitch, yNumDistComp, NumXDist, zPitch, NullVal, ClipVal);
+                        SR7LinkFunc.SR_3D_EXE_Show(pin.Pointer, xPitch, yPitch, NumXDist, yNumDistComp, zPitch, NullVal, ClipVal);
                     }
                 }
                 catch (Exception ex)

@@ -73,6 +73,8 @@ namespace ZenviNo
             // One byte per pixel, read from the first channel only.
             byte[] imageData = new byte[hv_Width * hv_Height];
             System.Runtime.InteropServices.Marshal.Copy((IntPtr)hv_Pointer, imageData, 0, imageData.Length);
+            // The pixels are copied, so the image is released before the write, which may throw.
+            img.Dispose();
 
             // 使用 Task 进行文件写入操作
             await Task.Run(() =>
@@ -83,7 +85,6 @@ namespace ZenviNo
                     fs.Write(imageData, 0, imageData.Length);
                 }
             });
-            img.Dispose();
         }
     }
 }
