@@ -171,31 +171,31 @@ namespace ZenviNo
                                 switch (Machine.programtitlenum)
                                 {
                                     case programnum.program0:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle0), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle0), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                                         break;
                                     case programnum.program1:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle1), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle1), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                                         break;
                                     case programnum.program2:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle2), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle2), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                                         break;
                                     case programnum.program3:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle3), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle3), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                                         break;
                                     case programnum.program4:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle4), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle4), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                                         break;
                                     case programnum.program5:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle5), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle5), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                                         break;
                                     default:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle0), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.ProgramTitle0), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                                         break;
                                 }
                             }
                             else
                             {
-                                stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.NetTitle), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);//引用using System.IO;
+                                stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Net\\{0}.net", Project.Instance.configuration.NetTitle), FileMode.Create, FileAccess.Write, FileShare.Delete);//引用using System.IO;
                             }
                             using (stream)
                             {
@@ -327,8 +327,9 @@ namespace ZenviNo
                         Instance = (DevicePriject)formatter.Deserialize(stream);
                     }
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    Log.SaveError(ex);
                     switch (Machine.language)
                     {
                         case Language.En:

@@ -55,6 +55,10 @@ namespace EasyVision.Common.communacation
         }
 
         public CommunicationModel Model { get; private set; }
+        /// <summary>
+        /// 连接在EComManageer中的键
+        /// </summary>
+        public string Key { get; internal set; }
         public string RemoteIP { get; set; } = "127.0.0.1";
         public int RemotePort { get; set; }
         public int LocalPort { get; set; }
@@ -72,9 +76,9 @@ namespace EasyVision.Common.communacation
         public int SendTimeout { get; set; }
 
         /// <summary>
-        /// 收到数据；在打开连接的线程上触发
+        /// 收到数据（连接的键，文本）；在打开连接的线程上触发
         /// </summary>
-        public event Action<string> ReceiveString;
+        public event Action<string, string> ReceiveString;
 
         /// <summary>
         /// 服务端在监听，或客户端、UDP、串口、PLC已打开
@@ -215,13 +219,13 @@ namespace EasyVision.Common.communacation
         private void Raise(byte[] data, int count)
         {
             string text = IsReceivedByHex ? BitConverter.ToString(data, 0, count).Replace('-', ' ') : Encoding.Default.GetString(data, 0, count).TrimEnd('\r', '\n');
-            Action<string> handler = ReceiveString;
+            Action<string, string> handler = ReceiveString;
             if (handler == null)
                 return;
             if (context != null)
-                context.Post(s => handler((string)s), text);
+                context.Post(s => handler(Key, (string)s), text);
             else
-                handler(text);
+                handler(Key, text);
         }
 
         /// <summary>
@@ -259,7 +263,7 @@ namespace EasyVision.Common.communacation
         /// </summary>
         public static string CreateECom(string key)
         {
-            s_ECommunacationDic[key] = new ECommunacation(Enum.GetValues(typeof(CommunicationModel)).Cast<CommunicationModel>().First(m => key.StartsWith(m.ToString())));
+            s_ECommunacationDic[key] = new ECommunacation(Enum.GetValues(typeof(CommunicationModel)).Cast<CommunicationModel>().First(m => key.StartsWith(m.ToString()))) { Key = key };
             return key;
         }
 

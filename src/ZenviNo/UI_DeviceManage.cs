@@ -176,24 +176,25 @@ namespace ZenviNo
 
         /// <summary>
         /// Receive handler attached to connections when they are opened. Each line is appended to
-        /// the log of the key currently selected in the grid, and the matching editor box is
-        /// refreshed if it is visible.
+        /// the log of the connection it came from (key), and the matching editor box is refreshed
+        /// if that connection's row is the one selected and its editor is visible.
         /// </summary>
-        internal void ECommunacation_ReceiveString(string str)
+        internal void ECommunacation_ReceiveString(string key, string str)
         {
-            // With no row selected, the received text is not logged at all and the editor panel is
-            // emptied.
+            DeviceMange device= DevicePriject.Instance.deviceManges[key];
+            // Each entry is the local time, a colon, the text and a newline; for example, "OK" at
+            // 14:05:09 adds "14:05:09:OK\r\n". A null Restr, as left by Clearstr, concatenates as
+            // an empty string, so the first entry starts the log cleanly.
+            device.Restr = device.Restr + DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+
+            // With no row selected, the text is only logged and the editor panel is emptied.
             if (dgv_deviceList.SelectedRows.Count == 0)
             {
                 pnl_formPnl.Controls.Clear();
                 return;
             }
-
-            DeviceMange device= DevicePriject.Instance.deviceManges[devicekey];
-            // Each entry is the local time, a colon, the text and a newline; for example, "OK" at
-            // 14:05:09 adds "14:05:09:OK\r\n". A null Restr, as left by Clearstr, concatenates as
-            // an empty string, so the first entry starts the log cleanly.
-            device.Restr = device.Restr + DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+            if (key != devicekey)
+                return;
             // TCP client and server boxes are reloaded from the full stored log, while serial and
             // UDP boxes only get the new line appended. MC, S7 and unknown types reach default
             // after the log has already grown, so only the on-screen box is skipped.
@@ -443,7 +444,7 @@ namespace ZenviNo
                         break;
 
                     case "Serial":
-                        curForm = CurForm.TCPSever;
+                        curForm = CurForm.Serial;
                         pnl_formPnl.Controls.Clear();
                         UI_Serial.Instance.TopLevel = false;
                         UI_Serial.Instance.Parent = pnl_formPnl;
@@ -702,6 +703,7 @@ namespace ZenviNo
                             ECommunacation communacation2 = EComManageer.GetECommunacation(devicekey);
                             if (communacation2.IsConnected)
                             {
+                                DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
@@ -732,9 +734,17 @@ namespace ZenviNo
                                     UI_Serial.Instance.cbx_stopBit.Enabled = false;
                                     UI_Serial.Instance.cbx_parityBit.Enabled = false;
                                     UI_Serial.Instance.remarks.Enabled = false;
+                                    DevicePriject.Instance.deviceManges[devicekey].PortName = communacation2.PortName;
+                                    DevicePriject.Instance.deviceManges[devicekey].BaudRate = communacation2.BaudRate;
+                                    DevicePriject.Instance.deviceManges[devicekey].DataBits = communacation2.DataBits;
+                                    DevicePriject.Instance.deviceManges[devicekey].StopBits = communacation2.StopBits;
+                                    DevicePriject.Instance.deviceManges[devicekey].Parity = communacation2.Parity;
+                                    DevicePriject.Instance.deviceManges[devicekey].Open = true;
+                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = communacation2.Remarks;
                                 }
                                 else
                                 {
+                                    DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                     UI_Serial.Instance.cbx_portName.Enabled = true;
                                     UI_Serial.Instance.cbx_baudRate.Enabled = true;
@@ -750,6 +760,7 @@ namespace ZenviNo
                             ECommunacation deviceome = EComManageer.GetECommunacation(devicekey);
                             if (deviceome.IsConnected)
                             {
+                                DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                
@@ -774,6 +785,11 @@ namespace ZenviNo
                                     UI_UDPServer.Instance.cNumericUpDown2.Enabled = false;
                                     UI_UDPServer.Instance.cTextBox1.Enabled = false;
                                     UI_UDPServer.Instance.remarks.Enabled = false;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = deviceome.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = deviceome.LocalPort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = deviceome.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].Open = true;
+                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = deviceome.Remarks;
                                 }
                                 else
                                 {
@@ -783,6 +799,7 @@ namespace ZenviNo
                                     UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
                                     UI_UDPServer.Instance.cTextBox1.Enabled = true;
                                     UI_UDPServer.Instance.remarks.Enabled = true;
+                                    DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
                             }
                             break;
@@ -962,6 +979,11 @@ namespace ZenviNo
                 com.RemoteIP = item.Value.RemoteIP ?? com.RemoteIP;
                 com.RemotePort = item.Value.RemotePort;
                 com.LocalPort = item.Value.LocalPort;
+                com.PortName = item.Value.PortName;
+                com.BaudRate = item.Value.BaudRate ?? com.BaudRate;
+                com.DataBits = item.Value.DataBits ?? com.DataBits;
+                com.StopBits = item.Value.StopBits ?? com.StopBits;
+                com.Parity = item.Value.Parity ?? com.Parity;
                 com.Remarks = item.Value.Remarks;
                 com.IsSendByHex = item.Value.Hexsendstr;
                 com.IsReceivedByHex = item.Value.Hexrecstr;
@@ -1046,7 +1068,7 @@ namespace ZenviNo
                 dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
                 dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
 
-                curForm = CurForm.TCPClient;
+                curForm = CurForm.Serial;
                 pnl_formPnl.Controls.Clear();
                 UI_Serial.Instance.TopLevel = false;
                 UI_Serial.Instance.Parent = pnl_formPnl;
@@ -1167,7 +1189,7 @@ namespace ZenviNo
             try
             {
                 // Connections are closed before the dictionaries are cleared, so none is dropped
-                // while still open. Errors in this handler are ignored without logging.
+                // while still open.
                 EComManageer.DisConnectAll();
                 EComManageer.s_ECommunacationDic.Clear();
                 // Clearing the rows leaves no selection, so SelectionChanged empties the editor
@@ -1175,8 +1197,9 @@ namespace ZenviNo
                 dgv_deviceList.Rows.Clear();
                 DevicePriject.Instance.deviceManges.Clear();
             }
-            catch
+            catch (Exception ex)
             {
+                Log.SaveError(ex);
             }
         }
 

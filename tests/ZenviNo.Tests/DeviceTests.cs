@@ -38,9 +38,34 @@ namespace ZenviNo.Tests
         {
             form.contextMenuStrip1.Items[0].PerformClick();
             UI_TCPServer.Instance.cNumericUpDown1.Value = port;
+            ClickSwitch(form, clicks);
+        }
+
+        /// <summary>
+        /// Clicks the switch of the last row the given number of times.
+        /// </summary>
+        private static void ClickSwitch(UI_DeviceManage form, int clicks)
+        {
             MethodInfo cellClick = typeof(UI_DeviceManage).GetMethod("dgv_deviceList_CellClick", BindingFlags.NonPublic | BindingFlags.Instance);
             for (int i = 0; i < clicks; i++)
                 cellClick.Invoke(form, new object[] { form.dgv_deviceList, new DataGridViewCellEventArgs(2, form.dgv_deviceList.RowCount - 1) });
+        }
+
+        /// <summary>
+        /// Sends a line to the TCP server, or a datagram to the UDP port, and waits until a device's log holds it.
+        /// </summary>
+        private static void Send(int port, string text, bool udp = false)
+        {
+            byte[] line = Encoding.ASCII.GetBytes(text + "\r\n");
+            if (udp)
+                using (UdpClient client = new UdpClient()) client.Send(line, line.Length, "127.0.0.1", port);
+            else
+                using (TcpClient client = new TcpClient("127.0.0.1", port)) client.GetStream().Write(line, 0, line.Length);
+            for (int i = 0; i < 300 && !DevicePriject.Instance.deviceManges.Values.Any(d => (d.Restr ?? "").Contains(text)); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
         }
 
         [Fact]
@@ -54,20 +79,15 @@ namespace ZenviNo.Tests
                 string key = (string)form.dgv_deviceList.Rows[0].Cells[0].Value;
                 Assert.Same(Resources.开关_关, form.dgv_deviceList.Rows[0].Cells[2].Value);
 
-                using (TcpClient client = new TcpClient("127.0.0.1", port))
-                {
-                    byte[] line = Encoding.ASCII.GetBytes("hello\r\n");
-                    client.GetStream().Write(line, 0, line.Length);
-                    for (int i = 0; i < 300 && DevicePriject.Instance.deviceManges[key].Restr == null; i++)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(10);
-                    }
-                }
+                Send(port, "hello");
                 Assert.Matches(@"^\d\d:\d\d:\d\d:hello\r?\n$", DevicePriject.Instance.deviceManges[key].Restr);
                 Assert.Equal(DevicePriject.Instance.deviceManges[key].Restr, UI_TCPServer.Instance.textBox2.Text);
 
-                AddServer(form, FreePort(), 0);
+                // A line to the first server while the second, also open, is selected goes to the first's log.
+                AddServer(form, FreePort(), 1);
+                Send(port, "again");
+                Assert.Matches(@"^\d\d:\d\d:\d\d:hello\r?\n\d\d:\d\d:\d\d:again\r?\n$", DevicePriject.Instance.deviceManges[key].Restr);
+                Assert.Null(DevicePriject.Instance.deviceManges[(string)form.dgv_deviceList.Rows[1].Cells[0].Value].Restr);
                 form.contextMenuStrip2.Items[0].PerformClick();
                 Assert.Equal(new[] { key }, DevicePriject.Instance.deviceManges.Keys);
                 Assert.Equal(new[] { key }, EComManageer.s_ECommunacationDic.Keys);
@@ -83,7 +103,7 @@ namespace ZenviNo.Tests
         public void DevicesSavedOnCloseAreListedAndConnectedAtStart()
         {
             Ui.CleanFiles();
-            int port = FreePort(), rows = 0;
+            int port = FreePort(), udpPort = FreePort(), rows = 0;
             UI_Main main = Ui.Fresh();
             ToolStripItem open = main.menuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == "通讯");
             Func<Form, bool> close = f =>
@@ -95,11 +115,16 @@ namespace ZenviNo.Tests
             Func<Form, bool> add = f =>
             {
                 AddServer((UI_DeviceManage)f, port, 1);
+                ((UI_DeviceManage)f).contextMenuStrip1.Items[3].PerformClick();
+                UI_UDPServer.Instance.cTextBox1.TextStr = "127.0.0.1";
+                UI_UDPServer.Instance.cNumericUpDown1.Value = 6000;
+                UI_UDPServer.Instance.cNumericUpDown2.Value = udpPort;
+                ClickSwitch((UI_DeviceManage)f, 1);
                 ((UI_DeviceManage)f).contextMenuStrip1.Items[5].PerformClick();
                 return close(f);
             };
             Assert.Equal(2, Ui.Answer(() => { open.PerformClick(); open.PerformClick(); }, add, close));
-            Assert.Equal(2, rows);
+            Assert.Equal(3, rows);
             EComManageer.DisConnectAll();
             EComManageer.s_ECommunacationDic.Clear();
             DevicePriject.Instance = new DevicePriject();
@@ -109,12 +134,18 @@ namespace ZenviNo.Tests
             {
                 UI_Main.RestoreDevices();
                 DataGridViewRow[] rows2 = UI_DeviceManage.Instance.dgv_deviceList.Rows.Cast<DataGridViewRow>().ToArray();
-                Assert.Equal(new[] { "TCPSever", "S7Client" }, rows2.Select(r => r.Tag));
+                Assert.Equal(new[] { "TCPSever", "UDP", "S7Client" }, rows2.Select(r => r.Tag));
                 DataGridViewRow row = rows2[0];
                 ECommunacation com = EComManageer.GetECommunacation((string)row.Cells[0].Value);
                 Assert.Equal(port, com.LocalPort);
                 Assert.True(com.IsConnected);
                 Assert.Same(Resources.开关_关, row.Cells[2].Value);
+                ECommunacation udp = EComManageer.GetECommunacation((string)rows2[1].Cells[0].Value);
+                Assert.Equal(new[] { udpPort, 6000 }, new[] { udp.LocalPort, udp.RemotePort });
+                Assert.True(udp.IsConnected);
+                // With no row selected yet, a datagram is still logged under its connection.
+                Send(udpPort, "ping", true);
+                Assert.Matches(@"^\d\d:\d\d:\d\d:ping\r?\n$", DevicePriject.Instance.deviceManges[(string)rows2[1].Cells[0].Value].Restr);
             }
             finally
             {
