@@ -181,7 +181,10 @@ namespace ZenviNo
         /// </summary>
         internal void ECommunacation_ReceiveString(string key, string str)
         {
-            DeviceMange device= DevicePriject.Instance.deviceManges[key];
+            // Text still queued when its connection was deleted has no log left to go to.
+            DeviceMange device;
+            if (!DevicePriject.Instance.deviceManges.TryGetValue(key, out device))
+                return;
             // Each entry is the local time, a colon, the text and a newline; for example, "OK" at
             // 14:05:09 adds "14:05:09:OK\r\n". A null Restr, as left by Clearstr, concatenates as
             // an empty string, so the first entry starts the log cleanly.
