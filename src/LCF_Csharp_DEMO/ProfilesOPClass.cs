@@ -183,10 +183,10 @@ namespace LCF_Csharp_DEMO
                 // dictionary would invalidate the enumeration.
                 foreach (string key in map.Keys.ToArray())
                 {
-                    temp = new StringBuilder(100);
-                    // A 100-character buffer truncates longer values. A missing key yields "0",
-                    // which matches no case below, so that entry keeps its current value.
-                    GetPrivateProfileString(section, key, "0", temp, 100, ProfileName);
+                    temp = new StringBuilder(32767);
+                    // A missing key yields "0", which matches no case below, so that entry keeps
+                    // its current value.
+                    GetPrivateProfileString(section, key, "0", temp, 32767, ProfileName);
                     try
                     {
                         // Only the first '_' splits, so "System.String_a_b" gives value "a_b".

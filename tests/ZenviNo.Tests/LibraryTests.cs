@@ -77,19 +77,21 @@ namespace ZenviNo.Tests
         public void ProfileValuesComeBackWithTheirTypesFromTheirSections()
         {
             const string file = "library.ini";
+            string path = @"C:\GarreTor\ZenviNo\Vision\Images\" + string.Join("\\", Enumerable.Repeat("Line_2", 20)) + ".bmp";
             File.Delete(file);
             ProfilesOPClass profiles = new ProfilesOPClass();
             profiles.saveConfigToFile(file, "Sensor", new Dictionary<string, object> { { "exposure", 1 }, { "name", "old" } });
             profiles.saveConfigToFile(file, "Axis", new Dictionary<string, object> { { "on", true } });
-            profiles.saveConfigToFile(file, "Sensor", new Dictionary<string, object> { { "name", "a_b" }, { "gain", 2.5 } });
+            profiles.saveConfigToFile(file, "Sensor", new Dictionary<string, object> { { "name", "a_b" }, { "gain", 2.5 }, { "path", path } });
 
             Assert.Equal(new[] { "Sensor", "Axis" }, profiles.getAllSectionNames(file));
-            Dictionary<string, object> map = new Dictionary<string, object> { { "exposure", 0 }, { "name", "" }, { "gain", 0.0 }, { "on", false } };
+            Dictionary<string, object> map = new Dictionary<string, object> { { "exposure", 0 }, { "name", "" }, { "gain", 0.0 }, { "on", false }, { "path", "" } };
             Assert.True(profiles.loadConfigFromFile(file, "Sensor", ref map));
             Assert.Equal(1, map["exposure"]);
             Assert.Equal("a_b", map["name"]);
             Assert.Equal(2.5, map["gain"]);
             Assert.Equal(false, map["on"]);
+            Assert.Equal(path, map["path"]);
             Assert.Empty(profiles.getAllSectionNames("missing.ini"));
             File.Delete(file);
         }
