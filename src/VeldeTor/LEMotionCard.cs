@@ -4,9 +4,9 @@ using System.Runtime.InteropServices;
 namespace VeldeTor
 {
     /// <summary>
-    /// 轴参数定义，用于初始化控制轴轴参数
+    /// 轴组定义（组、起始轴号、轴数量）；初始化轴用VeldeTor.cs中的AxisParam结构
     /// </summary>
-    public class AxisParam
+    public class AxisGroup
     {
         // group为1代表普通使用，为2为高级使用
 		public int group;
@@ -15,7 +15,7 @@ namespace VeldeTor
         // 使用轴的数量
 		public int num_axis;           
 
-		public AxisParam(int iaxisID)     
+		public AxisGroup(int iaxisID)     
        {
             group = 1;
             start_axis = iaxisID;
@@ -93,8 +93,8 @@ namespace VeldeTor
 		public static extern int LE_GetMotionCardsMessage([In, Out] int[] pHandle, [In,Out] char[] pSN, int maxCount);
 
 		/// <summary>
-		/// AxisParam is a class, so it is passed by reference to the native side. Axis calls below
-		/// target a card through handle, which defaults to 0 for a single-card setup.
+		/// AxisParam is the struct in VeldeTor.cs, passed by value as its 36-byte block. Axis calls
+		/// below target a card through handle, which defaults to 0 for a single-card setup.
 		/// </summary>
 		[DllImport("ConfocalDLL_x64.dll", EntryPoint = "LE_InitAxis")]
 		public static extern int LE_InitAxis(AxisParam axisParam, int axis ,int handle = 0);

@@ -110,9 +110,9 @@ namespace ZenviNo
 
             }
 
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                Log.SaveError(ex);
                 return null;
             }
 
@@ -197,8 +197,7 @@ namespace ZenviNo
                                 
 
 
-                                formatter.Serialize(stream, Instance);
-                                stream.Close();
+                                using (stream) formatter.Serialize(stream, Instance);
                                 try
                                 {
                                     if (Directory.Exists(Configuration.Systempath + "\\Config\\Backup\\Project\\Camer") == false)
@@ -347,25 +346,25 @@ namespace ZenviNo
                                 switch (Machine.programtitlenum)
                                 {
                                     case programnum.program0:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle0), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle0), FileMode.Create, FileAccess.Write, FileShare.Delete);
                                         break;
                                     case programnum.program1:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle1), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle1), FileMode.Create, FileAccess.Write, FileShare.Delete);
                                         break;
                                     case programnum.program2:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle2), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle2), FileMode.Create, FileAccess.Write, FileShare.Delete);
                                         break;
                                     case programnum.program3:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle3), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle3), FileMode.Create, FileAccess.Write, FileShare.Delete);
                                         break;
                                     case programnum.program4:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle4), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle4), FileMode.Create, FileAccess.Write, FileShare.Delete);
                                         break;
                                     case programnum.program5:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle5), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle5), FileMode.Create, FileAccess.Write, FileShare.Delete);
                                         break;
                                     default:
-                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle0), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                        stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.ProgramTitle0), FileMode.Create, FileAccess.Write, FileShare.Delete);
                                         break;
 
 
@@ -373,13 +372,12 @@ namespace ZenviNo
                             }
                             else
                             {
-                                stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.CamerTitle), FileMode.OpenOrCreate, FileAccess.Write, FileShare.Delete);
+                                stream = new FileStream(string.Format(Configuration.Systempath + "\\Config\\Project\\Camer\\{0}.cam", Project.Instance.configuration.CamerTitle), FileMode.Create, FileAccess.Write, FileShare.Delete);
                             }
                             
                            
 
-                            formatter.Serialize(stream, Instance);
-                            stream.Close();
+                            using (stream) formatter.Serialize(stream, Instance);
                             try
                             {
                                 if (Directory.Exists(Configuration.Systempath + "\\Config\\Backup\\Project\\Camer") == false)
@@ -539,9 +537,8 @@ namespace ZenviNo
                     try
                     {
                         IFormatter formatter = new BinaryFormatter();
-                        Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
-                        Instance = (CamerProject)formatter.Deserialize(stream);
-                        stream.Close();
+                        using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None))
+                            Instance = (CamerProject)formatter.Deserialize(stream);
 
                     }
                     catch

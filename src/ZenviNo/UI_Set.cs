@@ -194,7 +194,7 @@ namespace ZenviNo
         /// <summary>
         /// Adds or removes a value under the HKEY_LOCAL_MACHINE Run key, which Windows starts at
         /// logon for every user. Writing there needs administrator rights. Any failure shows a
-        /// message and is not rethrown.
+        /// message, puts the checkbox back and is not rethrown.
         /// </summary>
         internal static void Auto_Start(bool isAuto)
         {
@@ -225,6 +225,7 @@ namespace ZenviNo
             catch (Exception)
             {
                 UI_MessageBox.Instance.MessageBoxShow("\r\n开机程序自启动设置失败，请以管理员权限运行此程序后重新尝试", TipType.Tip);
+                UI_OtherSet.Instance.ckb_autoStartAfterStartup.Checked = !isAuto;
             }
         }
 
@@ -285,8 +286,7 @@ namespace ZenviNo
                     else
                         Auto_Start(!Project.Instance.configuration.autoStartAfterStartup);
                 }
-                // Stored even when Auto_Start failed, because Auto_Start reports its error without
-                // throwing.
+                // When Auto_Start failed it has put the checkbox back, so the old flag is stored.
                 Project.Instance.configuration.autoStartAfterStartup = UI_OtherSet.Instance.ckb_autoStartAfterStartup.Checked;
 
                 Project.Instance.configuration.saveWhenExit = UI_OtherSet.Instance.ckb_saveWhileExit.Checked;

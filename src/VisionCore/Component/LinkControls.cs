@@ -58,6 +58,7 @@ namespace VisionCore.Component
                     LinkChanged(this, e);              //触发LinkChanged事件
                 }
             }
+            UI.Dispose();
         }
         [Browsable(true)]
         public DataType DataType
@@ -93,11 +94,11 @@ namespace VisionCore.Component
             get { return _ControlType; }
             set
             {
-                // Input hides both buttons but leaves TextBox.ReadOnly at its previous value.
                 if (value == EControlType.Input)
                 {
                     bt_Link.Visible = false;
                     bt_Del.Visible = false;
+                    TextBox.ReadOnly = false;
                 }
                 else if (value == EControlType.Link)
                 {
