@@ -91,10 +91,9 @@ namespace ZenviNo
                     // An empty name or number counts as cancel and returns quietly, with nothing
                     // logged or created.
                     if (jobName == string.Empty || jobNum == string.Empty) return;
-                    // A number that is not an integer, or is outside the Int32 range, throws here.
-                    // The outer catch then reports it as a failed job creation instead of
-                    // re-prompting.
-                    jobID = Convert.ToInt32(jobNum);//ID
+                    // A number that is not an integer, or is outside the Int32 range, shows the
+                    // dialog again.
+                    if (!int.TryParse(jobNum, out jobID)) continue;//ID
                     // The name check runs first, so a name clash is reported even when the ID is
                     // also taken.
                     if (CheckJobExist(jobName))
@@ -309,6 +308,7 @@ namespace ZenviNo
                         {
                             UI_Tool.M_instance.jobView.Nodes.RemoveAt(x);
                             Cthread.Jobcontrolpanels[x].Visible = false;
+                            Cthread.Jobcontrolpanels[x].Dispose();
                             Cthread.Jobcontrolpanels.RemoveAt(x);
                             // If the removed item was the last one, the previous item becomes
                             // selected. Otherwise index x now holds the item that followed, and
@@ -421,6 +421,7 @@ namespace ZenviNo
                             Solution._logger.LogInformation("i:" + i);
                             Solution._logger.LogInformation("节点数量:" + UI_Tool.M_instance.jobView.Nodes.Count);
                             Cthread.Jobcontrolpanels[i].Visible = false;
+                            Cthread.Jobcontrolpanels[i].Dispose();
                             Cthread.Jobcontrolpanels.RemoveAt(i);
                             // After removal, i equal to the count means the deleted job was the
                             // last one, so the one before it is shown. Otherwise the job that

@@ -106,11 +106,11 @@ namespace ZenviNo
                             }
                         }
                     }
-                    // GetToolNodeByNodeText returns null when no node matches, and Expand on that
-                    // result would then throw into the catch below.
+                    // GetToolNodeByNodeText returns null when no node matches (a child node), and
+                    // then nothing is expanded.
                     GetJobTree(jobName).SelectedNode = moveNode;
                     // 展开被移动到的目标Node
-                    GetToolNodeByNodeText(moveNode.Text).Expand();
+                    GetToolNodeByNodeText(moveNode.Text)?.Expand();
                     
                     return;
                 }
@@ -143,6 +143,9 @@ namespace ZenviNo
                                     string addStr = moveNode.Text.Substring(4);
                                     string endModuleName = "循环结束" + addStr;
                                     TreeNode endNode = GetJobTree(jobName).Nodes.Cast<TreeNode>().First(n => n.Text == endModuleName);
+                                    // Dropping a loop start onto its own end node changes nothing.
+                                    if (targetNode == endNode)
+                                        return;
                                     moveNode.Remove();
                                     endNode.Remove();
                                     GetJobTree(jobName).Nodes.Insert(targetNode.Index, moveNode);
@@ -150,8 +153,9 @@ namespace ZenviNo
                                     int forEndIndex = L_toolList.FindIndex(c => c.ModuleParam.ModuleName == endModuleName);
                                     // The loop-end node's new position comes from the distance
                                     // between the two tools in L_toolList, worked out before
-                                    // L_toolList is reordered.
-                                    GetJobTree(jobName).Nodes.Insert(targetNode.Index - 1 + (forEndIndex - forIndex), endNode);
+                                    // L_toolList is reordered; an end that would fall past the
+                                    // last node goes last.
+                                    GetJobTree(jobName).Nodes.Insert(Math.Min(targetNode.Index - 1 + (forEndIndex - forIndex), GetJobTree(jobName).Nodes.Count), endNode);
                                     // Both tools are taken out and put back at their nodes'
                                     // places, the start first, so run order follows the tree.
                                     ToolBase endTool = L_toolList[forEndIndex];
@@ -561,9 +565,11 @@ namespace ZenviNo
                             //窗体加载
                             PluginsInfo pluginsInfo = PluginSerice.s_PluginDic[L_toolList[i].ModuleParam.PluginName];
                             // 得到实例;
-                            UI_Basewin instance = (UI_Basewin)(pluginsInfo.ModuleObjType.Assembly.CreateInstance(pluginsInfo.ModuleSunFormType.FullName));
-                            instance.ModuleObjBase = L_toolList[i];
-                            instance.ShowDialog();
+                            using (UI_Basewin instance = (UI_Basewin)(pluginsInfo.ModuleObjType.Assembly.CreateInstance(pluginsInfo.ModuleSunFormType.FullName)))
+                            {
+                                instance.ModuleObjBase = L_toolList[i];
+                                instance.ShowDialog();
+                            }
                          
                     }
                 }
@@ -670,10 +676,12 @@ namespace ZenviNo
                             string TYname2 = L_toolList[i].ModuleParam.PluginName;
                             TYname2 = Machine.TranslationStr(TYname2);
                             PluginsInfo pluginsInfo = PluginSerice.s_PluginDic[TYname2];
-                            UI_Base instance = (UI_Base)(pluginsInfo.ModuleObjType.Assembly.CreateInstance(pluginsInfo.ModuleFormType.FullName));// 得到实例
-                            instance.ModuleObjBase = L_toolList[i];
-                            Moudelid = L_toolList[i].ModuleParam.ProjectID;
-                            instance.ShowDialog();
+                            using (UI_Base instance = (UI_Base)(pluginsInfo.ModuleObjType.Assembly.CreateInstance(pluginsInfo.ModuleFormType.FullName)))// 得到实例
+                            {
+                                instance.ModuleObjBase = L_toolList[i];
+                                Moudelid = L_toolList[i].ModuleParam.ProjectID;
+                                instance.ShowDialog();
+                            }
                         }
                     }
                 }
@@ -770,8 +778,10 @@ namespace ZenviNo
                 {
                     if (Project.Instance.curEngine.Selectjobname != null)
                     {
-                        
-                        FindJobByName(Project.Instance.curEngine.Selectjobname).RunMode = RunMode.RunOnce;
+                        // FindJobByName has already said so when no job has this name.
+                        Cthread job = FindJobByName(Project.Instance.curEngine.Selectjobname);
+                        if (job != null)
+                            job.RunMode = RunMode.RunOnce;
                     }
 
                 }
@@ -781,8 +791,9 @@ namespace ZenviNo
                     {
                         if (UI_Tool.M_instance.jobView.SelectedNode.Text != null)
                         {
-                           
-                            FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text).RunMode = RunMode.RunOnce;
+                            Cthread job = FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text);
+                            if (job != null)
+                                job.RunMode = RunMode.RunOnce;
                         }
 
                     }
@@ -843,10 +854,13 @@ namespace ZenviNo
                 {
                     if (Project.Instance.curEngine.Selectjobname != null)
                     {
-                        
-
-                        FindJobByName(Project.Instance.curEngine.Selectjobname).RunMode = RunMode.RunOnce;
-                        FindJobByName(Project.Instance.curEngine.Selectjobname).Start();
+                        // FindJobByName has already said so when no job has this name.
+                        Cthread job = FindJobByName(Project.Instance.curEngine.Selectjobname);
+                        if (job != null)
+                        {
+                            job.RunMode = RunMode.RunOnce;
+                            job.Start();
+                        }
                     }
 
                 }
@@ -856,9 +870,12 @@ namespace ZenviNo
                     {
                         if (UI_Tool.M_instance.jobView.SelectedNode.Text != null)
                         {
-                           
-                            FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text).RunMode = RunMode.RunOnce;
-                            FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text).Start();
+                            Cthread job = FindJobByName(UI_Tool.M_instance.jobView.SelectedNode.Text);
+                            if (job != null)
+                            {
+                                job.RunMode = RunMode.RunOnce;
+                                job.Start();
+                            }
                         }
 
                     }

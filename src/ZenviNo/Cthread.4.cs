@@ -154,9 +154,9 @@ namespace ZenviNo
                 string label = e.Label;
                 if (label == "" || label == null)
                 {
-                    // Returning here leaves the label unchanged; the old text is written back from
-                    // the pool thread 20 ms later so the assignment lands after the tree finishes
-                    // its own label edit.
+                    // Returning here leaves the label unchanged; the old text is written back
+                    // through the pool thread 20 ms later so the assignment lands after the tree
+                    // finishes its own label edit.
                     ThreadPool.QueueUserWorkItem(new WaitCallback(GiveupRename));
                     return;
                 }
@@ -214,9 +214,9 @@ namespace ZenviNo
             try
             {
                 Thread.Sleep(20);
-                // Runs on a thread-pool thread and sets the node text directly, not through
+                // Runs on a thread-pool thread and sets the node text on the UI thread through
                 // Invoke; it depends on the 20 ms delay to come after the edit event has returned.
-                GetJobTree(jobName).SelectedNode.Text = nodeTextBeforeEdit;
+                UI_Tool.M_instance.Invoke(new MethodInvoker(() => GetJobTree(jobName).SelectedNode.Text = nodeTextBeforeEdit));
             }
             catch (Exception ex)
             {

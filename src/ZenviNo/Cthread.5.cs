@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 using Garretor.VisionCore.Properties;
 
@@ -397,13 +396,10 @@ namespace ZenviNo
 					Application.DoEvents();
 					if (canOpen)
 					{
-						// The insert entries are added on a separate background thread after the
-						// menu is already open. All ten entries share InsertTool, so that handler
-						// has to tell them apart by the clicked item.
-						// The drop-down itself is made here on the UI thread (a drop-down made on the
-						// thread below never opens under Mono); the thread only fills it.
-						ToolStripDropDown insertDropDown = ((ToolStripMenuItem)rightClickMenu.Items[2]).DropDown;
-						Thread thr = new Thread(delegate()
+						// The insert entries are added after the menu is already open, posted to
+						// the UI thread that owns the menu. All ten entries share InsertTool, so
+						// that handler has to tell them apart by the clicked item.
+						GetJobTree().BeginInvoke(new MethodInvoker(delegate()
 						{
 							switch (Machine.language)
 							{
@@ -615,10 +611,7 @@ namespace ZenviNo
 									subT9.Click += InsertTool;
 									break;
 							}
-						});
-						// As a background thread, it does not keep the process alive on exit.
-						thr.IsBackground = true;
-						thr.Start();
+						}));
 					}
 				}
 			}

@@ -47,7 +47,7 @@ namespace ZenviNo.Tests
         }
 
         [Fact]
-        public void NewJobWithNumberRefusesDuplicatesAndBackslashAndReportsANonNumber()
+        public void NewJobWithNumberRefusesDuplicatesAndBackslashAndAsksAgainAfterANonNumber()
         {
             Ui.Scheme("A");
             string tip = null;
@@ -59,9 +59,9 @@ namespace ZenviNo.Tests
             Assert.Equal(7, Job("B").ProjectInfo.ProjectID);
             Assert.Null(Job("x\\y"));
 
-            Ui.Answer(Cthread.CreateAOIJob, Ui.On<UI_IntputSelect>(f => { f.txt_input.TextStr = "C"; f.txt_num.TextStr = "seven"; }));
+            Assert.Equal(2, Ui.Answer(Cthread.CreateAOIJob, Ui.On<UI_IntputSelect>(f => { f.txt_input.TextStr = "C"; f.txt_num.TextStr = "seven"; }), Ui.On<UI_IntputSelect>(f => { }, DialogResult.Cancel)));
             Assert.Null(Job("C"));
-            Assert.Contains("创建流程失败", Ui.Log());
+            Assert.DoesNotContain("创建流程失败", Ui.Log());
         }
 
         [Fact]

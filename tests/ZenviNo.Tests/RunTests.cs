@@ -83,6 +83,13 @@ namespace ZenviNo.Tests
             Assert.IsType<HImage>(job.GeOutPutParamByNamestring("采集图像0.图像", "HImage"));
             File.Delete(file);
             File.Delete(Project.ProjectFile);
+
+            // The scheme's job to run names no job: only the not-found message shows.
+            Cthread.h_kvisionrun = true;
+            Project.Instance.curEngine.Selectjobname = "B";
+            Ui.Answer(UI_Job.M_instance.btn_runOnce.PerformClick, Ui.On<UI_MessageBox>(m => { }));
+            Cthread.h_kvisionrun = false;
+            Assert.DoesNotContain("流程运行异常", Ui.Log());
         }
 
         [Fact]

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using HalconDotNet;
 using Plugin.AcqImage;
@@ -145,6 +146,20 @@ namespace ZenviNo.Tests
             Assert.Equal(0, Ui.Answer(() => Type("采集图像1"), Ui.On<UI_MessageBox>(m => { })));
             Rename(0, "相机");
             Assert.Equal(new[] { "相机", "采集图像0" }, Nodes());
+
+            // As under a debugger, touching the tree from another thread throws.
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                Rename(0, "");
+                for (int i = 0; i < 20; i++) { Application.DoEvents(); Thread.Sleep(10); }
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
+            Assert.Equal("相机", tree.Nodes[0].Text);
+            Assert.DoesNotContain("取消重命名异常", Ui.Log());
         }
 
         [Fact]
@@ -162,6 +177,14 @@ namespace ZenviNo.Tests
 
             job.tvw_job_DragDrop(tree, Drop(tree.Nodes[0], tree.Nodes[4].Bounds.Bottom + 20));
             Assert.Equal(new[] { "采集图像1", "循环开始1", "采集图像3", "循环结束1", "采集图像0" }, Nodes());
+
+            // An end that cannot keep its distance goes last; a start dropped on its own end stays.
+            job.tvw_job_DragDrop(tree, Drop(tree.Nodes[4], tree.Nodes[2].Bounds.Y + 5));
+            job.tvw_job_DragDrop(tree, Drop(tree.Nodes[1], tree.Nodes[3].Bounds.Y + 5));
+            string[] loop = { "采集图像1", "采集图像0", "循环开始1", "采集图像3", "循环结束1" };
+            Assert.Equal(loop, Nodes());
+            job.tvw_job_DragDrop(tree, Drop(tree.Nodes[2], tree.Nodes[4].Bounds.Y + 5));
+            Assert.Equal(loop, Nodes());
         }
 
         [Fact]
