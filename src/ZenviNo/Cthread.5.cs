@@ -135,22 +135,22 @@ namespace ZenviNo
 					case Language.En:
 						// The label shows the action a click would take, not the current state. A
 						// module in use offers "Disabled", and an unused one offers "Enabled".
-						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text).ModuleParam.IsUse
+						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text)?.ModuleParam.IsUse == true
 							? "Disabled"
 							: "Enabled");
 						break;
 					case Language.Cn:
-						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text).ModuleParam.IsUse
+						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text)?.ModuleParam.IsUse == true
 							? "禁用"
 							: "启用");
 						break;
 					case Language.Jpn:
-						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text).ModuleParam.IsUse
+						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text)?.ModuleParam.IsUse == true
 							? "無効化"
 							: "有効化");
 						break;
 					case Language.Thai:
-						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text).ModuleParam.IsUse
+						rightClickMenu.Items.Add(FindToolInfoByName(GetJobTree().SelectedNode.Text)?.ModuleParam.IsUse == true
 							? "ปิดใช้งาน"
 							: "เปิดใช้งาน");
 						break;

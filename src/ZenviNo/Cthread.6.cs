@@ -372,10 +372,12 @@ namespace ZenviNo
                     return null;
                 }
 
-                IFormatter formatter = new BinaryFormatter();
-                Stream myStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None);
-                Cthread job = (Cthread) formatter.Deserialize(myStream);
-                myStream.Close(); //关闭二进制文件
+                IFormatter formatter = new BinaryFormatter { Binder = new JobFileBinder() };
+                Cthread job;
+                using (Stream myStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None)) //读完关闭二进制文件
+                {
+                    job = (Cthread) formatter.Deserialize(myStream);
+                }
 
                 for (int i = 0; i < Jobcontrolpanels.Count; i++)
                 {
@@ -565,7 +567,7 @@ namespace ZenviNo
             {
                 for (int i = 0; i < Jobcontrolpanels.Count; i++)
                 {
-                    if (Jobcontrolpanels[i].Controls[0].Name == job.jobName)
+                    if (Jobcontrolpanels[i].Name == job.jobName)
                     {
 						switch (Machine.language)
 						{
@@ -697,7 +699,7 @@ namespace ZenviNo
             {
                 for (int i = 0; i < Jobcontrolpanels.Count; i++)
                 {
-                    if (Jobcontrolpanels[i].Controls[0].Name == job.jobName)
+                    if (Jobcontrolpanels[i].Name == job.jobName)
                     {
 						switch (Machine.language)
 						{

@@ -21,7 +21,7 @@ namespace ZenviNo
                         return L_toolList[i];
                     }
                 }
-                return L_toolList[0];
+                return null;
             }
             catch (Exception ex)
             {
@@ -42,7 +42,7 @@ namespace ZenviNo
                 }
 
                 Log.SaveError(ex);
-                return L_toolList[0];
+                return null;
             }
 
         }
@@ -58,7 +58,7 @@ namespace ZenviNo
                         return L_toolList[i];
                     }
                 }
-                return L_toolList[0];
+                return null;
             }
             catch (Exception ex)
             {
@@ -79,7 +79,7 @@ namespace ZenviNo
                 }
 
                 Log.SaveError(ex);
-                return L_toolList[0];
+                return null;
             }
 
         }
@@ -727,9 +727,10 @@ namespace ZenviNo
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
                     IFormatter formatter = new BinaryFormatter();
-                    Stream stream = new FileStream(sfd.FileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
-                    formatter.Serialize(stream, FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text));
-                    stream.Close();
+                    using (Stream stream = new FileStream(sfd.FileName, FileMode.Create, FileAccess.Write, FileShare.None))
+                    {
+                        formatter.Serialize(stream, FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text));
+                    }
                     switch (Machine.language)
                     {
                         case Language.En:
@@ -753,7 +754,7 @@ namespace ZenviNo
                 switch (Machine.language)
                 {
                     case Language.En:
-                        UI_Out.M_instance.OutputMsg("Export Error", Color.Green);
+                        UI_Out.M_instance.OutputMsg("Export Error", Color.Red);
                         break;
                     case Language.Cn:
                         UI_Out.M_instance.OutputMsg("模块导出异常", Color.Red);
@@ -805,10 +806,12 @@ namespace ZenviNo
                 }
                 try
                 {
-                    IFormatter formatter = new BinaryFormatter();
-                    Stream stream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.None);
-                    ToolBase copyedToolInfo = (ToolBase)formatter.Deserialize(stream);
-                    stream.Close();
+                    IFormatter formatter = new BinaryFormatter { Binder = new JobFileBinder() };
+                    ToolBase copyedToolInfo;
+                    using (Stream stream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.None))
+                    {
+                        copyedToolInfo = (ToolBase)formatter.Deserialize(stream);
+                    }
                     if (copyedToolInfo == null)
                     {
                         switch (Machine.language)
@@ -832,6 +835,7 @@ namespace ZenviNo
                 }
                 catch
                 {
+                    throw;
                 }
             }
             catch (Exception ex)
@@ -891,9 +895,10 @@ namespace ZenviNo
                     if (sfd.ShowDialog() == DialogResult.OK)
                     {
                         IFormatter formatter = new BinaryFormatter();
-                        Stream stream = new FileStream(sfd.FileName, FileMode.OpenOrCreate, FileAccess.Write, FileShare.None);
-                        formatter.Serialize(stream, Cthread.FindJobByName(name));
-                        stream.Close();
+                        using (Stream stream = new FileStream(sfd.FileName, FileMode.Create, FileAccess.Write, FileShare.None))
+                        {
+                            formatter.Serialize(stream, Cthread.FindJobByName(name));
+                        }
                         switch (Machine.language)
                         {
                             case Language.En:
@@ -916,7 +921,7 @@ namespace ZenviNo
                     switch (Machine.language)
                     {
                         case Language.En:
-                            UI_Out.M_instance.OutputMsg("The current schema has not added a process and can not be exported", Color.Green);
+                            UI_Out.M_instance.OutputMsg("The current schema has not added a process and can not be exported", Color.Red);
                             break;
                         case Language.Cn:
                             UI_Out.M_instance.OutputMsg("当前方案尚未添加流程，不可导出", Color.Red);
@@ -937,7 +942,7 @@ namespace ZenviNo
                 switch (Machine.language)
                 {
                     case Language.En:
-                        UI_Out.M_instance.OutputMsg("The Job Export Error", Color.Green);
+                        UI_Out.M_instance.OutputMsg("The Job Export Error", Color.Red);
                         break;
                     case Language.Cn:
                         UI_Out.M_instance.OutputMsg("流程导出异常", Color.Red);

@@ -1,5 +1,8 @@
+using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Xunit;
 
@@ -75,6 +78,10 @@ namespace ZenviNo.Tests
             Assert.NotSame(Job("A").L_toolList[0], clone.L_toolList[0]);
             Assert.Equal("A2", clone.L_toolList[0].jobName);
             Assert.Equal(3, UI_Tool.M_instance.jobView.Nodes.Count);
+
+            Cthread.LoadJob(Job("A"));
+            Cthread.LoadJob1(Job("A"));
+            Assert.Equal(3, UI_Tool.M_instance.jobView.Nodes.Count);
         }
 
         [Fact]
@@ -131,7 +138,33 @@ namespace ZenviNo.Tests
             Cthread.LoadJob(file);
             Assert.Equal(new[] { "采集图像0" }, Job("A").L_toolList.Select(t => t.ModuleParam.ModuleName));
             Assert.Equal("A", UI_Tool.M_instance.jobView.Nodes[0].Text);
+
+            Foreign.Save(file);
+            Cthread.LoadJob(file);
+            Assert.False(Foreign.made);
+            Assert.Contains("流程导入异常", Ui.Log());
             File.Delete(file);
+        }
+    }
+
+    /// <summary>
+    /// A type no job or tool file holds; noted when an import makes one.
+    /// </summary>
+    [Serializable]
+    public class Foreign
+    {
+        public static bool made;
+
+        [OnDeserializing]
+        private void Made(StreamingContext context)
+        {
+            made = true;
+        }
+
+        public static void Save(string file)
+        {
+            made = false;
+            using (Stream stream = File.Create(file)) new BinaryFormatter().Serialize(stream, new Foreign());
         }
     }
 }

@@ -134,8 +134,13 @@ namespace ZenviNo.Tests
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.Delete(file);
             Ui.Answer(() => ((ToolStripMenuItem)Item(0, 3)).DropDownItems[0].PerformClick(), f => { f.AcceptButton.PerformClick(); return true; });
-            Ui.Answer(() => ((ToolStripMenuItem)Item(0, 3)).DropDownItems[1].PerformClick(), f => { f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file; f.AcceptButton.PerformClick(); return true; });
+            Action import = () => Ui.Answer(() => ((ToolStripMenuItem)Item(0, 3)).DropDownItems[1].PerformClick(), f => { f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file; f.AcceptButton.PerformClick(); return true; });
+            import();
             Assert.Equal(new[] { "采集图像1", "采集图像0" }, Nodes());
+            Foreign.Save(file);
+            import();
+            Assert.False(Foreign.made);
+            Assert.Contains("模块导入异常", Ui.Log());
             File.Delete(file);
 
             string tip = null;
@@ -197,11 +202,20 @@ namespace ZenviNo.Tests
         [Fact]
         public void ToolNamesTranslateKeepingTheirNumberAndJapaneseHoverTracksTheNode()
         {
-            NewJob();
+            NewJob(2);
+            Project.SaveProject();
             try
             {
                 Machine.language = Language.Jpn;
                 Assert.Equal("画像を収集する_2", Machine.TranslationStr("จับภาพ_2"));
+                Ui.Fresh();
+                Solution.LoadProject();
+                File.Delete(Project.ProjectFile);
+                job = Project.Instance.curEngine.L_jobList[0];
+                tree = Cthread.GetJobTree("A");
+                // The nodes show the Japanese names, the tools keep the saved ones: no tool is found.
+                Item(1, 1).PerformClick();
+                Assert.True(job.L_toolList[0].ModuleParam.IsUse);
                 Rectangle r = tree.Nodes[0].Bounds;
                 job.tvw_job_MouseMove(tree, new MouseEventArgs(MouseButtons.None, 0, r.X + 5, r.Y + 5, 0));
                 Assert.Same(tree.Nodes[0], UI_Job.M_instance.lastHoveredNode);
