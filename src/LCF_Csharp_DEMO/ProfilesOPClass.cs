@@ -11,8 +11,7 @@ namespace LCF_Csharp_DEMO
     public class ProfilesOPClass
     {
         /// <summary>
-        /// Static, so every instance shares it, and each SelectProfile call overwrites it. The
-        /// ProfileName parameters below hide this field.
+        /// Static, so every instance shares it, and each SelectProfile call overwrites it.
         /// </summary>
         private static string ProfileName;
         [DllImport("kernel32.dll", EntryPoint = "GetModuleFileNameA")]
@@ -139,16 +138,16 @@ namespace LCF_Csharp_DEMO
         /// <summary>
         /// 获取所有节点名称,读取ini文件
         /// </summary>
-        /// <param name="ProfileName">ini文件路径</param>
+        /// <param name="fileName">ini文件路径</param>
         /// <returns></returns>
-        public string[] getAllSectionNames(string ProfileName)
+        public string[] getAllSectionNames(string fileName)
         {
             List<string> result = new List<string>();
             List<string> keys = new List<string>();
             // Byte count for the ANSI call, 1 byte per character.
             int MaxBuffer = 32767; //Buffer容量
             IntPtr pReturnedString = Marshal.AllocCoTaskMem(MaxBuffer); //为申请Buffer
-            int bytesReturned = GetPrivateProfileSectionNames(pReturnedString, MaxBuffer, ProfileName);
+            int bytesReturned = GetPrivateProfileSectionNames(pReturnedString, MaxBuffer, fileName);
             // For sections "A","B" the bytes are "A\0B\0" (count 4). Substring drops the last "\0"
             // and Split yields ["A","B"].
             byte[] buffer = new byte[bytesReturned];
@@ -158,9 +157,9 @@ namespace LCF_Csharp_DEMO
 
                 Marshal.Copy(pReturnedString, buffer, 0, bytesReturned);
                 // On .NET Framework this is the ANSI code page, matching the A-suffixed API.
-                string local = Encoding.Default.GetString(buffer); //Byte转换string
+                string names = Encoding.Default.GetString(buffer); //Byte转换string
                 //use '/ 0' split
-                result.AddRange(local.Substring(0, local.Length - 1).Split('\0'));
+                result.AddRange(names.Substring(0, names.Length - 1).Split('\0'));
             }
             Marshal.FreeCoTaskMem(pReturnedString); //释放申请的Buffer
             return result.ToArray();
@@ -169,43 +168,43 @@ namespace LCF_Csharp_DEMO
         /// <summary>
         /// Retrieve profile to configuration item
         /// </summary>
-        /// <param name="ProfileName"></param>
+        /// <param name="fileName"></param>
         /// <param name="section"></param>
         /// <param name="map"></param>
         /// <returns></returns>
-        public bool loadConfigFromFile(string ProfileName, string section, ref Dictionary<string, object> map)
+        public bool loadConfigFromFile(string fileName, string section, ref Dictionary<string, object> map)
         {
             // A null name returns true with the map unchanged.
-            if (ProfileName != null)
+            if (fileName != null)
             {
-                StringBuilder temp;
+                StringBuilder value;
                 // Snapshot of keys, since assigning map[key] inside a foreach over the live
                 // dictionary would invalidate the enumeration.
                 foreach (string key in map.Keys.ToArray())
                 {
-                    temp = new StringBuilder(32767);
+                    value = new StringBuilder(32767);
                     // A missing key yields "0", which matches no case below, so that entry keeps
                     // its current value.
-                    GetPrivateProfileString(section, key, "0", temp, 32767, ProfileName);
+                    GetPrivateProfileString(section, key, "0", value, 32767, fileName);
                     try
                     {
                         // Only the first '_' splits, so "System.String_a_b" gives value "a_b".
-                        string[] tem_value = temp.ToString().Split(new char[] { '_' }, 2);
+                        string[] typeAndValue = value.ToString().Split(new char[] { '_' }, 2);
 
                         // Types not listed, such as float or decimal, leave the entry unchanged
                         // even if they were saved.
-                        switch (tem_value[0])
+                        switch (typeAndValue[0])
                         {
-                            case "System.Int16": map[key] = Convert.ToInt16(tem_value[1]); break;
-                            case "System.Int32": map[key] = Convert.ToInt32(tem_value[1]); break;
-                            case "System.Int64": map[key] = Convert.ToInt64(tem_value[1]); break;
-                            case "System.UInt16": map[key] = Convert.ToUInt16(tem_value[1]); break;
-                            case "System.UInt32": map[key] = Convert.ToUInt32(tem_value[1]); break;
-                            case "System.UInt64": map[key] = Convert.ToUInt64(tem_value[1]); break;
-                            case "System.Byte": map[key] = Convert.ToByte(tem_value[1]); break;
-                            case "System.Double": map[key] = Convert.ToDouble(tem_value[1]); break;
-                            case "System.Boolean": map[key] = Convert.ToBoolean(tem_value[1]); break;
-                            case "System.String": map[key] = Convert.ToString(tem_value[1]); break;
+                            case "System.Int16": map[key] = Convert.ToInt16(typeAndValue[1]); break;
+                            case "System.Int32": map[key] = Convert.ToInt32(typeAndValue[1]); break;
+                            case "System.Int64": map[key] = Convert.ToInt64(typeAndValue[1]); break;
+                            case "System.UInt16": map[key] = Convert.ToUInt16(typeAndValue[1]); break;
+                            case "System.UInt32": map[key] = Convert.ToUInt32(typeAndValue[1]); break;
+                            case "System.UInt64": map[key] = Convert.ToUInt64(typeAndValue[1]); break;
+                            case "System.Byte": map[key] = Convert.ToByte(typeAndValue[1]); break;
+                            case "System.Double": map[key] = Convert.ToDouble(typeAndValue[1]); break;
+                            case "System.Boolean": map[key] = Convert.ToBoolean(typeAndValue[1]); break;
+                            case "System.String": map[key] = Convert.ToString(typeAndValue[1]); break;
                         }
                     }
                     catch (Exception e)

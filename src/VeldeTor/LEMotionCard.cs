@@ -15,10 +15,10 @@ namespace VeldeTor
         // 使用轴的数量
 		public int num_axis;           
 
-		public AxisGroup(int iaxisID)     
+		public AxisGroup(int axisId)     
        {
             group = 1;
-            start_axis = iaxisID;
+            start_axis = axisId;
             num_axis = 1;
 			}
     };
@@ -280,13 +280,13 @@ namespace VeldeTor
 		/// </summary>
 		public static string GetEnumDesc(Enum en)
 		{
-			Type t = en.GetType();
-			System.Reflection.MemberInfo[] mInfoArry = t.GetMember(en.ToString());
-			if (null != mInfoArry)
+			Type enumType = en.GetType();
+			System.Reflection.MemberInfo[] members = enumType.GetMember(en.ToString());
+			if (null != members)
 			{
-				if (mInfoArry.Length > 0)
+				if (members.Length > 0)
 				{
-					object[] attrs = mInfoArry[0].GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
+					object[] attrs = members[0].GetCustomAttributes(typeof(System.ComponentModel.DescriptionAttribute), false);
 					if (null != attrs && attrs.Length > 0)
 					{
 						return ((System.ComponentModel.DescriptionAttribute)attrs[0]).Description;

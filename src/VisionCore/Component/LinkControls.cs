@@ -44,21 +44,21 @@ namespace VisionCore.Component
         /// <param name="e"></param>
         private void bt_Link_Click(object sender, EventArgs e)
         {
-            UI_Link UI = new UI_Link(DataType);
+            UI_Link linkForm = new UI_Link(DataType);
             // Only an OK result copies the value, type and ModuleID. Cancelling leaves all three
             // as they were.
-            if (DialogResult.OK == UI.ShowDialog(this))
+            if (DialogResult.OK == linkForm.ShowDialog(this))
             {
-                TextBox.Text = UI.ReturnValue;
-                selectstr = UI.Returntype;
-                ModuleID = UI.ModuleID;
+                TextBox.Text = linkForm.ReturnValue;
+                selectstr = linkForm.Returntype;
+                ModuleID = linkForm.ModuleID;
 
                 if (LinkChanged != null)
                 {
                     LinkChanged(this, e);              //触发LinkChanged事件
                 }
             }
-            UI.Dispose();
+            linkForm.Dispose();
         }
         [Browsable(true)]
         public DataType DataType
