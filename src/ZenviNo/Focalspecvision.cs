@@ -101,25 +101,25 @@ namespace ZenviNo
                 camera.Open();
                 if (camera.cameraIds != null)
                 {
-                    foreach (string stDevice in camera.cameraIds)
+                    foreach (string deviceId in camera.cameraIds)
                     {
-                        CamInfo m_stDevList = new CamInfo();
+                        CamInfo camInfo = new CamInfo();
                         // Each device ID gets the "LMI_" prefix in all its names; FindCBySN
                         // matches on this same prefix, so both places must change together.
-                        m_stDevList.m_CamName = "LMI_" + stDevice;
-                        m_stDevList.m_SerialNO = "LMI_" + stDevice;
-                        m_stDevList.m_UniqueName = "LMI_" + stDevice;
-                        m_stDevList.m_MaskName = "LMI_" + stDevice;
-                        m_stDevList.m_Manufacturer = stDevice;
+                        camInfo.m_CamName = "LMI_" + deviceId;
+                        camInfo.m_SerialNO = "LMI_" + deviceId;
+                        camInfo.m_UniqueName = "LMI_" + deviceId;
+                        camInfo.m_MaskName = "LMI_" + deviceId;
+                        camInfo.m_Manufacturer = deviceId;
 
                         // The static ID is overwritten for each device found, so after the loop it
                         // holds the last device listed.
-                        _cameraID = stDevice;
+                        _cameraID = deviceId;
 
 
-                        if (m_stDevList.m_MaskName.Contains("LMI_"))
+                        if (camInfo.m_MaskName.Contains("LMI_"))
                             //添加到list
-                            m_CamInfoList.Add(m_stDevList);
+                            m_CamInfoList.Add(camInfo);
                     }
                 }
                 else
@@ -377,20 +377,20 @@ namespace ZenviNo
         /// image takes the current scales and the Z-map format before rotation and mirroring are
         /// applied.
         /// </summary>
-        private void Disimage(HImageEX imageEH , HImageEX imageGH)
+        private void Disimage(HImageEX heightImage , HImageEX grayImage)
         {
-            imageEH.ScaleX = ScaleX;
-            imageEH.ScaleY = ScaleY;
-            imageEH.ScaleZ = ScaleZ;
+            heightImage.ScaleX = ScaleX;
+            heightImage.ScaleY = ScaleY;
+            heightImage.ScaleZ = ScaleZ;
 
-            imageEH.Format = Format.Z_Map;
-            BeforeImage = imageEH;
+            heightImage.Format = Format.Z_Map;
+            BeforeImage = heightImage;
             m_Image = AffineImage(BeforeImage, m_ImgAdjust, m_ImgRotate);
            
-            HImage HIMAGEEE = imageGH;
+            HImage gray = grayImage;
           
 
-            m_Imagegray = AffineImage(HIMAGEEE, m_ImgAdjust, m_ImgRotate);
+            m_Imagegray = AffineImage(gray, m_ImgAdjust, m_ImgRotate);
             if (dispImgCallback != null)
             {
                 dispImgCallback(m_Image, 0);
@@ -404,7 +404,7 @@ namespace ZenviNo
             Multipleframe.Set();
         }
 
-        internal int Unit_Test_SetSampledCycle(int samnum)
+        internal int Unit_Test_SetSampledCycle(int sampleCycle)
         {
 
             // NOTE NOT IMPLEMENTED
@@ -412,7 +412,7 @@ namespace ZenviNo
             return 0;
         }
 
-        internal int Unit_Test_SetTrigMode( int TRIGMODE)
+        internal int Unit_Test_SetTrigMode( int trigMode)
         {
 
             // NOTE NOT IMPLEMENTED
@@ -462,9 +462,9 @@ namespace ZenviNo
             return base.SetGain(dValue);
         }
 
-        public override bool SetMirror(IMG_ADJUST mG_ADJUST)
+        public override bool SetMirror(IMG_ADJUST adjust)
         {
-            return base.SetMirror(mG_ADJUST);
+            return base.SetMirror(adjust);
         }
 
         public override void SetParam()
@@ -472,9 +472,9 @@ namespace ZenviNo
             base.SetParam();
         }
 
-        public override bool SetRotote(IMG_Rotate mG_ADJUST)
+        public override bool SetRotote(IMG_Rotate rotate)
         {
-            return base.SetRotote(mG_ADJUST);
+            return base.SetRotote(rotate);
         }
 
         public override bool SetTimeout(Timeoutmodel mtimeout)
@@ -525,8 +525,8 @@ namespace ZenviNo
                     int height = tempprofiles.Count;
                     // One row per profile and one column per point, row-major: with 1000 profiles
                     // of 2048 points each array holds 2,048,000 entries.
-                    float[] array = new float[width*height];
-                    byte[] array2 = new byte[width * height];
+                    float[] heights = new float[width*height];
+                    byte[] intensities = new byte[width * height];
                     for (int i = 0; i < height; i++)
                     {
                         for (int j = 0; j < width; j++)
@@ -536,34 +536,34 @@ namespace ZenviNo
                             // height. Valid values are divided by 1000, so a raw 12345 becomes
                             // 12.345 in the image.
                             if (tempprofiles[i].ZValues[j] != 9999999.0)
-                                array[i * width + j] = tempprofiles[i].ZValues[j] / 1000.0f; //注意不能在软件中调整精度！   因为实际精度是0.02
+                                heights[i * width + j] = tempprofiles[i].ZValues[j] / 1000.0f; //注意不能在软件中调整精度！   因为实际精度是0.02
                             else
-                                array[i * width + j] = float.MinValue;
+                                heights[i * width + j] = float.MinValue;
 
                             // Intensity uses the same 9999999 no-data mark and becomes 0; any
                             // other value is cast to byte, so readings above 255 wrap rather than
                             // saturate, e.g. 300 becomes 44.
                             if (tempprofiles[i].IntensityValues[j] != 9999999)
-                                array2[i * width + j] = (byte)tempprofiles[i].IntensityValues[j];
+                                intensities[i * width + j] = (byte)tempprofiles[i].IntensityValues[j];
                             else
-                                array2[i * width + j] = 0;
+                                intensities[i * width + j] = 0;
                         }
                     }
                     // Both arrays are pinned so their addresses stay fixed while HALCON reads them
                     // through GenImage1; the handles are freed in the finally block even if image
                     // building throws.
-                    GCHandle handle = GCHandle.Alloc(array, GCHandleType.Pinned);
-                    GCHandle handle2 = GCHandle.Alloc(array2, GCHandleType.Pinned);
+                    GCHandle heightHandle = GCHandle.Alloc(heights, GCHandleType.Pinned);
+                    GCHandle intensityHandle = GCHandle.Alloc(intensities, GCHandleType.Pinned);
                     try
                     {
-                        IntPtr ptr = handle.AddrOfPinnedObject();
-                        IntPtr ptr2 = handle2.AddrOfPinnedObject();
-                        BeforeImage.GenImage1("real", width, height, ptr);
+                        IntPtr heightPointer = heightHandle.AddrOfPinnedObject();
+                        IntPtr intensityPointer = intensityHandle.AddrOfPinnedObject();
+                        BeforeImage.GenImage1("real", width, height, heightPointer);
                         m_Image = AffineImage(BeforeImage, m_ImgAdjust, m_ImgRotate);
 
-                        HImage in_ = new HImage();
-                        in_.GenImage1("byte", width, height, ptr2);
-                        m_Imagegray = AffineImage(in_, m_ImgAdjust, m_ImgRotate);
+                        HImage intensityImage = new HImage();
+                        intensityImage.GenImage1("byte", width, height, intensityPointer);
+                        m_Imagegray = AffineImage(intensityImage, m_ImgAdjust, m_ImgRotate);
                       
                         eventWait.Set();
                         camerWait.Set();
@@ -582,8 +582,8 @@ namespace ZenviNo
                     }
                     finally
                     {
-                        handle.Free();
-                        handle2.Free();
+                        heightHandle.Free();
+                        intensityHandle.Free();
                     }
 
                 }
@@ -627,15 +627,15 @@ namespace ZenviNo
             FindCBySN(m_SerialNo);
 
         }
-        internal void FindCBySN(string Ctemp)
+        internal void FindCBySN(string serialNumber)
         {
             // The manager is opened only if no camera handle exists yet; if no ID matches, the
             // previous static ID is kept.
             if (camera._camera == null) camera.Open();
             //简单遍历出可用相机
             if (camera.cameraIds != null)
-                foreach (string stDevice in camera.cameraIds)
-                   if ("LMI_"+stDevice == Ctemp)  _cameraID = stDevice;
+                foreach (string deviceId in camera.cameraIds)
+                   if ("LMI_"+deviceId == serialNumber)  _cameraID = deviceId;
         }
     } 
 }

@@ -320,10 +320,10 @@ namespace ZenviNo
                 LCFDevice.LCF_StopCapture(g_handler);
         }
 
-        private void Disimage(HImageEX imageEH, HImageEX imageGH)
+        private void Disimage(HImageEX heightImage, HImageEX grayImage)
         {
-            imageEH.Format = Format.UINT;
-            BeforeImage = imageEH;
+            heightImage.Format = Format.UINT;
+            BeforeImage = heightImage;
             m_Image = AffineImage(BeforeImage, m_ImgAdjust, m_ImgRotate);
             // Waiters are released only once m_Image holds the new image.
             eventWait.Set();
@@ -518,11 +518,11 @@ namespace ZenviNo
         /// <summary>
         /// Always returns 0 and touches no device state.
         /// </summary>
-        internal int Unit_Test_SetSampledCycle(int samnum)
+        internal int Unit_Test_SetSampledCycle(int sampleCycle)
         {
             return 0;
         }
-        internal int Unit_Test_SetTrigMode(int TRIGMODE)
+        internal int Unit_Test_SetTrigMode(int trigMode)
         {
             return 0;
         }
@@ -637,17 +637,17 @@ namespace ZenviNo
                 return false;
             }
         }
-        public override bool SetMirror(IMG_ADJUST mG_ADJUST)
+        public override bool SetMirror(IMG_ADJUST adjust)
         {
-            return base.SetMirror(mG_ADJUST);
+            return base.SetMirror(adjust);
         }
         public override void SetParam()
         {
             base.SetParam();
         }
-        public override bool SetRotote(IMG_Rotate mG_ADJUST)
+        public override bool SetRotote(IMG_Rotate rotate)
         {
-            return base.SetRotote(mG_ADJUST);
+            return base.SetRotote(rotate);
         }
         public override bool SetTimeout(Timeoutmodel mtimeout)
         {
@@ -729,7 +729,7 @@ namespace ZenviNo
             // callback and buffers are not restored and need a new ConnectDev.
             this.FindCBySN(m_SerialNo);
         }
-        internal void FindCBySN(string Ctemp)
+        internal void FindCBySN(string serialNumber)
         {
         }
     }

@@ -106,17 +106,17 @@ namespace ZenviNo
         /// Only stores the setting. It is applied to each later frame through AffineImage in
         /// GrabPayloadData.
         /// </summary>
-        public override bool SetMirror(IMG_ADJUST mG_ADJUST)
+        public override bool SetMirror(IMG_ADJUST adjust)
         {
-            m_ImgAdjust = mG_ADJUST;
+            m_ImgAdjust = adjust;
             return true;
         }
         /// <summary>
         /// Only stores the rotation, which is applied per frame like the mirror setting.
         /// </summary>
-        public override bool SetRotote(IMG_Rotate mG_ADJUST)
+        public override bool SetRotote(IMG_Rotate rotate)
         {
-            m_ImgRotate = mG_ADJUST;
+            m_ImgRotate = rotate;
             return true;
         }
 
@@ -128,10 +128,10 @@ namespace ZenviNo
         {
             try
             {
-                SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST CCIDinfoList = new SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST();
+                SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST deviceInfoList = new SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST();
                 m_CamInfoList = new List<CamInfo>();
                 System.GC.Collect();
-                uint nRet = SciCamera.Net.SciCam.DiscoveryDevices(ref CCIDinfoList, ((uint)SciCamera.Net.SciCam.SciCamTLType.SCI_CAM_TYPE_GIGE |
+                uint nRet = SciCamera.Net.SciCam.DiscoveryDevices(ref deviceInfoList, ((uint)SciCamera.Net.SciCam.SciCamTLType.SCI_CAM_TYPE_GIGE |
                                                                                      (uint)SciCamera.Net.SciCam.SciCamTLType.SCI_CAM_TYPE_U3V));
                 // On a discovery error the caller gets the empty list created above, together with
                 // an error message box.
@@ -142,16 +142,16 @@ namespace ZenviNo
                 }
 
                 // When no device is found the list stays empty and no message is shown.
-                if (0 == CCIDinfoList.count)
+                if (0 == deviceInfoList.count)
                 {
                     return;
                 }
                 else
                 {
-                    for (int i = 0; i < CCIDinfoList.count; i++)
+                    for (int i = 0; i < deviceInfoList.count; i++)
                     {
                         CamInfo camInfo = new CamInfo();
-                        SciCamera.Net.SciCam.SCI_DEVICE_INFO devInfo = CCIDinfoList.pDevInfo[i];
+                        SciCamera.Net.SciCam.SCI_DEVICE_INFO devInfo = deviceInfoList.pDevInfo[i];
 
                         switch (devInfo.tlType)
                         {
@@ -236,12 +236,12 @@ namespace ZenviNo
 
                     // The current mode is read before switching because SetTriggerMode(软触发)
                     // overwrites m_TrigerMode with 1.
-                    TRIGGER_MODE TrigerMode = (TRIGGER_MODE)m_TrigerMode;
+                    TRIGGER_MODE previousMode = (TRIGGER_MODE)m_TrigerMode;
                     // A hand-triggered shot always goes through software trigger: switch to it,
                     // fire one TriggerSoftware command, then ask for the previous mode again.
                     SetTriggerMode(TRIGGER_MODE.软触发);
                     nRet = m_SciCamera.SetCommandValue("TriggerSoftware");
-                    SetTriggerMode(TrigerMode);
+                    SetTriggerMode(previousMode);
                 }
                 else
                 {
@@ -572,11 +572,11 @@ namespace ZenviNo
                 // applies it to every frame.
                 if (Mapimg != null && Mapimg.IsInitialized() && CheckMap)
                 {
-                    HObject mapimg;
-                    HOperatorSet.MapImage(m_Image, Mapimg, out mapimg);
+                    HObject mappedImage;
+                    HOperatorSet.MapImage(m_Image, Mapimg, out mappedImage);
                     if (!ReferenceEquals(m_Image, BeforeImage)) m_Image.Dispose();
-                    m_Image = new HImage(mapimg);
-                    mapimg.Dispose();
+                    m_Image = new HImage(mappedImage);
+                    mappedImage.Dispose();
                 }
                 // These four events are released only after m_Image holds the finished frame. A
                 // waiter that wakes here therefore sees the remapped image when CheckMap is on,
@@ -999,13 +999,13 @@ namespace ZenviNo
         /// <summary>
         /// 通过序列号匹配到相机
         /// </summary>
-        /// <param name="Ctemp"></param>
-        public void FindCBySN(string Ctemp)
+        /// <param name="serialNumber"></param>
+        public void FindCBySN(string serialNumber)
         {
-            SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST CCIDinfoList = new SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST();
+            SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST deviceInfoList = new SciCamera.Net.SciCam.SCI_DEVICE_INFO_LIST();
             System.GC.Collect();
             //获取所有设备信息
-            uint nRet = SciCamera.Net.SciCam.DiscoveryDevices(ref CCIDinfoList,
+            uint nRet = SciCamera.Net.SciCam.DiscoveryDevices(ref deviceInfoList,
                 ((uint)SciCamera.Net.SciCam.SciCamTLType.SCI_CAM_TYPE_GIGE |
                 (uint)SciCamera.Net.SciCam.SciCamTLType.SCI_CAM_TYPE_U3V));
             // Unlike SearchCameras, no manufacturer filter is applied here; the serial number
@@ -1016,15 +1016,15 @@ namespace ZenviNo
             }
             else
             {
-                for (int i = 0; i < CCIDinfoList.count; i++)
+                for (int i = 0; i < deviceInfoList.count; i++)
                 {
-                    SciCamera.Net.SciCam.SCI_DEVICE_INFO devInfo = CCIDinfoList.pDevInfo[i];
+                    SciCamera.Net.SciCam.SCI_DEVICE_INFO devInfo = deviceInfoList.pDevInfo[i];
 
                     switch (devInfo.tlType)
                     {
                         case SciCamera.Net.SciCam.SciCamTLType.SCI_CAM_TYPE_GIGE:
                             var gigeInfo = (SciCamera.Net.SciCam.SCI_DEVICE_GIGE_INFO)SciCamera.Net.SciCam.ByteToStruct(devInfo.info.gigeInfo, typeof(SciCamera.Net.SciCam.SCI_DEVICE_GIGE_INFO));
-                            if (Ctemp == gigeInfo.serialNumber)
+                            if (serialNumber == gigeInfo.serialNumber)
                             {
                                 CurDevice = devInfo;
                                 return;
@@ -1032,7 +1032,7 @@ namespace ZenviNo
                             break;
                         case SciCamera.Net.SciCam.SciCamTLType.SCI_CAM_TYPE_U3V:
                             var usb3Info = (SciCamera.Net.SciCam.SCI_DEVICE_USB3_INFO)SciCamera.Net.SciCam.ByteToStruct(devInfo.info.usb3Info, typeof(SciCamera.Net.SciCam.SCI_DEVICE_USB3_INFO));
-                            if (Ctemp == usb3Info.serialNumber)
+                            if (serialNumber == usb3Info.serialNumber)
                             { CurDevice = devInfo; return; }
 
                             break;

@@ -102,9 +102,9 @@ namespace ZenviNo
                     // modes it returns true without triggering.
                     if (TRIGMODE == 0)
                     {
-                        int t = 0;
-                        t = m_Cam.softTrigOne();
-                        if (t != 0)
+                        int result = 0;
+                        result = m_Cam.softTrigOne();
+                        if (result != 0)
                         {
                             switch (Machine.language)
                             {
@@ -157,15 +157,15 @@ namespace ZenviNo
                 // session that is already open; DisConnectDev does nothing while m_bConnected is
                 // false.
                 DisConnectDev();
-                int dwdeviceNumber = 0;
+                int deviceNumber = 0;
                 int ret;
-                ret = m_Cam.init(dwdeviceNumber);
+                ret = m_Cam.init(deviceNumber);
                 if (ret != 0)
                 {
                     return;
                 }
-                int mcurrnetId = 0;
-                ret = m_Cam.connect(Deviceip, mcurrnetId);
+                int currentId = 0;
+                ret = m_Cam.connect(Deviceip, currentId);
                 if (ret != 0)
                 {
                     m_Cam.uninit();
@@ -199,12 +199,12 @@ namespace ZenviNo
             {
                 if (m_bConnected)
                 {
-                    int m_ret = m_Cam.stop();
-                    int ret = m_Cam.disconnect();
-                    int uret = m_Cam.uninit();
+                    int stopResult = m_Cam.stop();
+                    int disconnectResult = m_Cam.disconnect();
+                    int uninitResult = m_Cam.uninit();
                     // The flag is cleared only when both stop and disconnect return 0; the uninit
                     // result is not checked.
-                    if (m_ret + ret == 0)
+                    if (stopResult + disconnectResult == 0)
                         this.m_bConnected = false;
                 }
             }
@@ -217,12 +217,12 @@ namespace ZenviNo
         /// <summary>
         /// 显示图像
         /// </summary>
-        /// <param name="imageEH"></param>
-        /// <param name="imageEG"></param>
-        void Disimage(HImageEX imageEH, HImageEX imageEG)
+        /// <param name="heightImage"></param>
+        /// <param name="grayImage"></param>
+        void Disimage(HImageEX heightImage, HImageEX grayImage)
         {
-            m_Image = imageEH;
-            m_Imagegray = imageEG;
+            m_Image = heightImage;
+            m_Imagegray = grayImage;
             if (m_Cam.mCurDispType == 0)
             {
                 dispImgCallback?.Invoke(m_Image, 0);
@@ -241,7 +241,7 @@ namespace ZenviNo
         /// <summary>
         /// 3D图像展示
         /// </summary>
-        public void ThreeDShow(int[] HeightData)
+        public void ThreeDShow(int[] heightData)
         {
             int prfIndex = 1;
             double xPitch = 1.0;
@@ -251,9 +251,9 @@ namespace ZenviNo
             // viewer.
             double NullVal = 100000000000000.0;//NO_MEASURE_2G;
             double ClipVal = -100000000000000.0;//NO_MEASURE_N2G;
-            // Live data in m_Cam.HeightData[0] takes priority; the HeightData argument is shown
+            // Live data in m_Cam.HeightData[0] takes priority; the heightData argument is shown
             // only when no live frame exists.
-            if (m_Cam.HeightData[0] == null && HeightData == null)
+            if (m_Cam.HeightData[0] == null && heightData == null)
             {
                 UI_Out.M_instance.Output("数据不能为空", Color.Red);
             }
@@ -280,7 +280,7 @@ namespace ZenviNo
                     Log.SaveError(ex);
                 }
             }
-            else if(HeightData != null)
+            else if(heightData != null)
             {
                 // Recorded intervals of 0.0001 or less are ignored and the pitch stays at 1.0, so
                 // a missing or zero header does not give a zero scale.
@@ -298,7 +298,7 @@ namespace ZenviNo
                 int ynum = 1400;
                 try
                 {
-                    using (var pin = new PinnedObject(HeightData))
+                    using (var pin = new PinnedObject(heightData))
                     {
                         SR7LinkFunc.SR_3D_EXE_Show(pin.Pointer, xPitch, yPitch, xnum, ynum, zPitch, NullVal, ClipVal);
                     }
@@ -312,19 +312,19 @@ namespace ZenviNo
         /// <summary>
         /// 设置采样周期
         /// </summary>
-        /// <param name="samnum"></param>
+        /// <param name="sampleCycle"></param>
         /// <returns></returns>
-        internal int Unit_Test_SetSampledCycle(int samnum)
+        internal int Unit_Test_SetSampledCycle(int sampleCycle)
         {
             // Writes the value straight to the device; the returned 0 does not reflect whether
             // setParam succeeded.
-            m_Cam.setParam(0, 1, 2, samnum);
+            m_Cam.setParam(0, 1, 2, sampleCycle);
             return 0;
         }
-        internal int Unit_Test_SetTrigMode(int TRIGMODE)
+        internal int Unit_Test_SetTrigMode(int trigMode)
         {
             // As with the sampling cycle, the device result is discarded and 0 is always returned.
-            m_Cam.setParam(0, 1, 1, TRIGMODE);
+            m_Cam.setParam(0, 1, 1, trigMode);
             return 0;
         }
         /// <summary>
@@ -397,11 +397,11 @@ namespace ZenviNo
         /// <summary>
         /// 设置镜像
         /// </summary>
-        /// <param name="mG_ADJUST"></param>
+        /// <param name="adjust"></param>
         /// <returns></returns>
-        public override bool SetMirror(IMG_ADJUST mG_ADJUST)
+        public override bool SetMirror(IMG_ADJUST adjust)
         {
-            return base.SetMirror(mG_ADJUST);
+            return base.SetMirror(adjust);
         }
         /// <summary>
         /// 设置参数
@@ -413,11 +413,11 @@ namespace ZenviNo
         /// <summary>
         /// 旋转
         /// </summary>
-        /// <param name="mG_ADJUST"></param>
+        /// <param name="rotate"></param>
         /// <returns></returns>
-        public override bool SetRotote(IMG_Rotate mG_ADJUST)
+        public override bool SetRotote(IMG_Rotate rotate)
         {
-            return base.SetRotote(mG_ADJUST);
+            return base.SetRotote(rotate);
         }
         /// <summary>
         /// 超时设置
@@ -491,8 +491,8 @@ namespace ZenviNo
         /// <summary>
         /// 按照SN查找其他项
         /// </summary>
-        /// <param name="Ctemp"></param>
-        internal void FindCBySN(string Ctemp)
+        /// <param name="serialNumber"></param>
+        internal void FindCBySN(string serialNumber)
         {
 
         }
