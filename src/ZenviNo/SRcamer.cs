@@ -102,8 +102,7 @@ namespace ZenviNo
                     // modes it returns true without triggering.
                     if (TRIGMODE == 0)
                     {
-                        int result = 0;
-                        result = m_Cam.softTrigOne();
+                        int result = m_Cam.softTrigOne();
                         if (result != 0)
                         {
                             switch (Machine.language)
