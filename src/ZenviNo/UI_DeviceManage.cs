@@ -390,19 +390,19 @@ namespace ZenviNo
                         UI_TCPClinet.Instance.Dock = DockStyle.Top;
                         UI_TCPClinet.Instance.label2.Text = devicekey ;
 
-                        ECommunacation communacation = EComManageer.GetECommunacation(devicekey);
-                        UI_TCPClinet.Instance.cTextBox1.TextStr= communacation.RemoteIP;
-                        UI_TCPClinet.Instance.cNumericUpDown1.Value = communacation.RemotePort;
-                        UI_TCPClinet.Instance.remarks.TextStr= communacation.Remarks;
+                        ECommunacation client = EComManageer.GetECommunacation(devicekey);
+                        UI_TCPClinet.Instance.cTextBox1.TextStr= client.RemoteIP;
+                        UI_TCPClinet.Instance.cNumericUpDown1.Value = client.RemotePort;
+                        UI_TCPClinet.Instance.remarks.TextStr= client.Remarks;
                         UI_TCPClinet.Instance.textBox2.Clear();
                         // The stored log is reloaded so that switching rows shows each
                         // connection's own history.
                         UI_TCPClinet.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
 
-                        lbl_tip.Text ="提示 ："+ communacation.GetInfoStr();
+                        lbl_tip.Text ="提示 ："+ client.GetInfoStr();
                         // While connected, the address, port and remarks fields are locked,
                         // because they are applied only when the connection is opened.
-                        if (communacation.IsConnected)
+                        if (client.IsConnected)
                         {
                             UI_TCPClinet.Instance.cNumericUpDown1.Enabled = false;
                             UI_TCPClinet.Instance.cTextBox1.Enabled = false;
@@ -424,15 +424,15 @@ namespace ZenviNo
                         UI_TCPServer.Instance.Parent = pnl_formPnl;
                         UI_TCPServer.Instance.Dock = DockStyle.Top;
                         UI_TCPServer.Instance.label2.Text = devicekey;
-                        ECommunacation communacation1 = EComManageer.GetECommunacation(devicekey);
-                        UI_TCPServer.Instance.cNumericUpDown1.Value = communacation1.LocalPort;
-                        UI_TCPServer.Instance.remarks.TextStr= communacation1.Remarks;
-                        UI_TCPServer.Instance.cCheckBox1.Checked = communacation1.IsSendByHex;
-                        UI_TCPServer.Instance.cCheckBox2.Checked = communacation1.IsReceivedByHex;
+                        ECommunacation server = EComManageer.GetECommunacation(devicekey);
+                        UI_TCPServer.Instance.cNumericUpDown1.Value = server.LocalPort;
+                        UI_TCPServer.Instance.remarks.TextStr= server.Remarks;
+                        UI_TCPServer.Instance.cCheckBox1.Checked = server.IsSendByHex;
+                        UI_TCPServer.Instance.cCheckBox2.Checked = server.IsReceivedByHex;
                         UI_TCPServer.Instance.textBox2.Clear();
                         UI_TCPServer.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
-                        lbl_tip.Text =communacation1.GetInfoStr();
-                        if (communacation1.IsConnected)
+                        lbl_tip.Text =server.GetInfoStr();
+                        if (server.IsConnected)
                         {
                             UI_TCPServer.Instance.cNumericUpDown1.Enabled = false;
                             UI_TCPServer.Instance.remarks.Enabled = false;
@@ -453,15 +453,15 @@ namespace ZenviNo
                         UI_Serial.Instance.Parent = pnl_formPnl;
                         UI_Serial.Instance.Dock = DockStyle.Top;
                         UI_Serial.Instance.label8.Text = devicekey;
-                        ECommunacation communacation2 = EComManageer.GetECommunacation(devicekey);
-                        UI_Serial.Instance.remarks.TextStr = communacation2.Remarks;
-                        UI_Serial.Instance.cbx_portName.TextStr = communacation2.PortName;
-                        UI_Serial.Instance.cbx_baudRate.TextStr = communacation2.BaudRate;
-                        UI_Serial.Instance.tbx_dataBit.TextStr = communacation2.DataBits;
-                        UI_Serial.Instance.cbx_stopBit.TextStr = communacation2.StopBits;
-                        UI_Serial.Instance.cbx_parityBit.TextStr = communacation2.Parity;
-                        lbl_tip.Text = "提示 ：" + communacation2.GetInfoStr();
-                        if (communacation2.IsConnected)
+                        ECommunacation serial = EComManageer.GetECommunacation(devicekey);
+                        UI_Serial.Instance.remarks.TextStr = serial.Remarks;
+                        UI_Serial.Instance.cbx_portName.TextStr = serial.PortName;
+                        UI_Serial.Instance.cbx_baudRate.TextStr = serial.BaudRate;
+                        UI_Serial.Instance.tbx_dataBit.TextStr = serial.DataBits;
+                        UI_Serial.Instance.cbx_stopBit.TextStr = serial.StopBits;
+                        UI_Serial.Instance.cbx_parityBit.TextStr = serial.Parity;
+                        lbl_tip.Text = "提示 ：" + serial.GetInfoStr();
+                        if (serial.IsConnected)
                         {
                             UI_Serial.Instance.cbx_portName.Enabled = false;
                             UI_Serial.Instance.cbx_baudRate.Enabled = false;
@@ -492,15 +492,15 @@ namespace ZenviNo
                         UI_UDPServer.Instance.Parent = pnl_formPnl;
                         UI_UDPServer.Instance.Dock = DockStyle.Top;
                         UI_UDPServer.Instance.label2.Text = devicekey;
-                        ECommunacation communacation3 = EComManageer.GetECommunacation(devicekey);
-                        UI_UDPServer.Instance.remarks.TextStr = communacation3.Remarks;
-                        UI_UDPServer.Instance.cNumericUpDown1.Value = communacation3.RemotePort;
-                        UI_UDPServer.Instance.cNumericUpDown2.Value = communacation3.LocalPort;
-                        UI_UDPServer.Instance.cTextBox1.TextStr = communacation3.RemoteIP.ToString();
+                        ECommunacation udp = EComManageer.GetECommunacation(devicekey);
+                        UI_UDPServer.Instance.remarks.TextStr = udp.Remarks;
+                        UI_UDPServer.Instance.cNumericUpDown1.Value = udp.RemotePort;
+                        UI_UDPServer.Instance.cNumericUpDown2.Value = udp.LocalPort;
+                        UI_UDPServer.Instance.cTextBox1.TextStr = udp.RemoteIP.ToString();
                       
-                        lbl_tip.Text = "提示 ：" + communacation3.GetInfoStr();
+                        lbl_tip.Text = "提示 ：" + udp.GetInfoStr();
 
-                        if (communacation3.IsConnected)
+                        if (udp.IsConnected)
                         {
                             UI_UDPServer.Instance.cNumericUpDown1.Enabled = false;
                             UI_UDPServer.Instance.cNumericUpDown2.Enabled = false;
@@ -522,15 +522,15 @@ namespace ZenviNo
                         UI_MCClient.Instance.TopLevel = false;
                         UI_MCClient.Instance.Parent = pnl_formPnl;
                         UI_MCClient.Instance.Dock = DockStyle.Top;
-                        ECommunacation communacation4 = EComManageer.GetECommunacation(devicekey);
-                        UI_MCClient.Instance.cTextBox1.TextStr = communacation4.RemoteIP;
-                        UI_MCClient.Instance.cNumericUpDown1.Value = communacation4.RemotePort;
-                        UI_MCClient.Instance.remarks.TextStr = communacation4.Remarks;
+                        ECommunacation mc = EComManageer.GetECommunacation(devicekey);
+                        UI_MCClient.Instance.cTextBox1.TextStr = mc.RemoteIP;
+                        UI_MCClient.Instance.cNumericUpDown1.Value = mc.RemotePort;
+                        UI_MCClient.Instance.remarks.TextStr = mc.Remarks;
                         UI_MCClient.Instance.textBox2.Clear();
                         UI_MCClient.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
 
-                        lbl_tip.Text = "提示 ：" + communacation4.GetInfoStr();
-                        if (communacation4.IsConnected)
+                        lbl_tip.Text = "提示 ：" + mc.GetInfoStr();
+                        if (mc.IsConnected)
                         {
                             UI_MCClient.Instance.cNumericUpDown1.Enabled = false;
                             UI_MCClient.Instance.cTextBox1.Enabled = false;
@@ -551,18 +551,18 @@ namespace ZenviNo
                         UI_S7Client.Instance.TopLevel = false;
                         UI_S7Client.Instance.Parent = pnl_formPnl;
                         UI_S7Client.Instance.Dock = DockStyle.Top;
-                        ECommunacation communacation5 = EComManageer.GetECommunacation(devicekey);
-                        UI_S7Client.Instance.cTextBox1.TextStr = communacation5.RemoteIP;
-                        UI_S7Client.Instance.cNumericUpDown1.Value = communacation5.RemotePort;
-                        UI_S7Client.Instance.remarks.TextStr = communacation5.Remarks;
+                        ECommunacation s7 = EComManageer.GetECommunacation(devicekey);
+                        UI_S7Client.Instance.cTextBox1.TextStr = s7.RemoteIP;
+                        UI_S7Client.Instance.cNumericUpDown1.Value = s7.RemotePort;
+                        UI_S7Client.Instance.remarks.TextStr = s7.Remarks;
                         UI_S7Client.Instance.textBox2.Clear();
                         UI_S7Client.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                         // The combo index is the SiemensPLCS value minus one; for example, a value
                         // of 3 selects item 2. The open path adds 1 back, so the list items must
                         // stay in enum order starting at value 1.
-                        UI_S7Client.Instance.cComboBox1.SelectedIndex =(int)((communacation5.S7Client()).PLCType)-1;
-                        lbl_tip.Text = "提示 ：" + communacation5.GetInfoStr();
-                        if (communacation5.IsConnected)
+                        UI_S7Client.Instance.cComboBox1.SelectedIndex =(int)((s7.S7Client()).PLCType)-1;
+                        lbl_tip.Text = "提示 ：" + s7.GetInfoStr();
+                        if (s7.IsConnected)
                         {
                             UI_S7Client.Instance.cNumericUpDown1.Enabled = false;
                             UI_S7Client.Instance.cTextBox1.Enabled = false;
@@ -610,8 +610,8 @@ namespace ZenviNo
                     switch (deviceType)
                     {
                         case "TCPClient":
-                            ECommunacation communacation = EComManageer.GetECommunacation(devicekey);
-                            if (communacation.IsConnected)
+                            ECommunacation client = EComManageer.GetECommunacation(devicekey);
+                            if (client.IsConnected)
                             {
                                 // Open is cleared before disconnecting, so the stored state
                                 // already reads closed if DisConnect throws and the exception is
@@ -627,16 +627,16 @@ namespace ZenviNo
                             }
                             else
                             {
-                                communacation.ReceiveString -= ECommunacation_ReceiveString;
-                                communacation.ReceiveString += ECommunacation_ReceiveString;
+                                client.ReceiveString -= ECommunacation_ReceiveString;
+                                client.ReceiveString += ECommunacation_ReceiveString;
                                 // The editor values are copied into the connection before Connect,
                                 // so the typed address and port are what get used. They are copied
                                 // into the stored DeviceMange only after Connect succeeds.
-                                communacation.RemoteIP = UI_TCPClinet.Instance.cTextBox1.TextStr;
-                                communacation.RemotePort = (int)UI_TCPClinet.Instance.cNumericUpDown1.Value;
+                                client.RemoteIP = UI_TCPClinet.Instance.cTextBox1.TextStr;
+                                client.RemotePort = (int)UI_TCPClinet.Instance.cNumericUpDown1.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacation.Remarks = UI_TCPClinet.Instance.remarks.TextStr;
+                                    client.Remarks = UI_TCPClinet.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
                                     UI_TCPClinet.Instance.cNumericUpDown1.Enabled = false;
@@ -645,8 +645,8 @@ namespace ZenviNo
                                     // Stored settings and the Open flag change only on success, so
                                     // a failed attempt leaves the saved address and port as they
                                     // were.
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = communacation.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = communacation.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = client.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = client.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_TCPClinet.Instance.remarks.TextStr;
                                 }
@@ -663,8 +663,8 @@ namespace ZenviNo
                             break;
 
                         case "TCPSever":
-                            ECommunacation communacation1 = EComManageer.GetECommunacation(devicekey);
-                            if (communacation1.IsConnected)
+                            ECommunacation server = EComManageer.GetECommunacation(devicekey);
+                            if (server.IsConnected)
                             {
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
@@ -675,19 +675,19 @@ namespace ZenviNo
                             }
                             else
                             {
-                                communacation1.LocalPort = (int)UI_TCPServer.Instance.cNumericUpDown1.Value;
+                                server.LocalPort = (int)UI_TCPServer.Instance.cNumericUpDown1.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     // The server attaches the receive handler only after Connect
                                     // succeeds; the remarks and port are stored at the same point.
-                                    communacation1.ReceiveString -= ECommunacation_ReceiveString;
-                                    communacation1.ReceiveString += ECommunacation_ReceiveString;
-                                    communacation1.Remarks = UI_TCPServer.Instance.remarks.TextStr;
+                                    server.ReceiveString -= ECommunacation_ReceiveString;
+                                    server.ReceiveString += ECommunacation_ReceiveString;
+                                    server.Remarks = UI_TCPServer.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
                                     UI_TCPServer.Instance.cNumericUpDown1.Enabled = false;
                                     UI_TCPServer.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = communacation1.LocalPort;
+                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = server.LocalPort;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_TCPServer.Instance.remarks.TextStr;
                                 }
@@ -703,8 +703,8 @@ namespace ZenviNo
                             break;
 
                         case "Serial":
-                            ECommunacation communacation2 = EComManageer.GetECommunacation(devicekey);
-                            if (communacation2.IsConnected)
+                            ECommunacation serial = EComManageer.GetECommunacation(devicekey);
+                            if (serial.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 EComManageer.DisConnect(devicekey);
@@ -719,16 +719,16 @@ namespace ZenviNo
                             }
                             else
                             {
-                                communacation2.ReceiveString -= ECommunacation_ReceiveString;
-                                communacation2.ReceiveString += ECommunacation_ReceiveString;
-                                communacation2.PortName = (string)UI_Serial.Instance.cbx_portName.TextStr;
-                                communacation2.BaudRate = (string)UI_Serial.Instance.cbx_baudRate.TextStr;
-                                communacation2.DataBits = UI_Serial.Instance.tbx_dataBit.TextStr;
-                                communacation2.StopBits = (string)UI_Serial.Instance.cbx_stopBit.TextStr;
-                                communacation2.Parity = (string)UI_Serial.Instance.cbx_parityBit.TextStr;
+                                serial.ReceiveString -= ECommunacation_ReceiveString;
+                                serial.ReceiveString += ECommunacation_ReceiveString;
+                                serial.PortName = (string)UI_Serial.Instance.cbx_portName.TextStr;
+                                serial.BaudRate = (string)UI_Serial.Instance.cbx_baudRate.TextStr;
+                                serial.DataBits = UI_Serial.Instance.tbx_dataBit.TextStr;
+                                serial.StopBits = (string)UI_Serial.Instance.cbx_stopBit.TextStr;
+                                serial.Parity = (string)UI_Serial.Instance.cbx_parityBit.TextStr;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacation2.Remarks = UI_Serial.Instance.remarks.TextStr;
+                                    serial.Remarks = UI_Serial.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
                                     UI_Serial.Instance.cbx_portName.Enabled = false;
@@ -737,13 +737,13 @@ namespace ZenviNo
                                     UI_Serial.Instance.cbx_stopBit.Enabled = false;
                                     UI_Serial.Instance.cbx_parityBit.Enabled = false;
                                     UI_Serial.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].PortName = communacation2.PortName;
-                                    DevicePriject.Instance.deviceManges[devicekey].BaudRate = communacation2.BaudRate;
-                                    DevicePriject.Instance.deviceManges[devicekey].DataBits = communacation2.DataBits;
-                                    DevicePriject.Instance.deviceManges[devicekey].StopBits = communacation2.StopBits;
-                                    DevicePriject.Instance.deviceManges[devicekey].Parity = communacation2.Parity;
+                                    DevicePriject.Instance.deviceManges[devicekey].PortName = serial.PortName;
+                                    DevicePriject.Instance.deviceManges[devicekey].BaudRate = serial.BaudRate;
+                                    DevicePriject.Instance.deviceManges[devicekey].DataBits = serial.DataBits;
+                                    DevicePriject.Instance.deviceManges[devicekey].StopBits = serial.StopBits;
+                                    DevicePriject.Instance.deviceManges[devicekey].Parity = serial.Parity;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
-                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = communacation2.Remarks;
+                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = serial.Remarks;
                                 }
                                 else
                                 {
@@ -760,8 +760,8 @@ namespace ZenviNo
                             break;
 
                         case "UDP":
-                            ECommunacation deviceome = EComManageer.GetECommunacation(devicekey);
-                            if (deviceome.IsConnected)
+                            ECommunacation udp = EComManageer.GetECommunacation(devicekey);
+                            if (udp.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 EComManageer.DisConnect(devicekey);
@@ -774,25 +774,25 @@ namespace ZenviNo
                             }
                             else
                             {
-                                deviceome.ReceiveString -= ECommunacation_ReceiveString;
-                                deviceome.ReceiveString += ECommunacation_ReceiveString;
-                                deviceome.RemotePort = (int)UI_UDPServer.Instance.cNumericUpDown1.Value;
-                                deviceome.LocalPort = (int)UI_UDPServer.Instance.cNumericUpDown2.Value;
+                                udp.ReceiveString -= ECommunacation_ReceiveString;
+                                udp.ReceiveString += ECommunacation_ReceiveString;
+                                udp.RemotePort = (int)UI_UDPServer.Instance.cNumericUpDown1.Value;
+                                udp.LocalPort = (int)UI_UDPServer.Instance.cNumericUpDown2.Value;
 
-                                deviceome.RemoteIP = UI_UDPServer.Instance.cTextBox1.TextStr;
+                                udp.RemoteIP = UI_UDPServer.Instance.cTextBox1.TextStr;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    deviceome.Remarks = UI_UDPServer.Instance.remarks.TextStr;
+                                    udp.Remarks = UI_UDPServer.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
                                     UI_UDPServer.Instance.cNumericUpDown1.Enabled = false;
                                     UI_UDPServer.Instance.cNumericUpDown2.Enabled = false;
                                     UI_UDPServer.Instance.cTextBox1.Enabled = false;
                                     UI_UDPServer.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = deviceome.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = deviceome.LocalPort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = deviceome.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = udp.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = udp.LocalPort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = udp.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
-                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = deviceome.Remarks;
+                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = udp.Remarks;
                                 }
                                 else
                                 {
@@ -808,8 +808,8 @@ namespace ZenviNo
                             break;
 
                         case "MCClient":
-                            ECommunacation communacations6 = EComManageer.GetECommunacation(devicekey);
-                            if (communacations6.IsConnected)
+                            ECommunacation mc = EComManageer.GetECommunacation(devicekey);
+                            if (mc.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
 
@@ -822,18 +822,18 @@ namespace ZenviNo
                             }
                             else
                             {
-                                communacations6.RemoteIP = UI_MCClient.Instance.cTextBox1.TextStr;
-                                communacations6.RemotePort = (int)UI_MCClient.Instance.cNumericUpDown1.Value;
+                                mc.RemoteIP = UI_MCClient.Instance.cTextBox1.TextStr;
+                                mc.RemotePort = (int)UI_MCClient.Instance.cNumericUpDown1.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacations6.Remarks = UI_MCClient.Instance.remarks.TextStr;
+                                    mc.Remarks = UI_MCClient.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
                                     UI_MCClient.Instance.cTextBox1.Enabled = false;
                                     UI_MCClient.Instance.cNumericUpDown1.Enabled = false;
                                     UI_MCClient.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = communacations6.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = communacations6.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = mc.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = mc.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_MCClient.Instance.remarks.TextStr;
                                 }
@@ -849,8 +849,8 @@ namespace ZenviNo
                             }
                             break;
                         case "S7Client":
-                            ECommunacation communacations7 = EComManageer.GetECommunacation(devicekey);
-                            if (communacations7.IsConnected)
+                            ECommunacation s7 = EComManageer.GetECommunacation(devicekey);
+                            if (s7.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
 
@@ -865,19 +865,19 @@ namespace ZenviNo
                             {
                                 // The PLC type is written from the combo (index + 1) before
                                 // Connect, so the connection opens with the chosen type.
-                                communacations7.S7Client().PLCType = (SiemensPLCS)(UI_S7Client.Instance.cComboBox1.SelectedIndex + 1);
-                                communacations7.RemoteIP = UI_S7Client.Instance.cTextBox1.TextStr;
-                                communacations7.RemotePort = (int)UI_S7Client.Instance.cNumericUpDown1.Value;
+                                s7.S7Client().PLCType = (SiemensPLCS)(UI_S7Client.Instance.cComboBox1.SelectedIndex + 1);
+                                s7.RemoteIP = UI_S7Client.Instance.cTextBox1.TextStr;
+                                s7.RemotePort = (int)UI_S7Client.Instance.cNumericUpDown1.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacations7.Remarks = UI_S7Client.Instance.remarks.TextStr;
+                                    s7.Remarks = UI_S7Client.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
                                     UI_S7Client.Instance.cTextBox1.Enabled = false;
                                     UI_S7Client.Instance.cNumericUpDown1.Enabled = false;
                                     UI_S7Client.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = communacations7.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = communacations7.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = s7.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = s7.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_S7Client.Instance.remarks.TextStr;
                                 }
@@ -930,14 +930,14 @@ namespace ZenviNo
 
                 // Rows.Add returns the new row's index. The Tag and the three cells set next are
                 // what SelectionChanged and CellClick later read back.
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "TCPSever";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "TCPSever";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.服务器;
                 // New connections always start with the closed icon (开关_关__3_). Only a successful
                 // Connect in CellClick sets the open icon (开关_关).
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
                 //设置参数面板显示tcpip   
                 curForm = CurForm.TCPSever;
                 pnl_formPnl.Controls.Clear();
@@ -1025,12 +1025,12 @@ namespace ZenviNo
 
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "TCPClient";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.客户端;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "TCPClient";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.客户端;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
 
                 //设置参数面板显示tcpip   
                 curForm = CurForm.TCPClient;
@@ -1064,12 +1064,12 @@ namespace ZenviNo
                 DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "Serial";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "Serial";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.服务器;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
 
                 curForm = CurForm.Serial;
                 pnl_formPnl.Controls.Clear();
@@ -1109,12 +1109,12 @@ namespace ZenviNo
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
                 DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "UDP";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "UDP";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.服务器;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
 
                 curForm = CurForm.TCPClient;
                 pnl_formPnl.Controls.Clear();
@@ -1225,13 +1225,13 @@ namespace ZenviNo
 
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "MCClient";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "MCClient";
+                dgv_deviceList.Rows[row].Height = 30;
 
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.客户端;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.客户端;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
                 curForm = CurForm.MCClient;
                 pnl_formPnl.Controls.Clear();
                 UI_MCClient.Instance.TopLevel = false;
@@ -1264,13 +1264,13 @@ namespace ZenviNo
 
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "S7Client";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "S7Client";
+                dgv_deviceList.Rows[row].Height = 30;
 
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.客户端;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.客户端;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
                 curForm = CurForm.S7Client;
                 pnl_formPnl.Controls.Clear();
                 UI_S7Client.Instance.TopLevel = false;
