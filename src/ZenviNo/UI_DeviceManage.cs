@@ -311,7 +311,6 @@ namespace ZenviNo
         {
             try
             {
-                string[] poststr = null;
                 // 0x0d and 0x0a are CR and LF, so the reply is "TestOK,\r\n".
                 char ch = (char)(0x0d);
                 char ch2 = (char)(0x0a);
@@ -320,7 +319,6 @@ namespace ZenviNo
                 // "test" does not match.
                 if (str.StartsWith("Test"))
                 {
-                    poststr = str.Split(new char[] { ',' });
                     resultStr = "TestOK," + ch + ch2;
                     foreach (var item in EComManageer.s_ECommunacationDic.Keys)
                     {
@@ -496,7 +494,7 @@ namespace ZenviNo
                         UI_UDPServer.Instance.remarks.TextStr = udp.Remarks;
                         UI_UDPServer.Instance.cNumericUpDown1.Value = udp.RemotePort;
                         UI_UDPServer.Instance.cNumericUpDown2.Value = udp.LocalPort;
-                        UI_UDPServer.Instance.cTextBox1.TextStr = udp.RemoteIP.ToString();
+                        UI_UDPServer.Instance.cTextBox1.TextStr = udp.RemoteIP;
                       
                         lbl_tip.Text = "提示 ：" + udp.GetInfoStr();
 
@@ -721,11 +719,11 @@ namespace ZenviNo
                             {
                                 serial.ReceiveString -= ECommunacation_ReceiveString;
                                 serial.ReceiveString += ECommunacation_ReceiveString;
-                                serial.PortName = (string)UI_Serial.Instance.cbx_portName.TextStr;
-                                serial.BaudRate = (string)UI_Serial.Instance.cbx_baudRate.TextStr;
+                                serial.PortName = UI_Serial.Instance.cbx_portName.TextStr;
+                                serial.BaudRate = UI_Serial.Instance.cbx_baudRate.TextStr;
                                 serial.DataBits = UI_Serial.Instance.tbx_dataBit.TextStr;
-                                serial.StopBits = (string)UI_Serial.Instance.cbx_stopBit.TextStr;
-                                serial.Parity = (string)UI_Serial.Instance.cbx_parityBit.TextStr;
+                                serial.StopBits = UI_Serial.Instance.cbx_stopBit.TextStr;
+                                serial.Parity = UI_Serial.Instance.cbx_parityBit.TextStr;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     serial.Remarks = UI_Serial.Instance.remarks.TextStr;
@@ -1146,11 +1144,9 @@ namespace ZenviNo
         {
             try
             {
-                // These locals shadow the deviceType and devicekey fields, so the fields keep
-                // whatever was selected before. With nothing selected, SelectedRows[0] throws, and
-                // the exception is logged.
-                string deviceType = (dgv_deviceList as DataGridView).SelectedRows[0].Tag.ToString();
-                string devicekey = (dgv_deviceList as DataGridView).SelectedRows[0].Cells[0].Value.ToString();
+                // This local shadows the devicekey field, so the field keeps whatever was selected
+                // before. With nothing selected, SelectedRows[0] throws, and the exception is logged.
+                string devicekey = dgv_deviceList.SelectedRows[0].Cells[0].Value.ToString();
                 //删除该连接
               
                 EComManageer.DeleteECom(devicekey);
