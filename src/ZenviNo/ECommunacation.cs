@@ -95,8 +95,8 @@ namespace EasyVision.Common.communacation
 
         public string GetInfoStr()
         {
-            string end = Model == CommunicationModel.SerialPort ? PortName + " " + BaudRate : Model == CommunicationModel.TCPIPSever ? "*:" + LocalPort : RemoteIP + ":" + RemotePort;
-            return Model + " " + end + (IsConnected ? UI_Main.L(" connected", " 已连接", " 接続中", " เชื่อมต่อแล้ว") : UI_Main.L(" not connected", " 未连接", " 未接続", " ยังไม่เชื่อมต่อ"));
+            string address = Model == CommunicationModel.SerialPort ? PortName + " " + BaudRate : Model == CommunicationModel.TCPIPSever ? "*:" + LocalPort : RemoteIP + ":" + RemotePort;
+            return Model + " " + address + (IsConnected ? UI_Main.L(" connected", " 已连接", " 接続中", " เชื่อมต่อแล้ว") : UI_Main.L(" not connected", " 未连接", " 未接続", " ยังไม่เชื่อมต่อ"));
         }
 
         internal bool Connect()

@@ -121,8 +121,8 @@ namespace ZenviNo
             Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), cNumericUpDown1);
             Row(() => UI_Main.L("Send as hex", "十六进制发送", "16進数で送信", "ส่งเป็นฐานสิบหก"), cCheckBox1);
             Row(() => UI_Main.L("Receive as hex", "十六进制接收", "16進数で受信", "รับเป็นฐานสิบหก"), cCheckBox2);
-            cCheckBox1.CheckedChanged += Do(() => UI_DeviceManage.Instance.HexChexsend(cCheckBox1.Checked));
-            cCheckBox2.CheckedChanged += Do(() => UI_DeviceManage.Instance.Hexchexrecd(cCheckBox2.Checked));
+            cCheckBox1.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetSendByHex(cCheckBox1.Checked));
+            cCheckBox2.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetReceivedByHex(cCheckBox2.Checked));
             AddLog(true);
         }
     }

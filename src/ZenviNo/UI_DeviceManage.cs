@@ -28,9 +28,9 @@ namespace ZenviNo
         /// </summary>
         private string m_CurKey = "";
         /// <summary>
-        /// Scratch list that Sort refills on every call.
+        /// Scratch list that KeyAt refills on every call.
         /// </summary>
-        private List<string> keyname = new List<string>();
+        private List<string> keys = new List<string>();
 
         public UI_DeviceManage()
         {
@@ -53,24 +53,24 @@ namespace ZenviNo
 
 
         /// <summary>
-        /// Returns the key at position indx among the stored device keys. The list is rebuilt from
+        /// Returns the key at position index among the stored device keys. The list is rebuilt from
         /// deviceManges on every call so it reflects adds and removals, and its order follows the
         /// dictionary's enumeration order. An index outside 0..Count-1, including any index when no
         /// devices exist, throws ArgumentOutOfRangeException.
         /// </summary>
-        internal  string Sort(int indx)
+        internal  string KeyAt(int index)
         {
-            if (keyname == null)
-                keyname = new List<string>();
+            if (keys == null)
+                keys = new List<string>();
 
-            if (keyname.Count > 0)
-                keyname.Clear();
-            foreach (string strKey in DevicePriject.Instance.deviceManges.Keys)
+            if (keys.Count > 0)
+                keys.Clear();
+            foreach (string key in DevicePriject.Instance.deviceManges.Keys)
             {
-                keyname.Add(strKey);
+                keys.Add(key);
             }
 
-            return keyname[indx];
+            return keys[index];
         }
 
         /// <summary>
@@ -78,22 +78,22 @@ namespace ZenviNo
         /// the live connection, so it takes effect at once. It acts on devicekey, the row last
         /// selected or clicked. A key missing from deviceManges throws KeyNotFoundException.
         /// </summary>
-        internal void HexChexsend(bool checkstac)
+        internal void SetSendByHex(bool isHex)
         {
             ECommunacation com = EComManageer.GetECommunacation(devicekey);
-            DevicePriject.Instance.deviceManges[devicekey].Hexsendstr = checkstac;
-            com.IsSendByHex = checkstac;
+            DevicePriject.Instance.deviceManges[devicekey].Hexsendstr = isHex;
+            com.IsSendByHex = isHex;
         }
 
         /// <summary>
-        /// Same pairing as HexChexsend, for the receive flag; the live connection is updated before
+        /// Same pairing as SetSendByHex, for the receive flag; the live connection is updated before
         /// the stored entry here.
         /// </summary>
-        internal void Hexchexrecd(bool checkstac)
+        internal void SetReceivedByHex(bool isHex)
         {
             ECommunacation com = EComManageer.GetECommunacation(devicekey);
-            com.IsReceivedByHex = checkstac;
-            DevicePriject.Instance.deviceManges[devicekey].Hexrecstr = checkstac;
+            com.IsReceivedByHex = isHex;
+            DevicePriject.Instance.deviceManges[devicekey].Hexrecstr = isHex;
         }
 
         internal void Clearstr()
@@ -117,41 +117,41 @@ namespace ZenviNo
         /// <summary>
         /// 发送信号到PLC
         /// </summary>
-        /// <param name="add">PLC中间寄存器，D0,D1</param>
+        /// <param name="address">PLC中间寄存器，D0,D1</param>
         /// <param name="value">写入的值</param>
-        internal void SendstrPLC(string add, object value)
+        internal void SendstrPLC(string address, object value)
         {
             EComManageer.Settimeoutsends(devicekey,false, 0);
-            EComManageer.SendStrPLC(devicekey, add, value);
+            EComManageer.SendStrPLC(devicekey, address, value);
         }
 
         /// <summary>
         /// PLC读取指令
         /// </summary>
-        /// <param name="add">PLC中间寄存器地址，D0,D1</param>
+        /// <param name="address">PLC中间寄存器地址，D0,D1</param>
         /// <returns></returns>
-        internal Int32 ReadInt16(string add)
+        internal Int32 ReadInt16(string address)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-            return EComManageer.ReadInt16(devicekey, add);
+            return EComManageer.ReadInt16(devicekey, address);
         }
 
-        internal bool ReadBool(string add)
+        internal bool ReadBool(string address)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-            return EComManageer.ReadBool(devicekey, add);
+            return EComManageer.ReadBool(devicekey, address);
         }
 
-        internal double ReadDouble(string add)
+        internal double ReadDouble(string address)
         {
             EComManageer.Settimeoutsends(devicekey, false, 0);
-            return EComManageer.ReadDouble(devicekey, add);
+            return EComManageer.ReadDouble(devicekey, address);
         }
 
-        internal string ReadString(string add,ushort length)
+        internal string ReadString(string address,ushort length)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-            return EComManageer.ReadString(devicekey, add,length);
+            return EComManageer.ReadString(devicekey, address,length);
         }
 
      
@@ -312,17 +312,17 @@ namespace ZenviNo
             try
             {
                 // 0x0d and 0x0a are CR and LF, so the reply is "TestOK,\r\n".
-                char ch = (char)(0x0d);
-                char ch2 = (char)(0x0a);
-                string resultStr = string.Empty;
+                char cr = (char)(0x0d);
+                char lf = (char)(0x0a);
+                string reply = string.Empty;
                 // StartsWith(string) compares using the current culture and is case-sensitive, so
                 // "test" does not match.
                 if (str.StartsWith("Test"))
                 {
-                    resultStr = "TestOK," + ch + ch2;
+                    reply = "TestOK," + cr + lf;
                     foreach (var item in EComManageer.s_ECommunacationDic.Keys)
                     {
-                        EComManageer.SendStr(item, resultStr);
+                        EComManageer.SendStr(item, reply);
                     }
                 }
             }
@@ -1001,7 +1001,7 @@ namespace ZenviNo
         /// <summary>
         /// Clears only the stored settings; live connections and grid rows are left as they are.
         /// </summary>
-        internal void UpdataDeviceManges()
+        internal void ClearDeviceManges()
         {
             DevicePriject.Instance.deviceManges.Clear();
         }
