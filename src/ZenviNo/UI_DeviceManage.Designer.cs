@@ -39,7 +39,7 @@ namespace ZenviNo
             this.TCPIP客户端ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.串口通讯ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.uDP通讯ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.tToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.mC客户端ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.s7客户端ToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             ((System.ComponentModel.ISupportInitialize)(this.pictureBox1)).BeginInit();
             this.panel3.SuspendLayout();
@@ -272,7 +272,7 @@ namespace ZenviNo
             this.TCPIP客户端ToolStripMenuItem,
             this.串口通讯ToolStripMenuItem,
             this.uDP通讯ToolStripMenuItem,
-            this.tToolStripMenuItem,
+            this.mC客户端ToolStripMenuItem,
             this.s7客户端ToolStripMenuItem});
             this.contextMenuStrip1.Name = "cnt_rightClickMenu";
             this.contextMenuStrip1.Size = new System.Drawing.Size(166, 136);
@@ -310,14 +310,14 @@ namespace ZenviNo
             this.uDP通讯ToolStripMenuItem.Visible = false;
             this.uDP通讯ToolStripMenuItem.Click += new System.EventHandler(this.uDP通讯ToolStripMenuItem_Click);
             // 
-            // tToolStripMenuItem
+            // mC客户端ToolStripMenuItem
             // 
-            this.tToolStripMenuItem.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.5F);
-            this.tToolStripMenuItem.Name = "tToolStripMenuItem";
-            this.tToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
-            this.tToolStripMenuItem.Text = "MC客户端";
-            this.tToolStripMenuItem.Visible = false;
-            this.tToolStripMenuItem.Click += new System.EventHandler(this.tToolStripMenuItem_Click);
+            this.mC客户端ToolStripMenuItem.Font = new System.Drawing.Font("Microsoft Sans Serif", 10.5F);
+            this.mC客户端ToolStripMenuItem.Name = "mC客户端ToolStripMenuItem";
+            this.mC客户端ToolStripMenuItem.Size = new System.Drawing.Size(165, 22);
+            this.mC客户端ToolStripMenuItem.Text = "MC客户端";
+            this.mC客户端ToolStripMenuItem.Visible = false;
+            this.mC客户端ToolStripMenuItem.Click += new System.EventHandler(this.mC客户端ToolStripMenuItem_Click);
             // 
             // s7客户端ToolStripMenuItem
             // 
@@ -372,7 +372,7 @@ namespace ZenviNo
         private System.Windows.Forms.ToolStripMenuItem TCPIP客户端ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 串口通讯ToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem uDP通讯ToolStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem tToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem mC客户端ToolStripMenuItem;
         public System.Windows.Forms.ContextMenuStrip contextMenuStrip2;
         private System.Windows.Forms.ToolStripMenuItem 删除toolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem 清除ToolStripMenuItem;

@@ -249,7 +249,7 @@ namespace ZenviNo
                     TCPIP客户端ToolStripMenuItem.Text = "TCP Client";//TCP/IP 客户端
                     串口通讯ToolStripMenuItem.Text = "Com";
                     uDP通讯ToolStripMenuItem.Text = "UDP";
-                    tToolStripMenuItem.Text = "MC";
+                    mC客户端ToolStripMenuItem.Text = "MC";
                     s7客户端ToolStripMenuItem.Text = "S7";
                     删除toolStripMenuItem.Text = "Delete single";
                     清除ToolStripMenuItem.Text = "Clear all";
@@ -263,7 +263,7 @@ namespace ZenviNo
                      TCPIP客户端ToolStripMenuItem.Text = "TCP客户端";//TCP/IP 客户端
                      串口通讯ToolStripMenuItem.Text = "串口通讯";
                      uDP通讯ToolStripMenuItem.Text = "UDP通讯";
-                     tToolStripMenuItem.Text = "MC客户端";
+                     mC客户端ToolStripMenuItem.Text = "MC客户端";
                      s7客户端ToolStripMenuItem.Text = "S7客户端";
                      删除toolStripMenuItem.Text = "删除单个";
                      清除ToolStripMenuItem.Text = "清除所有";
@@ -277,7 +277,7 @@ namespace ZenviNo
                     TCPIP客户端ToolStripMenuItem.Text = "TCP Client";//TCP/IP 客户端
                     串口通讯ToolStripMenuItem.Text = "Com";
                     uDP通讯ToolStripMenuItem.Text = "UDP";
-                    tToolStripMenuItem.Text = "MC";
+                    mC客户端ToolStripMenuItem.Text = "MC";
                     s7客户端ToolStripMenuItem.Text = "S7";
                     删除toolStripMenuItem.Text = "単一削除";
                     清除ToolStripMenuItem.Text = "全クリア";
@@ -291,7 +291,7 @@ namespace ZenviNo
                     TCPIP客户端ToolStripMenuItem.Text = "TCP Client";//TCP/IP 客户端
                     串口通讯ToolStripMenuItem.Text = "Com";
                     uDP通讯ToolStripMenuItem.Text = "UDP";
-                    tToolStripMenuItem.Text = "MC";
+                    mC客户端ToolStripMenuItem.Text = "MC";
                     s7客户端ToolStripMenuItem.Text = "S7";
                     删除toolStripMenuItem.Text = "ลบรายการเดียว";
                     清除ToolStripMenuItem.Text = "ล้างทั้งหมด";
@@ -1208,7 +1208,7 @@ namespace ZenviNo
             // addresses recorded by successful connects.
             DevicePriject.  SaveDevice();
         }
-        private void tToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mC客户端ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
