@@ -23,9 +23,9 @@ namespace ZenviNo
             }
         }
 
-        internal Label label2 = new Label();
+        internal Label keyLabel = new Label();
         internal CTextBox remarks = new CTextBox();
-        internal TextBox textBox2 = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, BackColor = Color.White };
+        internal TextBox log = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical, BackColor = Color.White };
         /// <summary>
         /// 控件文字，按当前语言取
         /// </summary>
@@ -38,7 +38,7 @@ namespace ZenviNo
             FormBorderStyle = FormBorderStyle.None;
             BackColor = Color.White;
             Size = new Size(535, 410);
-            Row(() => UI_Main.L("Device", "设备", "デバイス", "อุปกรณ์"), label2);
+            Row(() => UI_Main.L("Device", "设备", "デバイス", "อุปกรณ์"), keyLabel);
         }
 
         /// <summary>
@@ -60,8 +60,8 @@ namespace ZenviNo
         protected void AddLog(bool send)
         {
             Row(() => UI_Main.L("Remarks", "备注", "備考", "หมายเหตุ"), remarks);
-            textBox2.SetBounds(10, top, 515, (send ? 368 : 400) - top);
-            Controls.Add(textBox2);
+            log.SetBounds(10, top, 515, (send ? 368 : 400) - top);
+            Controls.Add(log);
             if (send)
             {
                 CTextBox message = new CTextBox();
@@ -71,7 +71,7 @@ namespace ZenviNo
                 AddButton(() => UI_Main.L("Clear", "清除", "クリア", "ล้าง"), 440, () =>
                 {
                     UI_DeviceManage.Instance.Clearstr();
-                    textBox2.Clear();
+                    log.Clear();
                 });
             }
             ChangeLg();
@@ -112,17 +112,17 @@ namespace ZenviNo
     /// </summary>
     public class UI_TCPServer : UI_ComEditor<UI_TCPServer>
     {
-        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
-        internal CCheckBox cCheckBox1 = new CCheckBox();
-        internal CCheckBox cCheckBox2 = new CCheckBox();
+        internal CNumericUpDown localPort = new CNumericUpDown();
+        internal CCheckBox sendHex = new CCheckBox();
+        internal CCheckBox receiveHex = new CCheckBox();
 
         public UI_TCPServer()
         {
-            Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), cNumericUpDown1);
-            Row(() => UI_Main.L("Send as hex", "十六进制发送", "16進数で送信", "ส่งเป็นฐานสิบหก"), cCheckBox1);
-            Row(() => UI_Main.L("Receive as hex", "十六进制接收", "16進数で受信", "รับเป็นฐานสิบหก"), cCheckBox2);
-            cCheckBox1.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetSendByHex(cCheckBox1.Checked));
-            cCheckBox2.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetReceivedByHex(cCheckBox2.Checked));
+            Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), localPort);
+            Row(() => UI_Main.L("Send as hex", "十六进制发送", "16進数で送信", "ส่งเป็นฐานสิบหก"), sendHex);
+            Row(() => UI_Main.L("Receive as hex", "十六进制接收", "16進数で受信", "รับเป็นฐานสิบหก"), receiveHex);
+            sendHex.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetSendByHex(sendHex.Checked));
+            receiveHex.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetReceivedByHex(receiveHex.Checked));
             AddLog(true);
         }
     }
@@ -132,13 +132,13 @@ namespace ZenviNo
     /// </summary>
     public class UI_TCPClinet : UI_ComEditor<UI_TCPClinet>
     {
-        internal CTextBox cTextBox1 = new CTextBox();
-        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
+        internal CTextBox serverIP = new CTextBox();
+        internal CNumericUpDown serverPort = new CNumericUpDown();
 
         public UI_TCPClinet()
         {
-            Row(() => UI_Main.L("Server IP", "服务端IP", "サーバーIP", "IP เซิร์ฟเวอร์"), cTextBox1);
-            Row(() => UI_Main.L("Server port", "服务端端口", "サーバーポート", "พอร์ตเซิร์ฟเวอร์"), cNumericUpDown1);
+            Row(() => UI_Main.L("Server IP", "服务端IP", "サーバーIP", "IP เซิร์ฟเวอร์"), serverIP);
+            Row(() => UI_Main.L("Server port", "服务端端口", "サーバーポート", "พอร์ตเซิร์ฟเวอร์"), serverPort);
             AddLog(true);
         }
     }
@@ -153,7 +153,6 @@ namespace ZenviNo
         internal CTextBox tbx_dataBit = new CTextBox();
         internal CComboBox cbx_stopBit = new CComboBox();
         internal CComboBox cbx_parityBit = new CComboBox();
-        internal Label label8 { get { return label2; } }
 
         public UI_Serial()
         {
@@ -175,15 +174,15 @@ namespace ZenviNo
     /// </summary>
     public class UI_UDPServer : UI_ComEditor<UI_UDPServer>
     {
-        internal CTextBox cTextBox1 = new CTextBox();
-        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
-        internal CNumericUpDown cNumericUpDown2 = new CNumericUpDown();
+        internal CTextBox remoteIP = new CTextBox();
+        internal CNumericUpDown remotePort = new CNumericUpDown();
+        internal CNumericUpDown localPort = new CNumericUpDown();
 
         public UI_UDPServer()
         {
-            Row(() => UI_Main.L("Remote IP", "远程IP", "リモートIP", "IP ปลายทาง"), cTextBox1);
-            Row(() => UI_Main.L("Remote port", "远程端口", "リモートポート", "พอร์ตปลายทาง"), cNumericUpDown1);
-            Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), cNumericUpDown2);
+            Row(() => UI_Main.L("Remote IP", "远程IP", "リモートIP", "IP ปลายทาง"), remoteIP);
+            Row(() => UI_Main.L("Remote port", "远程端口", "リモートポート", "พอร์ตปลายทาง"), remotePort);
+            Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), localPort);
             AddLog(true);
         }
     }
@@ -193,13 +192,13 @@ namespace ZenviNo
     /// </summary>
     public class UI_MCClient : UI_ComEditor<UI_MCClient>
     {
-        internal CTextBox cTextBox1 = new CTextBox();
-        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
+        internal CTextBox plcIP = new CTextBox();
+        internal CNumericUpDown plcPort = new CNumericUpDown();
 
         public UI_MCClient()
         {
-            Row(() => UI_Main.L("PLC IP", "PLC IP", "PLC IP", "IP ของ PLC"), cTextBox1);
-            Row(() => UI_Main.L("PLC port", "PLC端口", "PLCポート", "พอร์ต PLC"), cNumericUpDown1);
+            Row(() => UI_Main.L("PLC IP", "PLC IP", "PLC IP", "IP ของ PLC"), plcIP);
+            Row(() => UI_Main.L("PLC port", "PLC端口", "PLCポート", "พอร์ต PLC"), plcPort);
             AddLog(false);
         }
     }
@@ -209,16 +208,16 @@ namespace ZenviNo
     /// </summary>
     public class UI_S7Client : UI_ComEditor<UI_S7Client>
     {
-        internal CTextBox cTextBox1 = new CTextBox();
-        internal CNumericUpDown cNumericUpDown1 = new CNumericUpDown();
-        internal CComboBox cComboBox1 = new CComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
+        internal CTextBox plcIP = new CTextBox();
+        internal CNumericUpDown plcPort = new CNumericUpDown();
+        internal CComboBox plcModel = new CComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
 
         public UI_S7Client()
         {
-            cComboBox1.Items.AddRange(Enum.GetNames(typeof(SiemensPLCS)));
-            Row(() => UI_Main.L("PLC model", "PLC型号", "PLC型式", "รุ่น PLC"), cComboBox1);
-            Row(() => UI_Main.L("PLC IP", "PLC IP", "PLC IP", "IP ของ PLC"), cTextBox1);
-            Row(() => UI_Main.L("PLC port", "PLC端口", "PLCポート", "พอร์ต PLC"), cNumericUpDown1);
+            plcModel.Items.AddRange(Enum.GetNames(typeof(SiemensPLCS)));
+            Row(() => UI_Main.L("PLC model", "PLC型号", "PLC型式", "รุ่น PLC"), plcModel);
+            Row(() => UI_Main.L("PLC IP", "PLC IP", "PLC IP", "IP ของ PLC"), plcIP);
+            Row(() => UI_Main.L("PLC port", "PLC端口", "PLCポート", "พอร์ต PLC"), plcPort);
             AddLog(false);
         }
     }

@@ -205,22 +205,22 @@ namespace ZenviNo
             {
                 case "TCPClient":
                     if (UI_TCPClinet.Instance.Visible)
-                        UI_TCPClinet.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_TCPClinet.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                     break;
 
                 case "TCPSever":
                     if (UI_TCPServer.Instance.Visible)
-                        UI_TCPServer.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_TCPServer.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                     break;
 
                 case "Serial":
                     if (UI_Serial.Instance.Visible)
-                        UI_Serial.Instance.textBox2.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_Serial.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
                     break;
 
                 case "UDP":
                     if (UI_UDPServer.Instance.Visible)
-                        UI_UDPServer.Instance.textBox2.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_UDPServer.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
                     break;
 
                 default:
@@ -386,30 +386,30 @@ namespace ZenviNo
                         UI_TCPClinet.Instance.TopLevel = false;
                         UI_TCPClinet.Instance.Parent = pnl_formPnl;
                         UI_TCPClinet.Instance.Dock = DockStyle.Top;
-                        UI_TCPClinet.Instance.label2.Text = devicekey ;
+                        UI_TCPClinet.Instance.keyLabel.Text = devicekey ;
 
                         ECommunacation client = EComManageer.GetECommunacation(devicekey);
-                        UI_TCPClinet.Instance.cTextBox1.TextStr= client.RemoteIP;
-                        UI_TCPClinet.Instance.cNumericUpDown1.Value = client.RemotePort;
+                        UI_TCPClinet.Instance.serverIP.TextStr= client.RemoteIP;
+                        UI_TCPClinet.Instance.serverPort.Value = client.RemotePort;
                         UI_TCPClinet.Instance.remarks.TextStr= client.Remarks;
-                        UI_TCPClinet.Instance.textBox2.Clear();
+                        UI_TCPClinet.Instance.log.Clear();
                         // The stored log is reloaded so that switching rows shows each
                         // connection's own history.
-                        UI_TCPClinet.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_TCPClinet.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
 
                         lbl_tip.Text ="提示 ："+ client.GetInfoStr();
                         // While connected, the address, port and remarks fields are locked,
                         // because they are applied only when the connection is opened.
                         if (client.IsConnected)
                         {
-                            UI_TCPClinet.Instance.cNumericUpDown1.Enabled = false;
-                            UI_TCPClinet.Instance.cTextBox1.Enabled = false;
+                            UI_TCPClinet.Instance.serverPort.Enabled = false;
+                            UI_TCPClinet.Instance.serverIP.Enabled = false;
                             UI_TCPClinet.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
-                            UI_TCPClinet.Instance.cTextBox1.Enabled = true;
+                            UI_TCPClinet.Instance.serverPort.Enabled = true;
+                            UI_TCPClinet.Instance.serverIP.Enabled = true;
                             UI_TCPClinet.Instance.remarks.Enabled = true;
                         }
                         UI_TCPClinet.Instance.Show();
@@ -421,23 +421,23 @@ namespace ZenviNo
                         UI_TCPServer.Instance.TopLevel = false;
                         UI_TCPServer.Instance.Parent = pnl_formPnl;
                         UI_TCPServer.Instance.Dock = DockStyle.Top;
-                        UI_TCPServer.Instance.label2.Text = devicekey;
+                        UI_TCPServer.Instance.keyLabel.Text = devicekey;
                         ECommunacation server = EComManageer.GetECommunacation(devicekey);
-                        UI_TCPServer.Instance.cNumericUpDown1.Value = server.LocalPort;
+                        UI_TCPServer.Instance.localPort.Value = server.LocalPort;
                         UI_TCPServer.Instance.remarks.TextStr= server.Remarks;
-                        UI_TCPServer.Instance.cCheckBox1.Checked = server.IsSendByHex;
-                        UI_TCPServer.Instance.cCheckBox2.Checked = server.IsReceivedByHex;
-                        UI_TCPServer.Instance.textBox2.Clear();
-                        UI_TCPServer.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_TCPServer.Instance.sendHex.Checked = server.IsSendByHex;
+                        UI_TCPServer.Instance.receiveHex.Checked = server.IsReceivedByHex;
+                        UI_TCPServer.Instance.log.Clear();
+                        UI_TCPServer.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                         lbl_tip.Text =server.GetInfoStr();
                         if (server.IsConnected)
                         {
-                            UI_TCPServer.Instance.cNumericUpDown1.Enabled = false;
+                            UI_TCPServer.Instance.localPort.Enabled = false;
                             UI_TCPServer.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                            UI_TCPServer.Instance.localPort.Enabled = true;
                             UI_TCPServer.Instance.remarks.Enabled = true;
                         }
                         UI_TCPServer.Instance.ChangeLg();
@@ -450,7 +450,7 @@ namespace ZenviNo
                         UI_Serial.Instance.TopLevel = false;
                         UI_Serial.Instance.Parent = pnl_formPnl;
                         UI_Serial.Instance.Dock = DockStyle.Top;
-                        UI_Serial.Instance.label8.Text = devicekey;
+                        UI_Serial.Instance.keyLabel.Text = devicekey;
                         ECommunacation serial = EComManageer.GetECommunacation(devicekey);
                         UI_Serial.Instance.remarks.TextStr = serial.Remarks;
                         UI_Serial.Instance.cbx_portName.TextStr = serial.PortName;
@@ -489,26 +489,26 @@ namespace ZenviNo
                         UI_UDPServer.Instance.TopLevel = false;
                         UI_UDPServer.Instance.Parent = pnl_formPnl;
                         UI_UDPServer.Instance.Dock = DockStyle.Top;
-                        UI_UDPServer.Instance.label2.Text = devicekey;
+                        UI_UDPServer.Instance.keyLabel.Text = devicekey;
                         ECommunacation udp = EComManageer.GetECommunacation(devicekey);
                         UI_UDPServer.Instance.remarks.TextStr = udp.Remarks;
-                        UI_UDPServer.Instance.cNumericUpDown1.Value = udp.RemotePort;
-                        UI_UDPServer.Instance.cNumericUpDown2.Value = udp.LocalPort;
-                        UI_UDPServer.Instance.cTextBox1.TextStr = udp.RemoteIP;
+                        UI_UDPServer.Instance.remotePort.Value = udp.RemotePort;
+                        UI_UDPServer.Instance.localPort.Value = udp.LocalPort;
+                        UI_UDPServer.Instance.remoteIP.TextStr = udp.RemoteIP;
                       
                         lbl_tip.Text = "提示 ：" + udp.GetInfoStr();
 
                         if (udp.IsConnected)
                         {
-                            UI_UDPServer.Instance.cNumericUpDown1.Enabled = false;
-                            UI_UDPServer.Instance.cNumericUpDown2.Enabled = false;
-                            UI_UDPServer.Instance.cTextBox1.Enabled = false;
+                            UI_UDPServer.Instance.remotePort.Enabled = false;
+                            UI_UDPServer.Instance.localPort.Enabled = false;
+                            UI_UDPServer.Instance.remoteIP.Enabled = false;
                         }
                         else
                         {
-                            UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                            UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                            UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                            UI_UDPServer.Instance.remotePort.Enabled = true;
+                            UI_UDPServer.Instance.localPort.Enabled = true;
+                            UI_UDPServer.Instance.remoteIP.Enabled = true;
                         }
 
                         UI_UDPServer.Instance.Show();
@@ -521,23 +521,23 @@ namespace ZenviNo
                         UI_MCClient.Instance.Parent = pnl_formPnl;
                         UI_MCClient.Instance.Dock = DockStyle.Top;
                         ECommunacation mc = EComManageer.GetECommunacation(devicekey);
-                        UI_MCClient.Instance.cTextBox1.TextStr = mc.RemoteIP;
-                        UI_MCClient.Instance.cNumericUpDown1.Value = mc.RemotePort;
+                        UI_MCClient.Instance.plcIP.TextStr = mc.RemoteIP;
+                        UI_MCClient.Instance.plcPort.Value = mc.RemotePort;
                         UI_MCClient.Instance.remarks.TextStr = mc.Remarks;
-                        UI_MCClient.Instance.textBox2.Clear();
-                        UI_MCClient.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_MCClient.Instance.log.Clear();
+                        UI_MCClient.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
 
                         lbl_tip.Text = "提示 ：" + mc.GetInfoStr();
                         if (mc.IsConnected)
                         {
-                            UI_MCClient.Instance.cNumericUpDown1.Enabled = false;
-                            UI_MCClient.Instance.cTextBox1.Enabled = false;
+                            UI_MCClient.Instance.plcPort.Enabled = false;
+                            UI_MCClient.Instance.plcIP.Enabled = false;
                             UI_MCClient.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
-                            UI_MCClient.Instance.cTextBox1.Enabled = true;
+                            UI_MCClient.Instance.plcPort.Enabled = true;
+                            UI_MCClient.Instance.plcIP.Enabled = true;
                             UI_MCClient.Instance.remarks.Enabled = true;
                         }
                         UI_MCClient.Instance.Show();
@@ -550,26 +550,26 @@ namespace ZenviNo
                         UI_S7Client.Instance.Parent = pnl_formPnl;
                         UI_S7Client.Instance.Dock = DockStyle.Top;
                         ECommunacation s7 = EComManageer.GetECommunacation(devicekey);
-                        UI_S7Client.Instance.cTextBox1.TextStr = s7.RemoteIP;
-                        UI_S7Client.Instance.cNumericUpDown1.Value = s7.RemotePort;
+                        UI_S7Client.Instance.plcIP.TextStr = s7.RemoteIP;
+                        UI_S7Client.Instance.plcPort.Value = s7.RemotePort;
                         UI_S7Client.Instance.remarks.TextStr = s7.Remarks;
-                        UI_S7Client.Instance.textBox2.Clear();
-                        UI_S7Client.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_S7Client.Instance.log.Clear();
+                        UI_S7Client.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                         // The combo index is the SiemensPLCS value minus one; for example, a value
                         // of 3 selects item 2. The open path adds 1 back, so the list items must
                         // stay in enum order starting at value 1.
-                        UI_S7Client.Instance.cComboBox1.SelectedIndex =(int)((s7.S7Client()).PLCType)-1;
+                        UI_S7Client.Instance.plcModel.SelectedIndex =(int)((s7.S7Client()).PLCType)-1;
                         lbl_tip.Text = "提示 ：" + s7.GetInfoStr();
                         if (s7.IsConnected)
                         {
-                            UI_S7Client.Instance.cNumericUpDown1.Enabled = false;
-                            UI_S7Client.Instance.cTextBox1.Enabled = false;
+                            UI_S7Client.Instance.plcPort.Enabled = false;
+                            UI_S7Client.Instance.plcIP.Enabled = false;
                             UI_S7Client.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
-                            UI_S7Client.Instance.cTextBox1.Enabled = true;
+                            UI_S7Client.Instance.plcPort.Enabled = true;
+                            UI_S7Client.Instance.plcIP.Enabled = true;
                             UI_S7Client.Instance.remarks.Enabled = true;
                         }
                         UI_S7Client.Instance.Show();
@@ -619,9 +619,9 @@ namespace ZenviNo
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                               
-                                UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
+                                UI_TCPClinet.Instance.serverPort.Enabled = true;
                                 UI_TCPClinet.Instance.remarks.Enabled = true;
-                                UI_TCPClinet.Instance.cTextBox1.Enabled = true;
+                                UI_TCPClinet.Instance.serverIP.Enabled = true;
                             }
                             else
                             {
@@ -630,16 +630,16 @@ namespace ZenviNo
                                 // The editor values are copied into the connection before Connect,
                                 // so the typed address and port are what get used. They are copied
                                 // into the stored DeviceMange only after Connect succeeds.
-                                client.RemoteIP = UI_TCPClinet.Instance.cTextBox1.TextStr;
-                                client.RemotePort = (int)UI_TCPClinet.Instance.cNumericUpDown1.Value;
+                                client.RemoteIP = UI_TCPClinet.Instance.serverIP.TextStr;
+                                client.RemotePort = (int)UI_TCPClinet.Instance.serverPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     client.Remarks = UI_TCPClinet.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_TCPClinet.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_TCPClinet.Instance.serverPort.Enabled = false;
                                     UI_TCPClinet.Instance.remarks.Enabled = false;
-                                    UI_TCPClinet.Instance.cTextBox1.Enabled = false;
+                                    UI_TCPClinet.Instance.serverIP.Enabled = false;
                                     // Stored settings and the Open flag change only on success, so
                                     // a failed attempt leaves the saved address and port as they
                                     // were.
@@ -652,9 +652,9 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                   
-                                    UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_TCPClinet.Instance.serverPort.Enabled = true;
                                     UI_TCPClinet.Instance.remarks.Enabled = true;
-                                    UI_TCPClinet.Instance.cTextBox1.Enabled = true;
+                                    UI_TCPClinet.Instance.serverIP.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
                             }
@@ -667,13 +667,13 @@ namespace ZenviNo
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                                UI_TCPServer.Instance.localPort.Enabled = true;
                                 UI_TCPServer.Instance.remarks.Enabled = true;
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
                             }
                             else
                             {
-                                server.LocalPort = (int)UI_TCPServer.Instance.cNumericUpDown1.Value;
+                                server.LocalPort = (int)UI_TCPServer.Instance.localPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     // The server attaches the receive handler only after Connect
@@ -683,7 +683,7 @@ namespace ZenviNo
                                     server.Remarks = UI_TCPServer.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_TCPServer.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_TCPServer.Instance.localPort.Enabled = false;
                                     UI_TCPServer.Instance.remarks.Enabled = false;
                                     DevicePriject.Instance.deviceManges[devicekey].LocalPort = server.LocalPort;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
@@ -693,7 +693,7 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                    UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_TCPServer.Instance.localPort.Enabled = true;
                                     UI_TCPServer.Instance.remarks.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
@@ -765,26 +765,26 @@ namespace ZenviNo
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                
-                                UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                                UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                                UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                                UI_UDPServer.Instance.remotePort.Enabled = true;
+                                UI_UDPServer.Instance.localPort.Enabled = true;
+                                UI_UDPServer.Instance.remoteIP.Enabled = true;
                                 UI_UDPServer.Instance.remarks.Enabled = true;
                             }
                             else
                             {
                                 udp.ReceiveString -= ECommunacation_ReceiveString;
                                 udp.ReceiveString += ECommunacation_ReceiveString;
-                                udp.RemotePort = (int)UI_UDPServer.Instance.cNumericUpDown1.Value;
-                                udp.LocalPort = (int)UI_UDPServer.Instance.cNumericUpDown2.Value;
+                                udp.RemotePort = (int)UI_UDPServer.Instance.remotePort.Value;
+                                udp.LocalPort = (int)UI_UDPServer.Instance.localPort.Value;
 
-                                udp.RemoteIP = UI_UDPServer.Instance.cTextBox1.TextStr;
+                                udp.RemoteIP = UI_UDPServer.Instance.remoteIP.TextStr;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     udp.Remarks = UI_UDPServer.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
-                                    UI_UDPServer.Instance.cNumericUpDown1.Enabled = false;
-                                    UI_UDPServer.Instance.cNumericUpDown2.Enabled = false;
-                                    UI_UDPServer.Instance.cTextBox1.Enabled = false;
+                                    UI_UDPServer.Instance.remotePort.Enabled = false;
+                                    UI_UDPServer.Instance.localPort.Enabled = false;
+                                    UI_UDPServer.Instance.remoteIP.Enabled = false;
                                     UI_UDPServer.Instance.remarks.Enabled = false;
                                     DevicePriject.Instance.deviceManges[devicekey].RemotePort = udp.RemotePort;
                                     DevicePriject.Instance.deviceManges[devicekey].LocalPort = udp.LocalPort;
@@ -796,9 +796,9 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                   
-                                    UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                                    UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                                    UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                                    UI_UDPServer.Instance.remotePort.Enabled = true;
+                                    UI_UDPServer.Instance.localPort.Enabled = true;
+                                    UI_UDPServer.Instance.remoteIP.Enabled = true;
                                     UI_UDPServer.Instance.remarks.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
@@ -814,21 +814,21 @@ namespace ZenviNo
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
+                                UI_MCClient.Instance.plcPort.Enabled = true;
                                 UI_MCClient.Instance.remarks.Enabled = true;
-                                UI_MCClient.Instance.cTextBox1.Enabled = true;
+                                UI_MCClient.Instance.plcIP.Enabled = true;
                             }
                             else
                             {
-                                mc.RemoteIP = UI_MCClient.Instance.cTextBox1.TextStr;
-                                mc.RemotePort = (int)UI_MCClient.Instance.cNumericUpDown1.Value;
+                                mc.RemoteIP = UI_MCClient.Instance.plcIP.TextStr;
+                                mc.RemotePort = (int)UI_MCClient.Instance.plcPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     mc.Remarks = UI_MCClient.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_MCClient.Instance.cTextBox1.Enabled = false;
-                                    UI_MCClient.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_MCClient.Instance.plcIP.Enabled = false;
+                                    UI_MCClient.Instance.plcPort.Enabled = false;
                                     UI_MCClient.Instance.remarks.Enabled = false;
                                     DevicePriject.Instance.deviceManges[devicekey].RemotePort = mc.RemotePort;
                                     DevicePriject.Instance.deviceManges[devicekey].RemoteIP = mc.RemoteIP;
@@ -839,9 +839,9 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                    UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_MCClient.Instance.plcPort.Enabled = true;
                                     UI_MCClient.Instance.remarks.Enabled = true;
-                                    UI_MCClient.Instance.cTextBox1.Enabled = true;
+                                    UI_MCClient.Instance.plcIP.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
                             }
@@ -855,24 +855,24 @@ namespace ZenviNo
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
+                                UI_S7Client.Instance.plcPort.Enabled = true;
                                 UI_S7Client.Instance.remarks.Enabled = true;
-                                UI_S7Client.Instance.cTextBox1.Enabled = true;
+                                UI_S7Client.Instance.plcIP.Enabled = true;
                             }
                             else
                             {
                                 // The PLC type is written from the combo (index + 1) before
                                 // Connect, so the connection opens with the chosen type.
-                                s7.S7Client().PLCType = (SiemensPLCS)(UI_S7Client.Instance.cComboBox1.SelectedIndex + 1);
-                                s7.RemoteIP = UI_S7Client.Instance.cTextBox1.TextStr;
-                                s7.RemotePort = (int)UI_S7Client.Instance.cNumericUpDown1.Value;
+                                s7.S7Client().PLCType = (SiemensPLCS)(UI_S7Client.Instance.plcModel.SelectedIndex + 1);
+                                s7.RemoteIP = UI_S7Client.Instance.plcIP.TextStr;
+                                s7.RemotePort = (int)UI_S7Client.Instance.plcPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     s7.Remarks = UI_S7Client.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_S7Client.Instance.cTextBox1.Enabled = false;
-                                    UI_S7Client.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_S7Client.Instance.plcIP.Enabled = false;
+                                    UI_S7Client.Instance.plcPort.Enabled = false;
                                     UI_S7Client.Instance.remarks.Enabled = false;
                                     DevicePriject.Instance.deviceManges[devicekey].RemotePort = s7.RemotePort;
                                     DevicePriject.Instance.deviceManges[devicekey].RemoteIP = s7.RemoteIP;
@@ -883,9 +883,9 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                    UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_S7Client.Instance.plcPort.Enabled = true;
                                     UI_S7Client.Instance.remarks.Enabled = true;
-                                    UI_S7Client.Instance.cTextBox1.Enabled = true;
+                                    UI_S7Client.Instance.plcIP.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
                             }
@@ -944,9 +944,9 @@ namespace ZenviNo
                 UI_TCPServer.Instance.Dock = DockStyle.Fill;
                 UI_TCPServer.Instance.Show();
                 //添加完成后，罗列以下几个数据
-                UI_TCPServer.Instance.label2.Text = m_CurKey;
+                UI_TCPServer.Instance.keyLabel.Text = m_CurKey;
                
-                UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                UI_TCPServer.Instance.localPort.Enabled = true;
                 UI_TCPServer.Instance.remarks.Enabled = true;
                 // Rows.Count - 1 is the row just added, because AllowUserToAddRows is false and
                 // the grid has no trailing placeholder row. With cancel still true, the resulting
@@ -1038,9 +1038,9 @@ namespace ZenviNo
                 UI_TCPClinet.Instance.Dock = DockStyle.Fill;
                 UI_TCPClinet.Instance.Show();
                 //添加完成后，罗列以下几个数据
-                UI_TCPClinet.Instance.label2.Text =m_CurKey;
-                UI_TCPClinet.Instance.cTextBox1.Enabled = true;
-                UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
+                UI_TCPClinet.Instance.keyLabel.Text =m_CurKey;
+                UI_TCPClinet.Instance.serverIP.Enabled = true;
+                UI_TCPClinet.Instance.serverPort.Enabled = true;
                 UI_TCPClinet.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count-1].Selected = true;
                 cancel = false;
@@ -1075,7 +1075,7 @@ namespace ZenviNo
                 UI_Serial.Instance.Parent = pnl_formPnl;
                 UI_Serial.Instance.Dock = DockStyle.Fill;
                 UI_Serial.Instance.Show();
-                UI_Serial.Instance.label8.Text = m_CurKey;
+                UI_Serial.Instance.keyLabel.Text = m_CurKey;
 
                 UI_Serial.Instance.cbx_portName.Enabled = true;
                 UI_Serial.Instance.cbx_baudRate.Enabled = true;
@@ -1121,12 +1121,12 @@ namespace ZenviNo
                 UI_UDPServer.Instance.Dock = DockStyle.Fill;
                 UI_UDPServer.Instance.Show();
                 //添加完成后，罗列以下几个数据
-                UI_UDPServer.Instance.label2.Text = m_CurKey;
+                UI_UDPServer.Instance.keyLabel.Text = m_CurKey;
 
-                UI_UDPServer.Instance.cTextBox1.Enabled = true;
-                UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                UI_UDPServer.Instance.remoteIP.Enabled = true;
+                UI_UDPServer.Instance.remotePort.Enabled = true;
+                UI_UDPServer.Instance.localPort.Enabled = true;
+                UI_UDPServer.Instance.remoteIP.Enabled = true;
                 UI_UDPServer.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count - 1].Selected = true;
                 cancel = false;
@@ -1234,8 +1234,8 @@ namespace ZenviNo
                 UI_MCClient.Instance.Parent = pnl_formPnl;
                 UI_MCClient.Instance.Dock = DockStyle.Fill;
                 UI_MCClient.Instance.Show();
-                UI_MCClient.Instance.cTextBox1.Enabled = true;
-                UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
+                UI_MCClient.Instance.plcIP.Enabled = true;
+                UI_MCClient.Instance.plcPort.Enabled = true;
                 UI_MCClient.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count - 1].Selected = true;
                 cancel = false;
@@ -1273,8 +1273,8 @@ namespace ZenviNo
                 UI_S7Client.Instance.Parent = pnl_formPnl;
                 UI_S7Client.Instance.Dock = DockStyle.Fill;
                 UI_S7Client.Instance.Show();
-                UI_S7Client.Instance.cTextBox1.Enabled = true;
-                UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
+                UI_S7Client.Instance.plcIP.Enabled = true;
+                UI_S7Client.Instance.plcPort.Enabled = true;
                 UI_S7Client.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count - 1].Selected = true;
                 cancel = false;

@@ -37,7 +37,7 @@ namespace ZenviNo.Tests
         private static void AddServer(UI_DeviceManage form, int port, int clicks)
         {
             form.contextMenuStrip1.Items[0].PerformClick();
-            UI_TCPServer.Instance.cNumericUpDown1.Value = port;
+            UI_TCPServer.Instance.localPort.Value = port;
             ClickSwitch(form, clicks);
         }
 
@@ -81,7 +81,7 @@ namespace ZenviNo.Tests
 
                 Send(port, "hello");
                 Assert.Matches(@"^\d\d:\d\d:\d\d:hello\r?\n$", DevicePriject.Instance.deviceManges[key].Restr);
-                Assert.Equal(DevicePriject.Instance.deviceManges[key].Restr, UI_TCPServer.Instance.textBox2.Text);
+                Assert.Equal(DevicePriject.Instance.deviceManges[key].Restr, UI_TCPServer.Instance.log.Text);
 
                 // A line to the first server while the second, also open, is selected goes to the first's log.
                 AddServer(form, FreePort(), 1);
@@ -116,9 +116,9 @@ namespace ZenviNo.Tests
             {
                 AddServer((UI_DeviceManage)f, port, 1);
                 ((UI_DeviceManage)f).contextMenuStrip1.Items[3].PerformClick();
-                UI_UDPServer.Instance.cTextBox1.TextStr = "127.0.0.1";
-                UI_UDPServer.Instance.cNumericUpDown1.Value = 6000;
-                UI_UDPServer.Instance.cNumericUpDown2.Value = udpPort;
+                UI_UDPServer.Instance.remoteIP.TextStr = "127.0.0.1";
+                UI_UDPServer.Instance.remotePort.Value = 6000;
+                UI_UDPServer.Instance.localPort.Value = udpPort;
                 ClickSwitch((UI_DeviceManage)f, 1);
                 ((UI_DeviceManage)f).contextMenuStrip1.Items[5].PerformClick();
                 return close(f);
