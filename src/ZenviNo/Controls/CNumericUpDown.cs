@@ -1,3 +1,4 @@
+using System.Net;
 using System.Windows.Forms;
 
 namespace ZenviNo.Controls
@@ -9,7 +10,7 @@ namespace ZenviNo.Controls
     {
         public CNumericUpDown()
         {
-            Maximum = 65535;
+            Maximum = IPEndPoint.MaxPort;
         }
     }
 }
