@@ -3,8 +3,8 @@ using System;
 namespace ZenviNo
 {
     /// <summary>
-    /// Only public and private instance fields are written by the BinaryFormatter serializer
-    /// regardless of access level, so the internal fields here are saved and restored too.
+    /// The BinaryFormatter serializer writes every instance field regardless of access level,
+    /// so the internal fields here are saved and restored too.
     /// </summary>
     [Serializable]
     public class DeviceMange
