@@ -28,9 +28,9 @@ namespace ZenviNo
         /// </summary>
         private string m_CurKey = "";
         /// <summary>
-        /// Scratch list that Sort refills on every call.
+        /// Scratch list that KeyAt refills on every call.
         /// </summary>
-        private List<string> keyname = new List<string>();
+        private List<string> keys = new List<string>();
 
         public UI_DeviceManage()
         {
@@ -53,24 +53,24 @@ namespace ZenviNo
 
 
         /// <summary>
-        /// Returns the key at position indx among the stored device keys. The list is rebuilt from
+        /// Returns the key at position index among the stored device keys. The list is rebuilt from
         /// deviceManges on every call so it reflects adds and removals, and its order follows the
         /// dictionary's enumeration order. An index outside 0..Count-1, including any index when no
         /// devices exist, throws ArgumentOutOfRangeException.
         /// </summary>
-        internal  string Sort(int indx)
+        internal  string KeyAt(int index)
         {
-            if (keyname == null)
-                keyname = new List<string>();
+            if (keys == null)
+                keys = new List<string>();
 
-            if (keyname.Count > 0)
-                keyname.Clear();
-            foreach (string strKey in DevicePriject.Instance.deviceManges.Keys)
+            if (keys.Count > 0)
+                keys.Clear();
+            foreach (string key in DevicePriject.Instance.deviceManges.Keys)
             {
-                keyname.Add(strKey);
+                keys.Add(key);
             }
 
-            return keyname[indx];
+            return keys[index];
         }
 
         /// <summary>
@@ -78,22 +78,22 @@ namespace ZenviNo
         /// the live connection, so it takes effect at once. It acts on devicekey, the row last
         /// selected or clicked. A key missing from deviceManges throws KeyNotFoundException.
         /// </summary>
-        internal void HexChexsend(bool checkstac)
+        internal void SetSendByHex(bool isHex)
         {
             ECommunacation com = EComManageer.GetECommunacation(devicekey);
-            DevicePriject.Instance.deviceManges[devicekey].Hexsendstr = checkstac;
-            com.IsSendByHex = checkstac;
+            DevicePriject.Instance.deviceManges[devicekey].Hexsendstr = isHex;
+            com.IsSendByHex = isHex;
         }
 
         /// <summary>
-        /// Same pairing as HexChexsend, for the receive flag; the live connection is updated before
+        /// Same pairing as SetSendByHex, for the receive flag; the live connection is updated before
         /// the stored entry here.
         /// </summary>
-        internal void Hexchexrecd(bool checkstac)
+        internal void SetReceivedByHex(bool isHex)
         {
             ECommunacation com = EComManageer.GetECommunacation(devicekey);
-            com.IsReceivedByHex = checkstac;
-            DevicePriject.Instance.deviceManges[devicekey].Hexrecstr = checkstac;
+            com.IsReceivedByHex = isHex;
+            DevicePriject.Instance.deviceManges[devicekey].Hexrecstr = isHex;
         }
 
         internal void Clearstr()
@@ -117,41 +117,41 @@ namespace ZenviNo
         /// <summary>
         /// 发送信号到PLC
         /// </summary>
-        /// <param name="add">PLC中间寄存器，D0,D1</param>
+        /// <param name="address">PLC中间寄存器，D0,D1</param>
         /// <param name="value">写入的值</param>
-        internal void SendstrPLC(string add, object value)
+        internal void SendstrPLC(string address, object value)
         {
             EComManageer.Settimeoutsends(devicekey,false, 0);
-            EComManageer.SendStrPLC(devicekey, add, value);
+            EComManageer.SendStrPLC(devicekey, address, value);
         }
 
         /// <summary>
         /// PLC读取指令
         /// </summary>
-        /// <param name="add">PLC中间寄存器地址，D0,D1</param>
+        /// <param name="address">PLC中间寄存器地址，D0,D1</param>
         /// <returns></returns>
-        internal Int32 ReadInt16(string add)
+        internal Int32 ReadInt16(string address)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-            return EComManageer.ReadInt16(devicekey, add);
+            return EComManageer.ReadInt16(devicekey, address);
         }
 
-        internal bool ReadBool(string add)
+        internal bool ReadBool(string address)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-            return EComManageer.ReadBool(devicekey, add);
+            return EComManageer.ReadBool(devicekey, address);
         }
 
-        internal double ReadDouble(string add)
+        internal double ReadDouble(string address)
         {
             EComManageer.Settimeoutsends(devicekey, false, 0);
-            return EComManageer.ReadDouble(devicekey, add);
+            return EComManageer.ReadDouble(devicekey, address);
         }
 
-        internal string ReadString(string add,ushort length)
+        internal string ReadString(string address,ushort length)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-            return EComManageer.ReadString(devicekey, add,length);
+            return EComManageer.ReadString(devicekey, address,length);
         }
 
      
@@ -205,22 +205,22 @@ namespace ZenviNo
             {
                 case "TCPClient":
                     if (UI_TCPClinet.Instance.Visible)
-                        UI_TCPClinet.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_TCPClinet.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                     break;
 
                 case "TCPSever":
                     if (UI_TCPServer.Instance.Visible)
-                        UI_TCPServer.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_TCPServer.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                     break;
 
                 case "Serial":
                     if (UI_Serial.Instance.Visible)
-                        UI_Serial.Instance.textBox2.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_Serial.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
                     break;
 
                 case "UDP":
                     if (UI_UDPServer.Instance.Visible)
-                        UI_UDPServer.Instance.textBox2.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_UDPServer.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
                     break;
 
                 default:
@@ -249,7 +249,7 @@ namespace ZenviNo
                     TCPIP客户端ToolStripMenuItem.Text = "TCP Client";//TCP/IP 客户端
                     串口通讯ToolStripMenuItem.Text = "Com";
                     uDP通讯ToolStripMenuItem.Text = "UDP";
-                    tToolStripMenuItem.Text = "MC";
+                    mC客户端ToolStripMenuItem.Text = "MC";
                     s7客户端ToolStripMenuItem.Text = "S7";
                     删除toolStripMenuItem.Text = "Delete single";
                     清除ToolStripMenuItem.Text = "Clear all";
@@ -263,7 +263,7 @@ namespace ZenviNo
                      TCPIP客户端ToolStripMenuItem.Text = "TCP客户端";//TCP/IP 客户端
                      串口通讯ToolStripMenuItem.Text = "串口通讯";
                      uDP通讯ToolStripMenuItem.Text = "UDP通讯";
-                     tToolStripMenuItem.Text = "MC客户端";
+                     mC客户端ToolStripMenuItem.Text = "MC客户端";
                      s7客户端ToolStripMenuItem.Text = "S7客户端";
                      删除toolStripMenuItem.Text = "删除单个";
                      清除ToolStripMenuItem.Text = "清除所有";
@@ -277,7 +277,7 @@ namespace ZenviNo
                     TCPIP客户端ToolStripMenuItem.Text = "TCP Client";//TCP/IP 客户端
                     串口通讯ToolStripMenuItem.Text = "Com";
                     uDP通讯ToolStripMenuItem.Text = "UDP";
-                    tToolStripMenuItem.Text = "MC";
+                    mC客户端ToolStripMenuItem.Text = "MC";
                     s7客户端ToolStripMenuItem.Text = "S7";
                     删除toolStripMenuItem.Text = "単一削除";
                     清除ToolStripMenuItem.Text = "全クリア";
@@ -291,7 +291,7 @@ namespace ZenviNo
                     TCPIP客户端ToolStripMenuItem.Text = "TCP Client";//TCP/IP 客户端
                     串口通讯ToolStripMenuItem.Text = "Com";
                     uDP通讯ToolStripMenuItem.Text = "UDP";
-                    tToolStripMenuItem.Text = "MC";
+                    mC客户端ToolStripMenuItem.Text = "MC";
                     s7客户端ToolStripMenuItem.Text = "S7";
                     删除toolStripMenuItem.Text = "ลบรายการเดียว";
                     清除ToolStripMenuItem.Text = "ล้างทั้งหมด";
@@ -311,20 +311,18 @@ namespace ZenviNo
         {
             try
             {
-                string[] poststr = null;
                 // 0x0d and 0x0a are CR and LF, so the reply is "TestOK,\r\n".
-                char ch = (char)(0x0d);
-                char ch2 = (char)(0x0a);
-                string resultStr = string.Empty;
+                char cr = (char)(0x0d);
+                char lf = (char)(0x0a);
+                string reply = string.Empty;
                 // StartsWith(string) compares using the current culture and is case-sensitive, so
                 // "test" does not match.
                 if (str.StartsWith("Test"))
                 {
-                    poststr = str.Split(new char[] { ',' });
-                    resultStr = "TestOK," + ch + ch2;
+                    reply = "TestOK," + cr + lf;
                     foreach (var item in EComManageer.s_ECommunacationDic.Keys)
                     {
-                        EComManageer.SendStr(item, resultStr);
+                        EComManageer.SendStr(item, reply);
                     }
                 }
             }
@@ -388,30 +386,30 @@ namespace ZenviNo
                         UI_TCPClinet.Instance.TopLevel = false;
                         UI_TCPClinet.Instance.Parent = pnl_formPnl;
                         UI_TCPClinet.Instance.Dock = DockStyle.Top;
-                        UI_TCPClinet.Instance.label2.Text = devicekey ;
+                        UI_TCPClinet.Instance.keyLabel.Text = devicekey ;
 
-                        ECommunacation communacation = EComManageer.GetECommunacation(devicekey);
-                        UI_TCPClinet.Instance.cTextBox1.TextStr= communacation.RemoteIP;
-                        UI_TCPClinet.Instance.cNumericUpDown1.Value = communacation.RemotePort;
-                        UI_TCPClinet.Instance.remarks.TextStr= communacation.Remarks;
-                        UI_TCPClinet.Instance.textBox2.Clear();
+                        ECommunacation client = EComManageer.GetECommunacation(devicekey);
+                        UI_TCPClinet.Instance.serverIP.TextStr= client.RemoteIP;
+                        UI_TCPClinet.Instance.serverPort.Value = client.RemotePort;
+                        UI_TCPClinet.Instance.remarks.TextStr= client.Remarks;
+                        UI_TCPClinet.Instance.log.Clear();
                         // The stored log is reloaded so that switching rows shows each
                         // connection's own history.
-                        UI_TCPClinet.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        UI_TCPClinet.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
 
-                        lbl_tip.Text ="提示 ："+ communacation.GetInfoStr();
+                        lbl_tip.Text ="提示 ："+ client.GetInfoStr();
                         // While connected, the address, port and remarks fields are locked,
                         // because they are applied only when the connection is opened.
-                        if (communacation.IsConnected)
+                        if (client.IsConnected)
                         {
-                            UI_TCPClinet.Instance.cNumericUpDown1.Enabled = false;
-                            UI_TCPClinet.Instance.cTextBox1.Enabled = false;
+                            UI_TCPClinet.Instance.serverPort.Enabled = false;
+                            UI_TCPClinet.Instance.serverIP.Enabled = false;
                             UI_TCPClinet.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
-                            UI_TCPClinet.Instance.cTextBox1.Enabled = true;
+                            UI_TCPClinet.Instance.serverPort.Enabled = true;
+                            UI_TCPClinet.Instance.serverIP.Enabled = true;
                             UI_TCPClinet.Instance.remarks.Enabled = true;
                         }
                         UI_TCPClinet.Instance.Show();
@@ -423,23 +421,23 @@ namespace ZenviNo
                         UI_TCPServer.Instance.TopLevel = false;
                         UI_TCPServer.Instance.Parent = pnl_formPnl;
                         UI_TCPServer.Instance.Dock = DockStyle.Top;
-                        UI_TCPServer.Instance.label2.Text = devicekey;
-                        ECommunacation communacation1 = EComManageer.GetECommunacation(devicekey);
-                        UI_TCPServer.Instance.cNumericUpDown1.Value = communacation1.LocalPort;
-                        UI_TCPServer.Instance.remarks.TextStr= communacation1.Remarks;
-                        UI_TCPServer.Instance.cCheckBox1.Checked = communacation1.IsSendByHex;
-                        UI_TCPServer.Instance.cCheckBox2.Checked = communacation1.IsReceivedByHex;
-                        UI_TCPServer.Instance.textBox2.Clear();
-                        UI_TCPServer.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
-                        lbl_tip.Text =communacation1.GetInfoStr();
-                        if (communacation1.IsConnected)
+                        UI_TCPServer.Instance.keyLabel.Text = devicekey;
+                        ECommunacation server = EComManageer.GetECommunacation(devicekey);
+                        UI_TCPServer.Instance.localPort.Value = server.LocalPort;
+                        UI_TCPServer.Instance.remarks.TextStr= server.Remarks;
+                        UI_TCPServer.Instance.sendHex.Checked = server.IsSendByHex;
+                        UI_TCPServer.Instance.receiveHex.Checked = server.IsReceivedByHex;
+                        UI_TCPServer.Instance.log.Clear();
+                        UI_TCPServer.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        lbl_tip.Text =server.GetInfoStr();
+                        if (server.IsConnected)
                         {
-                            UI_TCPServer.Instance.cNumericUpDown1.Enabled = false;
+                            UI_TCPServer.Instance.localPort.Enabled = false;
                             UI_TCPServer.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                            UI_TCPServer.Instance.localPort.Enabled = true;
                             UI_TCPServer.Instance.remarks.Enabled = true;
                         }
                         UI_TCPServer.Instance.ChangeLg();
@@ -452,16 +450,16 @@ namespace ZenviNo
                         UI_Serial.Instance.TopLevel = false;
                         UI_Serial.Instance.Parent = pnl_formPnl;
                         UI_Serial.Instance.Dock = DockStyle.Top;
-                        UI_Serial.Instance.label8.Text = devicekey;
-                        ECommunacation communacation2 = EComManageer.GetECommunacation(devicekey);
-                        UI_Serial.Instance.remarks.TextStr = communacation2.Remarks;
-                        UI_Serial.Instance.cbx_portName.TextStr = communacation2.PortName;
-                        UI_Serial.Instance.cbx_baudRate.TextStr = communacation2.BaudRate;
-                        UI_Serial.Instance.tbx_dataBit.TextStr = communacation2.DataBits;
-                        UI_Serial.Instance.cbx_stopBit.TextStr = communacation2.StopBits;
-                        UI_Serial.Instance.cbx_parityBit.TextStr = communacation2.Parity;
-                        lbl_tip.Text = "提示 ：" + communacation2.GetInfoStr();
-                        if (communacation2.IsConnected)
+                        UI_Serial.Instance.keyLabel.Text = devicekey;
+                        ECommunacation serial = EComManageer.GetECommunacation(devicekey);
+                        UI_Serial.Instance.remarks.TextStr = serial.Remarks;
+                        UI_Serial.Instance.cbx_portName.TextStr = serial.PortName;
+                        UI_Serial.Instance.cbx_baudRate.TextStr = serial.BaudRate;
+                        UI_Serial.Instance.tbx_dataBit.TextStr = serial.DataBits;
+                        UI_Serial.Instance.cbx_stopBit.TextStr = serial.StopBits;
+                        UI_Serial.Instance.cbx_parityBit.TextStr = serial.Parity;
+                        lbl_tip.Text = "提示 ：" + serial.GetInfoStr();
+                        if (serial.IsConnected)
                         {
                             UI_Serial.Instance.cbx_portName.Enabled = false;
                             UI_Serial.Instance.cbx_baudRate.Enabled = false;
@@ -491,26 +489,26 @@ namespace ZenviNo
                         UI_UDPServer.Instance.TopLevel = false;
                         UI_UDPServer.Instance.Parent = pnl_formPnl;
                         UI_UDPServer.Instance.Dock = DockStyle.Top;
-                        UI_UDPServer.Instance.label2.Text = devicekey;
-                        ECommunacation communacation3 = EComManageer.GetECommunacation(devicekey);
-                        UI_UDPServer.Instance.remarks.TextStr = communacation3.Remarks;
-                        UI_UDPServer.Instance.cNumericUpDown1.Value = communacation3.RemotePort;
-                        UI_UDPServer.Instance.cNumericUpDown2.Value = communacation3.LocalPort;
-                        UI_UDPServer.Instance.cTextBox1.TextStr = communacation3.RemoteIP.ToString();
+                        UI_UDPServer.Instance.keyLabel.Text = devicekey;
+                        ECommunacation udp = EComManageer.GetECommunacation(devicekey);
+                        UI_UDPServer.Instance.remarks.TextStr = udp.Remarks;
+                        UI_UDPServer.Instance.remotePort.Value = udp.RemotePort;
+                        UI_UDPServer.Instance.localPort.Value = udp.LocalPort;
+                        UI_UDPServer.Instance.remoteIP.TextStr = udp.RemoteIP;
                       
-                        lbl_tip.Text = "提示 ：" + communacation3.GetInfoStr();
+                        lbl_tip.Text = "提示 ：" + udp.GetInfoStr();
 
-                        if (communacation3.IsConnected)
+                        if (udp.IsConnected)
                         {
-                            UI_UDPServer.Instance.cNumericUpDown1.Enabled = false;
-                            UI_UDPServer.Instance.cNumericUpDown2.Enabled = false;
-                            UI_UDPServer.Instance.cTextBox1.Enabled = false;
+                            UI_UDPServer.Instance.remotePort.Enabled = false;
+                            UI_UDPServer.Instance.localPort.Enabled = false;
+                            UI_UDPServer.Instance.remoteIP.Enabled = false;
                         }
                         else
                         {
-                            UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                            UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                            UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                            UI_UDPServer.Instance.remotePort.Enabled = true;
+                            UI_UDPServer.Instance.localPort.Enabled = true;
+                            UI_UDPServer.Instance.remoteIP.Enabled = true;
                         }
 
                         UI_UDPServer.Instance.Show();
@@ -522,24 +520,24 @@ namespace ZenviNo
                         UI_MCClient.Instance.TopLevel = false;
                         UI_MCClient.Instance.Parent = pnl_formPnl;
                         UI_MCClient.Instance.Dock = DockStyle.Top;
-                        ECommunacation communacation4 = EComManageer.GetECommunacation(devicekey);
-                        UI_MCClient.Instance.cTextBox1.TextStr = communacation4.RemoteIP;
-                        UI_MCClient.Instance.cNumericUpDown1.Value = communacation4.RemotePort;
-                        UI_MCClient.Instance.remarks.TextStr = communacation4.Remarks;
-                        UI_MCClient.Instance.textBox2.Clear();
-                        UI_MCClient.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        ECommunacation mc = EComManageer.GetECommunacation(devicekey);
+                        UI_MCClient.Instance.plcIP.TextStr = mc.RemoteIP;
+                        UI_MCClient.Instance.plcPort.Value = mc.RemotePort;
+                        UI_MCClient.Instance.remarks.TextStr = mc.Remarks;
+                        UI_MCClient.Instance.log.Clear();
+                        UI_MCClient.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
 
-                        lbl_tip.Text = "提示 ：" + communacation4.GetInfoStr();
-                        if (communacation4.IsConnected)
+                        lbl_tip.Text = "提示 ：" + mc.GetInfoStr();
+                        if (mc.IsConnected)
                         {
-                            UI_MCClient.Instance.cNumericUpDown1.Enabled = false;
-                            UI_MCClient.Instance.cTextBox1.Enabled = false;
+                            UI_MCClient.Instance.plcPort.Enabled = false;
+                            UI_MCClient.Instance.plcIP.Enabled = false;
                             UI_MCClient.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
-                            UI_MCClient.Instance.cTextBox1.Enabled = true;
+                            UI_MCClient.Instance.plcPort.Enabled = true;
+                            UI_MCClient.Instance.plcIP.Enabled = true;
                             UI_MCClient.Instance.remarks.Enabled = true;
                         }
                         UI_MCClient.Instance.Show();
@@ -551,27 +549,27 @@ namespace ZenviNo
                         UI_S7Client.Instance.TopLevel = false;
                         UI_S7Client.Instance.Parent = pnl_formPnl;
                         UI_S7Client.Instance.Dock = DockStyle.Top;
-                        ECommunacation communacation5 = EComManageer.GetECommunacation(devicekey);
-                        UI_S7Client.Instance.cTextBox1.TextStr = communacation5.RemoteIP;
-                        UI_S7Client.Instance.cNumericUpDown1.Value = communacation5.RemotePort;
-                        UI_S7Client.Instance.remarks.TextStr = communacation5.Remarks;
-                        UI_S7Client.Instance.textBox2.Clear();
-                        UI_S7Client.Instance.textBox2.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
+                        ECommunacation s7 = EComManageer.GetECommunacation(devicekey);
+                        UI_S7Client.Instance.plcIP.TextStr = s7.RemoteIP;
+                        UI_S7Client.Instance.plcPort.Value = s7.RemotePort;
+                        UI_S7Client.Instance.remarks.TextStr = s7.Remarks;
+                        UI_S7Client.Instance.log.Clear();
+                        UI_S7Client.Instance.log.Text = DevicePriject.Instance.deviceManges[devicekey].Restr;
                         // The combo index is the SiemensPLCS value minus one; for example, a value
                         // of 3 selects item 2. The open path adds 1 back, so the list items must
                         // stay in enum order starting at value 1.
-                        UI_S7Client.Instance.cComboBox1.SelectedIndex =(int)((communacation5.S7Client()).PLCType)-1;
-                        lbl_tip.Text = "提示 ：" + communacation5.GetInfoStr();
-                        if (communacation5.IsConnected)
+                        UI_S7Client.Instance.plcModel.SelectedIndex =(int)((s7.S7Client()).PLCType)-1;
+                        lbl_tip.Text = "提示 ：" + s7.GetInfoStr();
+                        if (s7.IsConnected)
                         {
-                            UI_S7Client.Instance.cNumericUpDown1.Enabled = false;
-                            UI_S7Client.Instance.cTextBox1.Enabled = false;
+                            UI_S7Client.Instance.plcPort.Enabled = false;
+                            UI_S7Client.Instance.plcIP.Enabled = false;
                             UI_S7Client.Instance.remarks.Enabled = false;
                         }
                         else
                         {
-                            UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
-                            UI_S7Client.Instance.cTextBox1.Enabled = true;
+                            UI_S7Client.Instance.plcPort.Enabled = true;
+                            UI_S7Client.Instance.plcIP.Enabled = true;
                             UI_S7Client.Instance.remarks.Enabled = true;
                         }
                         UI_S7Client.Instance.Show();
@@ -610,8 +608,8 @@ namespace ZenviNo
                     switch (deviceType)
                     {
                         case "TCPClient":
-                            ECommunacation communacation = EComManageer.GetECommunacation(devicekey);
-                            if (communacation.IsConnected)
+                            ECommunacation client = EComManageer.GetECommunacation(devicekey);
+                            if (client.IsConnected)
                             {
                                 // Open is cleared before disconnecting, so the stored state
                                 // already reads closed if DisConnect throws and the exception is
@@ -621,32 +619,32 @@ namespace ZenviNo
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                               
-                                UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
+                                UI_TCPClinet.Instance.serverPort.Enabled = true;
                                 UI_TCPClinet.Instance.remarks.Enabled = true;
-                                UI_TCPClinet.Instance.cTextBox1.Enabled = true;
+                                UI_TCPClinet.Instance.serverIP.Enabled = true;
                             }
                             else
                             {
-                                communacation.ReceiveString -= ECommunacation_ReceiveString;
-                                communacation.ReceiveString += ECommunacation_ReceiveString;
+                                client.ReceiveString -= ECommunacation_ReceiveString;
+                                client.ReceiveString += ECommunacation_ReceiveString;
                                 // The editor values are copied into the connection before Connect,
                                 // so the typed address and port are what get used. They are copied
                                 // into the stored DeviceMange only after Connect succeeds.
-                                communacation.RemoteIP = UI_TCPClinet.Instance.cTextBox1.TextStr;
-                                communacation.RemotePort = (int)UI_TCPClinet.Instance.cNumericUpDown1.Value;
+                                client.RemoteIP = UI_TCPClinet.Instance.serverIP.TextStr;
+                                client.RemotePort = (int)UI_TCPClinet.Instance.serverPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacation.Remarks = UI_TCPClinet.Instance.remarks.TextStr;
+                                    client.Remarks = UI_TCPClinet.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_TCPClinet.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_TCPClinet.Instance.serverPort.Enabled = false;
                                     UI_TCPClinet.Instance.remarks.Enabled = false;
-                                    UI_TCPClinet.Instance.cTextBox1.Enabled = false;
+                                    UI_TCPClinet.Instance.serverIP.Enabled = false;
                                     // Stored settings and the Open flag change only on success, so
                                     // a failed attempt leaves the saved address and port as they
                                     // were.
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = communacation.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = communacation.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = client.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = client.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_TCPClinet.Instance.remarks.TextStr;
                                 }
@@ -654,40 +652,40 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                   
-                                    UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_TCPClinet.Instance.serverPort.Enabled = true;
                                     UI_TCPClinet.Instance.remarks.Enabled = true;
-                                    UI_TCPClinet.Instance.cTextBox1.Enabled = true;
+                                    UI_TCPClinet.Instance.serverIP.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
                             }
                             break;
 
                         case "TCPSever":
-                            ECommunacation communacation1 = EComManageer.GetECommunacation(devicekey);
-                            if (communacation1.IsConnected)
+                            ECommunacation server = EComManageer.GetECommunacation(devicekey);
+                            if (server.IsConnected)
                             {
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                                UI_TCPServer.Instance.localPort.Enabled = true;
                                 UI_TCPServer.Instance.remarks.Enabled = true;
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
                             }
                             else
                             {
-                                communacation1.LocalPort = (int)UI_TCPServer.Instance.cNumericUpDown1.Value;
+                                server.LocalPort = (int)UI_TCPServer.Instance.localPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
                                     // The server attaches the receive handler only after Connect
                                     // succeeds; the remarks and port are stored at the same point.
-                                    communacation1.ReceiveString -= ECommunacation_ReceiveString;
-                                    communacation1.ReceiveString += ECommunacation_ReceiveString;
-                                    communacation1.Remarks = UI_TCPServer.Instance.remarks.TextStr;
+                                    server.ReceiveString -= ECommunacation_ReceiveString;
+                                    server.ReceiveString += ECommunacation_ReceiveString;
+                                    server.Remarks = UI_TCPServer.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_TCPServer.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_TCPServer.Instance.localPort.Enabled = false;
                                     UI_TCPServer.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = communacation1.LocalPort;
+                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = server.LocalPort;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_TCPServer.Instance.remarks.TextStr;
                                 }
@@ -695,7 +693,7 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                    UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_TCPServer.Instance.localPort.Enabled = true;
                                     UI_TCPServer.Instance.remarks.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
@@ -703,8 +701,8 @@ namespace ZenviNo
                             break;
 
                         case "Serial":
-                            ECommunacation communacation2 = EComManageer.GetECommunacation(devicekey);
-                            if (communacation2.IsConnected)
+                            ECommunacation serial = EComManageer.GetECommunacation(devicekey);
+                            if (serial.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 EComManageer.DisConnect(devicekey);
@@ -719,16 +717,16 @@ namespace ZenviNo
                             }
                             else
                             {
-                                communacation2.ReceiveString -= ECommunacation_ReceiveString;
-                                communacation2.ReceiveString += ECommunacation_ReceiveString;
-                                communacation2.PortName = (string)UI_Serial.Instance.cbx_portName.TextStr;
-                                communacation2.BaudRate = (string)UI_Serial.Instance.cbx_baudRate.TextStr;
-                                communacation2.DataBits = UI_Serial.Instance.tbx_dataBit.TextStr;
-                                communacation2.StopBits = (string)UI_Serial.Instance.cbx_stopBit.TextStr;
-                                communacation2.Parity = (string)UI_Serial.Instance.cbx_parityBit.TextStr;
+                                serial.ReceiveString -= ECommunacation_ReceiveString;
+                                serial.ReceiveString += ECommunacation_ReceiveString;
+                                serial.PortName = UI_Serial.Instance.cbx_portName.TextStr;
+                                serial.BaudRate = UI_Serial.Instance.cbx_baudRate.TextStr;
+                                serial.DataBits = UI_Serial.Instance.tbx_dataBit.TextStr;
+                                serial.StopBits = UI_Serial.Instance.cbx_stopBit.TextStr;
+                                serial.Parity = UI_Serial.Instance.cbx_parityBit.TextStr;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacation2.Remarks = UI_Serial.Instance.remarks.TextStr;
+                                    serial.Remarks = UI_Serial.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
                                     UI_Serial.Instance.cbx_portName.Enabled = false;
@@ -737,13 +735,13 @@ namespace ZenviNo
                                     UI_Serial.Instance.cbx_stopBit.Enabled = false;
                                     UI_Serial.Instance.cbx_parityBit.Enabled = false;
                                     UI_Serial.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].PortName = communacation2.PortName;
-                                    DevicePriject.Instance.deviceManges[devicekey].BaudRate = communacation2.BaudRate;
-                                    DevicePriject.Instance.deviceManges[devicekey].DataBits = communacation2.DataBits;
-                                    DevicePriject.Instance.deviceManges[devicekey].StopBits = communacation2.StopBits;
-                                    DevicePriject.Instance.deviceManges[devicekey].Parity = communacation2.Parity;
+                                    DevicePriject.Instance.deviceManges[devicekey].PortName = serial.PortName;
+                                    DevicePriject.Instance.deviceManges[devicekey].BaudRate = serial.BaudRate;
+                                    DevicePriject.Instance.deviceManges[devicekey].DataBits = serial.DataBits;
+                                    DevicePriject.Instance.deviceManges[devicekey].StopBits = serial.StopBits;
+                                    DevicePriject.Instance.deviceManges[devicekey].Parity = serial.Parity;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
-                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = communacation2.Remarks;
+                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = serial.Remarks;
                                 }
                                 else
                                 {
@@ -760,47 +758,47 @@ namespace ZenviNo
                             break;
 
                         case "UDP":
-                            ECommunacation deviceome = EComManageer.GetECommunacation(devicekey);
-                            if (deviceome.IsConnected)
+                            ECommunacation udp = EComManageer.GetECommunacation(devicekey);
+                            if (udp.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                
-                                UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                                UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                                UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                                UI_UDPServer.Instance.remotePort.Enabled = true;
+                                UI_UDPServer.Instance.localPort.Enabled = true;
+                                UI_UDPServer.Instance.remoteIP.Enabled = true;
                                 UI_UDPServer.Instance.remarks.Enabled = true;
                             }
                             else
                             {
-                                deviceome.ReceiveString -= ECommunacation_ReceiveString;
-                                deviceome.ReceiveString += ECommunacation_ReceiveString;
-                                deviceome.RemotePort = (int)UI_UDPServer.Instance.cNumericUpDown1.Value;
-                                deviceome.LocalPort = (int)UI_UDPServer.Instance.cNumericUpDown2.Value;
+                                udp.ReceiveString -= ECommunacation_ReceiveString;
+                                udp.ReceiveString += ECommunacation_ReceiveString;
+                                udp.RemotePort = (int)UI_UDPServer.Instance.remotePort.Value;
+                                udp.LocalPort = (int)UI_UDPServer.Instance.localPort.Value;
 
-                                deviceome.RemoteIP = UI_UDPServer.Instance.cTextBox1.TextStr;
+                                udp.RemoteIP = UI_UDPServer.Instance.remoteIP.TextStr;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    deviceome.Remarks = UI_UDPServer.Instance.remarks.TextStr;
+                                    udp.Remarks = UI_UDPServer.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
-                                    UI_UDPServer.Instance.cNumericUpDown1.Enabled = false;
-                                    UI_UDPServer.Instance.cNumericUpDown2.Enabled = false;
-                                    UI_UDPServer.Instance.cTextBox1.Enabled = false;
+                                    UI_UDPServer.Instance.remotePort.Enabled = false;
+                                    UI_UDPServer.Instance.localPort.Enabled = false;
+                                    UI_UDPServer.Instance.remoteIP.Enabled = false;
                                     UI_UDPServer.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = deviceome.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = deviceome.LocalPort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = deviceome.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = udp.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].LocalPort = udp.LocalPort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = udp.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
-                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = deviceome.Remarks;
+                                    DevicePriject.Instance.deviceManges[devicekey].Remarks = udp.Remarks;
                                 }
                                 else
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
                                   
-                                    UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                                    UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                                    UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                                    UI_UDPServer.Instance.remotePort.Enabled = true;
+                                    UI_UDPServer.Instance.localPort.Enabled = true;
+                                    UI_UDPServer.Instance.remoteIP.Enabled = true;
                                     UI_UDPServer.Instance.remarks.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
@@ -808,32 +806,32 @@ namespace ZenviNo
                             break;
 
                         case "MCClient":
-                            ECommunacation communacations6 = EComManageer.GetECommunacation(devicekey);
-                            if (communacations6.IsConnected)
+                            ECommunacation mc = EComManageer.GetECommunacation(devicekey);
+                            if (mc.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
 
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
+                                UI_MCClient.Instance.plcPort.Enabled = true;
                                 UI_MCClient.Instance.remarks.Enabled = true;
-                                UI_MCClient.Instance.cTextBox1.Enabled = true;
+                                UI_MCClient.Instance.plcIP.Enabled = true;
                             }
                             else
                             {
-                                communacations6.RemoteIP = UI_MCClient.Instance.cTextBox1.TextStr;
-                                communacations6.RemotePort = (int)UI_MCClient.Instance.cNumericUpDown1.Value;
+                                mc.RemoteIP = UI_MCClient.Instance.plcIP.TextStr;
+                                mc.RemotePort = (int)UI_MCClient.Instance.plcPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacations6.Remarks = UI_MCClient.Instance.remarks.TextStr;
+                                    mc.Remarks = UI_MCClient.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_MCClient.Instance.cTextBox1.Enabled = false;
-                                    UI_MCClient.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_MCClient.Instance.plcIP.Enabled = false;
+                                    UI_MCClient.Instance.plcPort.Enabled = false;
                                     UI_MCClient.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = communacations6.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = communacations6.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = mc.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = mc.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_MCClient.Instance.remarks.TextStr;
                                 }
@@ -841,43 +839,43 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                    UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_MCClient.Instance.plcPort.Enabled = true;
                                     UI_MCClient.Instance.remarks.Enabled = true;
-                                    UI_MCClient.Instance.cTextBox1.Enabled = true;
+                                    UI_MCClient.Instance.plcIP.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
                             }
                             break;
                         case "S7Client":
-                            ECommunacation communacations7 = EComManageer.GetECommunacation(devicekey);
-                            if (communacations7.IsConnected)
+                            ECommunacation s7 = EComManageer.GetECommunacation(devicekey);
+                            if (s7.IsConnected)
                             {
                                 DevicePriject.Instance.deviceManges[devicekey].Open = false;
 
                                 EComManageer.DisConnect(devicekey);
                                 dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
+                                UI_S7Client.Instance.plcPort.Enabled = true;
                                 UI_S7Client.Instance.remarks.Enabled = true;
-                                UI_S7Client.Instance.cTextBox1.Enabled = true;
+                                UI_S7Client.Instance.plcIP.Enabled = true;
                             }
                             else
                             {
                                 // The PLC type is written from the combo (index + 1) before
                                 // Connect, so the connection opens with the chosen type.
-                                communacations7.S7Client().PLCType = (SiemensPLCS)(UI_S7Client.Instance.cComboBox1.SelectedIndex + 1);
-                                communacations7.RemoteIP = UI_S7Client.Instance.cTextBox1.TextStr;
-                                communacations7.RemotePort = (int)UI_S7Client.Instance.cNumericUpDown1.Value;
+                                s7.S7Client().PLCType = (SiemensPLCS)(UI_S7Client.Instance.plcModel.SelectedIndex + 1);
+                                s7.RemoteIP = UI_S7Client.Instance.plcIP.TextStr;
+                                s7.RemotePort = (int)UI_S7Client.Instance.plcPort.Value;
                                 if (EComManageer.Connect(devicekey))
                                 {
-                                    communacations7.Remarks = UI_S7Client.Instance.remarks.TextStr;
+                                    s7.Remarks = UI_S7Client.Instance.remarks.TextStr;
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关;
 
-                                    UI_S7Client.Instance.cTextBox1.Enabled = false;
-                                    UI_S7Client.Instance.cNumericUpDown1.Enabled = false;
+                                    UI_S7Client.Instance.plcIP.Enabled = false;
+                                    UI_S7Client.Instance.plcPort.Enabled = false;
                                     UI_S7Client.Instance.remarks.Enabled = false;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = communacations7.RemotePort;
-                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = communacations7.RemoteIP;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemotePort = s7.RemotePort;
+                                    DevicePriject.Instance.deviceManges[devicekey].RemoteIP = s7.RemoteIP;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Remarks = UI_S7Client.Instance.remarks.TextStr;
                                 }
@@ -885,9 +883,9 @@ namespace ZenviNo
                                 {
                                     dgv_deviceList.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = Resources.开关_关__3_;
 
-                                    UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
+                                    UI_S7Client.Instance.plcPort.Enabled = true;
                                     UI_S7Client.Instance.remarks.Enabled = true;
-                                    UI_S7Client.Instance.cTextBox1.Enabled = true;
+                                    UI_S7Client.Instance.plcIP.Enabled = true;
                                     DevicePriject.Instance.deviceManges[devicekey].Open = false;
                                 }
                             }
@@ -930,14 +928,14 @@ namespace ZenviNo
 
                 // Rows.Add returns the new row's index. The Tag and the three cells set next are
                 // what SelectionChanged and CellClick later read back.
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "TCPSever";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "TCPSever";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.服务器;
                 // New connections always start with the closed icon (开关_关__3_). Only a successful
                 // Connect in CellClick sets the open icon (开关_关).
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
                 //设置参数面板显示tcpip   
                 curForm = CurForm.TCPSever;
                 pnl_formPnl.Controls.Clear();
@@ -946,9 +944,9 @@ namespace ZenviNo
                 UI_TCPServer.Instance.Dock = DockStyle.Fill;
                 UI_TCPServer.Instance.Show();
                 //添加完成后，罗列以下几个数据
-                UI_TCPServer.Instance.label2.Text = m_CurKey;
+                UI_TCPServer.Instance.keyLabel.Text = m_CurKey;
                
-                UI_TCPServer.Instance.cNumericUpDown1.Enabled = true;
+                UI_TCPServer.Instance.localPort.Enabled = true;
                 UI_TCPServer.Instance.remarks.Enabled = true;
                 // Rows.Count - 1 is the row just added, because AllowUserToAddRows is false and
                 // the grid has no trailing placeholder row. With cancel still true, the resulting
@@ -1003,7 +1001,7 @@ namespace ZenviNo
         /// <summary>
         /// Clears only the stored settings; live connections and grid rows are left as they are.
         /// </summary>
-        internal void UpdataDeviceManges()
+        internal void ClearDeviceManges()
         {
             DevicePriject.Instance.deviceManges.Clear();
         }
@@ -1025,12 +1023,12 @@ namespace ZenviNo
 
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "TCPClient";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.客户端;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "TCPClient";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.客户端;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
 
                 //设置参数面板显示tcpip   
                 curForm = CurForm.TCPClient;
@@ -1040,9 +1038,9 @@ namespace ZenviNo
                 UI_TCPClinet.Instance.Dock = DockStyle.Fill;
                 UI_TCPClinet.Instance.Show();
                 //添加完成后，罗列以下几个数据
-                UI_TCPClinet.Instance.label2.Text =m_CurKey;
-                UI_TCPClinet.Instance.cTextBox1.Enabled = true;
-                UI_TCPClinet.Instance.cNumericUpDown1.Enabled = true;
+                UI_TCPClinet.Instance.keyLabel.Text =m_CurKey;
+                UI_TCPClinet.Instance.serverIP.Enabled = true;
+                UI_TCPClinet.Instance.serverPort.Enabled = true;
                 UI_TCPClinet.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count-1].Selected = true;
                 cancel = false;
@@ -1064,12 +1062,12 @@ namespace ZenviNo
                 DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "Serial";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "Serial";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.服务器;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
 
                 curForm = CurForm.Serial;
                 pnl_formPnl.Controls.Clear();
@@ -1077,7 +1075,7 @@ namespace ZenviNo
                 UI_Serial.Instance.Parent = pnl_formPnl;
                 UI_Serial.Instance.Dock = DockStyle.Fill;
                 UI_Serial.Instance.Show();
-                UI_Serial.Instance.label8.Text = m_CurKey;
+                UI_Serial.Instance.keyLabel.Text = m_CurKey;
 
                 UI_Serial.Instance.cbx_portName.Enabled = true;
                 UI_Serial.Instance.cbx_baudRate.Enabled = true;
@@ -1109,12 +1107,12 @@ namespace ZenviNo
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
                 DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "UDP";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.服务器;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "UDP";
+                dgv_deviceList.Rows[row].Height = 30;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.服务器;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
 
                 curForm = CurForm.TCPClient;
                 pnl_formPnl.Controls.Clear();
@@ -1123,12 +1121,12 @@ namespace ZenviNo
                 UI_UDPServer.Instance.Dock = DockStyle.Fill;
                 UI_UDPServer.Instance.Show();
                 //添加完成后，罗列以下几个数据
-                UI_UDPServer.Instance.label2.Text = m_CurKey;
+                UI_UDPServer.Instance.keyLabel.Text = m_CurKey;
 
-                UI_UDPServer.Instance.cTextBox1.Enabled = true;
-                UI_UDPServer.Instance.cNumericUpDown1.Enabled = true;
-                UI_UDPServer.Instance.cNumericUpDown2.Enabled = true;
-                UI_UDPServer.Instance.cTextBox1.Enabled = true;
+                UI_UDPServer.Instance.remoteIP.Enabled = true;
+                UI_UDPServer.Instance.remotePort.Enabled = true;
+                UI_UDPServer.Instance.localPort.Enabled = true;
+                UI_UDPServer.Instance.remoteIP.Enabled = true;
                 UI_UDPServer.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count - 1].Selected = true;
                 cancel = false;
@@ -1146,11 +1144,9 @@ namespace ZenviNo
         {
             try
             {
-                // These locals shadow the deviceType and devicekey fields, so the fields keep
-                // whatever was selected before. With nothing selected, SelectedRows[0] throws, and
-                // the exception is logged.
-                string deviceType = (dgv_deviceList as DataGridView).SelectedRows[0].Tag.ToString();
-                string devicekey = (dgv_deviceList as DataGridView).SelectedRows[0].Cells[0].Value.ToString();
+                // This local shadows the devicekey field, so the field keeps whatever was selected
+                // before. With nothing selected, SelectedRows[0] throws, and the exception is logged.
+                string devicekey = dgv_deviceList.SelectedRows[0].Cells[0].Value.ToString();
                 //删除该连接
               
                 EComManageer.DeleteECom(devicekey);
@@ -1212,7 +1208,7 @@ namespace ZenviNo
             // addresses recorded by successful connects.
             DevicePriject.  SaveDevice();
         }
-        private void tToolStripMenuItem_Click(object sender, EventArgs e)
+        private void mC客户端ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
             {
@@ -1225,21 +1221,21 @@ namespace ZenviNo
 
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "MCClient";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "MCClient";
+                dgv_deviceList.Rows[row].Height = 30;
 
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.客户端;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.客户端;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
                 curForm = CurForm.MCClient;
                 pnl_formPnl.Controls.Clear();
                 UI_MCClient.Instance.TopLevel = false;
                 UI_MCClient.Instance.Parent = pnl_formPnl;
                 UI_MCClient.Instance.Dock = DockStyle.Fill;
                 UI_MCClient.Instance.Show();
-                UI_MCClient.Instance.cTextBox1.Enabled = true;
-                UI_MCClient.Instance.cNumericUpDown1.Enabled = true;
+                UI_MCClient.Instance.plcIP.Enabled = true;
+                UI_MCClient.Instance.plcPort.Enabled = true;
                 UI_MCClient.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count - 1].Selected = true;
                 cancel = false;
@@ -1264,21 +1260,21 @@ namespace ZenviNo
 
                 cancel = true;
 
-                int item_create_state = dgv_deviceList.Rows.Add();
-                dgv_deviceList.Rows[item_create_state].Tag = "S7Client";
-                dgv_deviceList.Rows[item_create_state].Height = 30;
+                int row = dgv_deviceList.Rows.Add();
+                dgv_deviceList.Rows[row].Tag = "S7Client";
+                dgv_deviceList.Rows[row].Height = 30;
 
-                dgv_deviceList.Rows[item_create_state].Cells[0].Value = m_CurKey;
-                dgv_deviceList.Rows[item_create_state].Cells[1].Value = Resources.客户端;
-                dgv_deviceList.Rows[item_create_state].Cells[2].Value = Resources.开关_关__3_;
+                dgv_deviceList.Rows[row].Cells[0].Value = m_CurKey;
+                dgv_deviceList.Rows[row].Cells[1].Value = Resources.客户端;
+                dgv_deviceList.Rows[row].Cells[2].Value = Resources.开关_关__3_;
                 curForm = CurForm.S7Client;
                 pnl_formPnl.Controls.Clear();
                 UI_S7Client.Instance.TopLevel = false;
                 UI_S7Client.Instance.Parent = pnl_formPnl;
                 UI_S7Client.Instance.Dock = DockStyle.Fill;
                 UI_S7Client.Instance.Show();
-                UI_S7Client.Instance.cTextBox1.Enabled = true;
-                UI_S7Client.Instance.cNumericUpDown1.Enabled = true;
+                UI_S7Client.Instance.plcIP.Enabled = true;
+                UI_S7Client.Instance.plcPort.Enabled = true;
                 UI_S7Client.Instance.remarks.Enabled = true;
                 dgv_deviceList.Rows[dgv_deviceList.Rows.Count - 1].Selected = true;
                 cancel = false;
