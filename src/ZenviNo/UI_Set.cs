@@ -51,10 +51,10 @@ namespace ZenviNo
         {
             try
             {
-                TreeNode tn = tvw_setting.SelectedNode;
+                TreeNode node = tvw_setting.SelectedNode;
                 // Matches on the node's display text, so every label ChangeEn assigns must also
                 // appear here as a case. A label with no case leaves the panel unchanged.
-                switch (tn.Text)
+                switch (node.Text)
                 {
 
                     case "基本设置":
@@ -203,23 +203,23 @@ namespace ZenviNo
                 if (isAuto)
                 {
                     //通过修改注册表实现开机自启
-                    RegistryKey foot = Registry.LocalMachine;//注册表根项
+                    RegistryKey root = Registry.LocalMachine;//注册表根项
                     // CreateSubKey opens the key for writing when it exists and creates it
                     // otherwise.
-                    RegistryKey foot_sub = foot.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");//定义注册表子健位置
-                    foot_sub.SetValue("应用名称", Application.ExecutablePath);
-                    foot_sub.Close();
-                    foot.Close();
+                    RegistryKey runKey = root.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");//定义注册表子健位置
+                    runKey.SetValue("应用名称", Application.ExecutablePath);
+                    runKey.Close();
+                    root.Close();
                 }
                 else
                 {
-                    RegistryKey foot = Registry.LocalMachine;
-                    RegistryKey foot_sub = foot.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
+                    RegistryKey root = Registry.LocalMachine;
+                    RegistryKey runKey = root.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
                     // With throwOnMissingValue set to false, removing a value that is not there
                     // does nothing.
-                    foot_sub.DeleteValue("应用名称", false);
-                    foot_sub.Close();
-                    foot.Close();
+                    runKey.DeleteValue("应用名称", false);
+                    runKey.Close();
+                    root.Close();
                 }
             }
             catch (Exception)
