@@ -47,7 +47,7 @@ namespace ZenviNo
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        private void tvw_setting_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {

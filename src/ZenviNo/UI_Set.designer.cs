@@ -69,7 +69,7 @@ namespace ZenviNo
             this.tvw_setting.Nodes.AddRange(new System.Windows.Forms.TreeNode[] {
             ((System.Windows.Forms.TreeNode)(resources.GetObject("tvw_setting.Nodes"))),
             ((System.Windows.Forms.TreeNode)(resources.GetObject("tvw_setting.Nodes1")))});
-            this.tvw_setting.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.treeView1_AfterSelect);
+            this.tvw_setting.AfterSelect += new System.Windows.Forms.TreeViewEventHandler(this.tvw_setting_AfterSelect);
             // 
             // UI_Set
             // 
