@@ -54,7 +54,7 @@ namespace ZenviNo
             imageList = new ImageList { ImageSize = new Size(16, 16) };
             // 空白占位图标：36流程，38工具
             for (int i = 0; i < 39; i++) imageList.Images.Add(new Bitmap(16, 16));
-            tvw_tools = new TreeView { Dock = DockStyle.Fill, ImageList = imageList, Tag = 1, HideSelection = false };
+            tvw_tools = new TreeView { Dock = DockStyle.Fill, ImageList = imageList, Tag = (int)MoveTreeView.Tools, HideSelection = false };
             jobView = new TreeView { Dock = DockStyle.Fill, ImageList = imageList, HideSelection = false };
             tvw_tools.Nodes.Add("", UI_Main.L("Tools", "工具", "ツール", "เครื่องมือ"), 38, 38);
             tvw_tools.ItemDrag += tvw_tools_ItemDrag;
