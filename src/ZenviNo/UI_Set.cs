@@ -66,7 +66,7 @@ namespace ZenviNo
                         pnl_window.Controls.Clear();
                         // A Form must stop being top-level before it can take a parent control.
                         // WinForms throws when a top-level form is added to another control.
-                        UI_BaseSet.Instance.TopLevel = false; ;
+                        UI_BaseSet.Instance.TopLevel = false;
                         UI_BaseSet.Instance.Parent = pnl_window;
                         UI_BaseSet.Instance.ChangeEn();
                         UI_BaseSet.Instance.Show();
@@ -77,7 +77,7 @@ namespace ZenviNo
                     case "その他設定":
                     case "การตั้งค่าอื่นๆ":
                         pnl_window.Controls.Clear();
-                        UI_OtherSet.Instance.TopLevel = false; ;
+                        UI_OtherSet.Instance.TopLevel = false;
                         UI_OtherSet.Instance.Parent = pnl_window;
                         UI_OtherSet.Instance.ChangeEn();
                         UI_OtherSet.Instance.Show();
