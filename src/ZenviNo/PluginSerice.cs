@@ -28,17 +28,17 @@ namespace ZenviNo
 
             // An empty or missing startup folder simply leaves s_PluginDic empty.
             if (!Directory.Exists(path)) return;
-            string[] dirs = Directory.GetFiles(path);
+            string[] files = Directory.GetFiles(path);
             // Directory.GetFiles does not look in subfolders, and its order is not guaranteed.
             // When two plugins produce the same key, the one enumerated later overwrites the
             // earlier one.
-            foreach (var dir in dirs)
+            foreach (var file in files)
             {
                 // Each file has its own try block, so a plugin that fails to load or reflect is
                 // reported and logged, and the scan goes on with the next file.
                 try
                 {
-                    FileInfo fileInfo = new FileInfo(dir);
+                    FileInfo fileInfo = new FileInfo(file);
                     // Only files named like "Plugin.*.dll" are considered. The match is
                     // case-sensitive, so "plugin.x.dll" or "Plugin.x.DLL" is skipped.
                     if (!(fileInfo.Name.StartsWith("Plugin.") && fileInfo.Name.EndsWith(".dll")))
@@ -421,10 +421,10 @@ namespace ZenviNo
                 // Both attributes are required. If either is missing, the [0] index below throws,
                 // the outer catch reports it, and the method returns false, so the type is not
                 // registered.
-                object[] attrs = type.GetCustomAttributes(typeof(CategoryAttribute), true);
+                object[] category = type.GetCustomAttributes(typeof(CategoryAttribute), true);
                 object[] displayName = type.GetCustomAttributes(typeof(DisplayNameAttribute), true);
 
-                info.Category = ((CategoryAttribute)attrs[0]).Category;
+                info.Category = ((CategoryAttribute)category[0]).Category;
                 // The name is read before translation. Chinese display names are rewritten below
                 // for English, Japanese and Thai machines, and names in any other language pass
                 // through unchanged.
@@ -681,15 +681,15 @@ namespace ZenviNo
                 // several types qualify, the last one enumerated wins, and one type deriving from
                 // both bases fills both fields. If none qualifies, the field keeps whatever value
                 // info already had.
-                foreach (Type type1 in assemPlugIn.GetTypes())  //view层
+                foreach (Type viewType in assemPlugIn.GetTypes())  //view层
                 {
-                    if (typeof(UI_Basewin).IsAssignableFrom(type1))
+                    if (typeof(UI_Basewin).IsAssignableFrom(viewType))
                     {
-                        info.ModuleSunFormType = type1;
+                        info.ModuleSunFormType = viewType;
                     }
-                    if (typeof(UI_Base).IsAssignableFrom(type1))
+                    if (typeof(UI_Base).IsAssignableFrom(viewType))
                     {
-                        info.ModuleFormType = type1;
+                        info.ModuleFormType = viewType;
                     }
                 }
                 // True means the attributes were read and info is filled in. It does not mean the
