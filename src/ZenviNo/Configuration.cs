@@ -283,15 +283,15 @@ namespace ZenviNo
                     {
                         // Entries are ';'-separated, e.g. "Win1;Win2" gives ["Win1","Win2"]. A
                         // name that itself contains ';' comes back as two entries.
-                        string[] s = Regex.Split(read, ";");
-                        imageWindowName.AddRange(s);
+                        string[] names = Regex.Split(read, ";");
+                        imageWindowName.AddRange(names);
                     }
                     read =ini.IniReadConfig("CommConfigList");
                     read =ini.IniReadConfig("ToolName");
                     if (read != string.Empty)
                     {
-                        string[] s = Regex.Split(read, ";");
-                        toolname.AddRange(s);
+                        string[] names = Regex.Split(read, ";");
+                        toolname.AddRange(names);
                     }
                 }
                 else

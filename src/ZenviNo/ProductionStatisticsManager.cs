@@ -93,9 +93,9 @@ namespace ZenviNo
             }
 
             // 生产日从白班开始时间算起，夜班跨过午夜仍属同一生产日
-            var s = currentTime.Date + DayShiftStartTime;
-            if (currentTime < s) s = s.AddDays(-1);
-            return lastUpdateTime < s;
+            var dayStart = currentTime.Date + DayShiftStartTime;
+            if (currentTime < dayStart) dayStart = dayStart.AddDays(-1);
+            return lastUpdateTime < dayStart;
         }
         /// <summary>
         /// 根据当前时间获取班次类型

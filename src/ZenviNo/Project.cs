@@ -94,15 +94,15 @@ namespace ZenviNo
 
                     string id = Project.Instance.configuration.L_communicationItemList[i].OutputItem;
 
-                    Cthread _thread = Cthread.FindJobByName(jobname);
-                    if (_thread == null)
+                    Cthread job = Cthread.FindJobByName(jobname);
+                    if (job == null)
                     {
 
                         UI_MessageBox.Instance.MessageBoxShow($"未找到名为\"{ jobname}\"的流程，请检查", TipType.Tip);
                         return null;
                     }
 
-                    result.Add(_thread.GeOutPutParamByNamestring(id, outputtype));
+                    result.Add(job.GeOutPutParamByNamestring(id, outputtype));
                 }
 
                 return result;
