@@ -36,12 +36,11 @@ namespace ZenviNo
 
         private static List<ProductionStatistics.ShiftStatistics> InitializeShiftStatistics()
         {
-            var shifts = new List<ProductionStatistics.ShiftStatistics>
+            return new List<ProductionStatistics.ShiftStatistics>
             {
                 new ProductionStatistics.ShiftStatistics(ProductionStatistics.ShiftType.Day),
                 new ProductionStatistics.ShiftStatistics(ProductionStatistics.ShiftType.Night)
             };
-            return shifts;
         }
 
         /// <summary>
