@@ -233,7 +233,7 @@ namespace ZenviNo
 
                 // The new node is the last one in jobView, so it is selected as the current job.
                 UI_Tool.M_instance.jobView.SelectedNode = UI_Tool.M_instance.jobView.Nodes[UI_Tool.M_instance.jobView.Nodes.Count -1];
-                UI_Job.M_instance.joetool.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                UI_Job.M_instance.lbl_jobName.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
                 // Queued window messages, including those from the selection change above, are
                 // processed before the first step is added.
                 Application.DoEvents();
@@ -330,9 +330,9 @@ namespace ZenviNo
                                 Cthread.Jobcontrolpanels[x].Visible = true;
                             }
                             if (UI_Tool.M_instance.jobView.SelectedNode != null)
-                                UI_Job.M_instance.joetool.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                                UI_Job.M_instance.lbl_jobName.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
                             else
-                                UI_Job.M_instance.joetool.Text = "- - -";
+                                UI_Job.M_instance.lbl_jobName.Text = "- - -";
                             break;
                         }
                     }
@@ -442,9 +442,9 @@ namespace ZenviNo
                                 Cthread.Jobcontrolpanels[i].Visible = true;
                             }
                             if (UI_Tool.M_instance.jobView.SelectedNode != null)
-                                UI_Job.M_instance.joetool.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                                UI_Job.M_instance.lbl_jobName.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
                             else
-                                UI_Job.M_instance.joetool.Text = "- - -";
+                                UI_Job.M_instance.lbl_jobName.Text = "- - -";
                             break;
                         }
                     }

@@ -97,7 +97,7 @@ namespace ZenviNo
                 UI_Tool.M_instance.Invoke(new MethodInvoker(() =>
                 {
                     UI_Tool.M_instance.jobView.Nodes.Add("", job.jobName, 36, 36);
-                    UI_Job.M_instance.joetool.Text = job.jobName;
+                    UI_Job.M_instance.lbl_jobName.Text = job.jobName;
                     // Only one job panel is visible and docked at a time; all earlier ones are
                     // hidden and undocked before the new one is added.
                     for (int i = 0; i < Jobcontrolpanels.Count; i++)

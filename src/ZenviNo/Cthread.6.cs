@@ -491,7 +491,7 @@ namespace ZenviNo
                 }
 
                 Jobcontrolpanels.Add(p);
-                UI_Job.M_instance.joetool.Text = job.jobName;
+                UI_Job.M_instance.lbl_jobName.Text = job.jobName;
                 tvw_job.Dock = DockStyle.Fill;
                 tvw_job.BackColor = Color.FromArgb(242, 242, 242);
                 tvw_job.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
@@ -650,7 +650,7 @@ namespace ZenviNo
                 p.Controls.Add(tvw_job);
                 Jobcontrolpanels.Add(p);
 
-                UI_Job.M_instance.joetool.Text = job.jobName; //切换流程标题
+                UI_Job.M_instance.lbl_jobName.Text = job.jobName; //切换流程标题
                 foreach (ToolBase tb in job.L_toolList) //工具信息放入入流程工具树中
                 {
 
@@ -779,7 +779,7 @@ namespace ZenviNo
 
                 Jobcontrolpanels.Add(p);
 
-                UI_Job.M_instance.joetool.Text = job.jobName; //切换流程标题
+                UI_Job.M_instance.lbl_jobName.Text = job.jobName; //切换流程标题
                 tvw_job.BackColor = Color.FromArgb(242, 242, 242);
                 tvw_job.Dock = DockStyle.Fill;
                 tvw_job.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);

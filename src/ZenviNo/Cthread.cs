@@ -595,7 +595,7 @@ namespace ZenviNo
                 proContrl.Parent = UI_Job.M_instance.jobpanel;
                 Jobcontrolpanels.Add(proContrl);
                 UI_Tool.M_instance.jobView.SelectedNode = UI_Tool.M_instance.jobView.Nodes[UI_Tool.M_instance.jobView.Nodes.Count - 1];
-                UI_Job.M_instance.joetool.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                UI_Job.M_instance.lbl_jobName.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
                 // Lets pending UI messages run, so the new selection and panel are applied before
                 // tools are added to this job.
                 Application.DoEvents();

@@ -19,7 +19,7 @@ namespace ZenviNo
             }
         }
 
-        public Label joetool;
+        public Label lbl_jobName;
         public Button btn_runOnce;
         public Button btn_runLoop;
         /// <summary>
@@ -37,10 +37,10 @@ namespace ZenviNo
             TopLevel = false;
             FormBorderStyle = FormBorderStyle.None;
             Panel top = new Panel { Dock = DockStyle.Top, Height = 30 };
-            joetool = new Label { Location = new Point(4, 6), Size = new Size(160, 20) };
+            lbl_jobName = new Label { Location = new Point(4, 6), Size = new Size(160, 20) };
             btn_runOnce = new Button { Location = new Point(170, 2), Size = new Size(80, 26), Text = UI_Main.L("Run Once", "单次运行", "単発実行", "รันครั้งเดียว") };
             btn_runLoop = new Button { Location = new Point(255, 2), Size = new Size(80, 26), Text = "连续运行" };
-            top.Controls.AddRange(new Control[] { joetool, btn_runOnce, btn_runLoop });
+            top.Controls.AddRange(new Control[] { lbl_jobName, btn_runOnce, btn_runLoop });
             jobpanel = new Panel { Dock = DockStyle.Fill };
             Controls.Add(jobpanel);
             Controls.Add(top);

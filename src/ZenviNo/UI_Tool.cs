@@ -88,7 +88,7 @@ namespace ZenviNo
                 Cthread.Jobcontrolpanels[i].Visible = i == e.Node.Index;
                 Cthread.Jobcontrolpanels[i].Dock = i == e.Node.Index ? DockStyle.Fill : DockStyle.None;
             }
-            UI_Job.M_instance.joetool.Text = e.Node.Text;
+            UI_Job.M_instance.lbl_jobName.Text = e.Node.Text;
         }
 
         /// <summary>

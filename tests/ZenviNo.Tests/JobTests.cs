@@ -24,7 +24,7 @@ namespace ZenviNo.Tests
 
             Ui.Answer(() => Cthread.CreateJob(), Ui.Input("A"));
             Assert.Equal("A", UI_Tool.M_instance.jobView.SelectedNode.Text);
-            Assert.Equal("A", UI_Job.M_instance.joetool.Text);
+            Assert.Equal("A", UI_Job.M_instance.lbl_jobName.Text);
             Assert.Equal(new[] { "采集图像0" }, Job("A").L_toolList.Select(t => t.ModuleParam.ModuleName));
             Assert.Equal("采集图像0", Cthread.GetJobTree("A").Nodes[0].Text);
         }
