@@ -57,29 +57,29 @@ namespace ZenviNo
                             UI_IntputSelect.Instance.lbl_title.Text = "Please Input New Job Name";
                             UI_IntputSelect.Instance.btn_confirm.Text = "Confirm";
                             UI_IntputSelect.Instance.txt_input.DefaultText = "Please Input New Job Name";
-                            UI_IntputSelect.Instance.label1.Text = "Job Name";
-                            UI_IntputSelect.Instance.label2.Text = "Job ID";
+                            UI_IntputSelect.Instance.lbl_name.Text = "Job Name";
+                            UI_IntputSelect.Instance.lbl_num.Text = "Job ID";
                             break;
                         case Language.Cn:
                             UI_IntputSelect.Instance.lbl_title.Text = "请输入新流程名";
                             UI_IntputSelect.Instance.btn_confirm.Text = "确定";
                             UI_IntputSelect.Instance.txt_input.DefaultText = "请输入新流程名";
-                            UI_IntputSelect.Instance.label1.Text = "流程名称";
-                            UI_IntputSelect.Instance.label2.Text = "流程编号";
+                            UI_IntputSelect.Instance.lbl_name.Text = "流程名称";
+                            UI_IntputSelect.Instance.lbl_num.Text = "流程编号";
                             break;
                         case Language.Jpn:
                             UI_IntputSelect.Instance.lbl_title.Text = "新しいプロセス名を入力してください";
                             UI_IntputSelect.Instance.btn_confirm.Text = "確認";
                             UI_IntputSelect.Instance.txt_input.DefaultText = "新しいプロセス名を入力してください";
-                            UI_IntputSelect.Instance.label1.Text = "プロセス名";
-                            UI_IntputSelect.Instance.label2.Text = "プロセスID";
+                            UI_IntputSelect.Instance.lbl_name.Text = "プロセス名";
+                            UI_IntputSelect.Instance.lbl_num.Text = "プロセスID";
                             break;
                         case Language.Thai:
                             UI_IntputSelect.Instance.lbl_title.Text = "กรุณาใส่ชื่อกระบวนการใหม่";
                             UI_IntputSelect.Instance.btn_confirm.Text = "ตกลง";
                             UI_IntputSelect.Instance.txt_input.DefaultText = "กรุณาใส่ชื่อกระบวนการใหม่";
-                            UI_IntputSelect.Instance.label1.Text = "ชื่อกระบวนการ";
-                            UI_IntputSelect.Instance.label2.Text = "หมายเลขกระบวนการ";
+                            UI_IntputSelect.Instance.lbl_name.Text = "ชื่อกระบวนการ";
+                            UI_IntputSelect.Instance.lbl_num.Text = "หมายเลขกระบวนการ";
                             break;
                     }
                     // The input box is cleared so a rejected name from the previous pass is not

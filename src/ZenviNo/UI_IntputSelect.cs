@@ -28,8 +28,8 @@ namespace ZenviNo
         /// </summary>
         public static string inputnum = string.Empty;
         public Label lbl_title;
-        public Label label1;
-        public Label label2;
+        public Label lbl_name;
+        public Label lbl_num;
         public Button btn_confirm;
         public Button btn_cancel;
         public CTextBox txt_input;
@@ -44,13 +44,13 @@ namespace ZenviNo
             ShowInTaskbar = false;
             ClientSize = new Size(360, 150);
             lbl_title = new Label { Location = new Point(12, 10), Size = new Size(336, 20) };
-            label1 = new Label { Location = new Point(12, 42), Size = new Size(90, 20) };
+            lbl_name = new Label { Location = new Point(12, 42), Size = new Size(90, 20) };
             txt_input = new CTextBox { Location = new Point(108, 40), Size = new Size(240, 23) };
-            label2 = new Label { Location = new Point(12, 76), Size = new Size(90, 20) };
+            lbl_num = new Label { Location = new Point(12, 76), Size = new Size(90, 20) };
             txt_num = new CTextBox { Location = new Point(108, 74), Size = new Size(240, 23) };
             btn_confirm = new Button { Location = new Point(176, 112), Size = new Size(80, 28), Text = "确定", DialogResult = DialogResult.OK };
             btn_cancel = new Button { Location = new Point(268, 112), Size = new Size(80, 28), Text = Machine.language == Language.Cn ? "取消" : "Cancel", DialogResult = DialogResult.Cancel };
-            Controls.AddRange(new Control[] { lbl_title, label1, txt_input, label2, txt_num, btn_confirm, btn_cancel });
+            Controls.AddRange(new Control[] { lbl_title, lbl_name, txt_input, lbl_num, txt_num, btn_confirm, btn_cancel });
             AcceptButton = btn_confirm;
             CancelButton = btn_cancel;
         }
