@@ -14,7 +14,7 @@ namespace ZenviNo
 
         // 记录上一次更新的时间
         private static DateTime lastUpdateTime = DateTime.MinValue;
-        // 将 shiftStatistics 初始化移到单独的方法中
+        // shiftStatistics 由单独的方法初始化
         private static List<ProductionStatistics.ShiftStatistics> shiftStatistics = InitializeShiftStatistics();
 
         // 定义一个事件，用于统计数据变化时通知其他部分
