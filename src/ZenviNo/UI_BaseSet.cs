@@ -21,7 +21,7 @@ namespace ZenviNo
 
         public CTextBox tbx_dataPath;
         public CTextBox tbx_programTitle;
-        public CNumericUpDown ckb_dataSaveDays;
+        public CNumericUpDown nud_dataSaveDays;
         private Label lbl_dataPath;
         private Label lbl_programTitle;
         private Label lbl_dataSaveDays;
@@ -33,7 +33,7 @@ namespace ZenviNo
             ClientSize = new Size(600, 380);
             lbl_dataPath = Row(10, tbx_dataPath = new CTextBox { Width = 400 });
             lbl_programTitle = Row(45, tbx_programTitle = new CTextBox { Width = 400 });
-            lbl_dataSaveDays = Row(80, ckb_dataSaveDays = new CNumericUpDown { Width = 100, Maximum = short.MaxValue });
+            lbl_dataSaveDays = Row(80, nud_dataSaveDays = new CNumericUpDown { Width = 100, Maximum = short.MaxValue });
         }
 
         /// <summary>

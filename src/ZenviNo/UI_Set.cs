@@ -138,7 +138,7 @@ namespace ZenviNo
                 UI_OtherSet.Instance.ckb_autoStartAfterStartup.Checked = Project.Instance.configuration.autoStartAfterStartup;
 
                 UI_OtherSet.Instance.cCheckBox2.Checked = Project.Instance.configuration.onlyUseHalconInterface;
-                UI_BaseSet.Instance.ckb_dataSaveDays.Value = Project.Instance.configuration.dataSaveDays;
+                UI_BaseSet.Instance.nud_dataSaveDays.Value = Project.Instance.configuration.dataSaveDays;
 
                 UI_OtherSet.Instance.ckb_saveWhileExit.Checked = Project.Instance.configuration.saveWhenExit;
 
@@ -273,7 +273,7 @@ namespace ZenviNo
                 // endStop is taken from the same checkbox as autoRunAfterStart.
                 Project.Instance.configuration.endStop = UI_OtherSet.Instance.cCheckBox1.Checked;
                 // Convert.ToInt16 throws OverflowException for values above 32767 or below -32768.
-                Project.Instance.configuration.dataSaveDays = Convert.ToInt16(UI_BaseSet.Instance.ckb_dataSaveDays.Value);
+                Project.Instance.configuration.dataSaveDays = Convert.ToInt16(UI_BaseSet.Instance.nud_dataSaveDays.Value);
                 Project.Instance.configuration.autoLockAfterStart = UI_OtherSet.Instance.ckb_autoLock.Checked;
                 Project.Instance.configuration.maxSizeAfterStart = UI_OtherSet.Instance.ckb_maxSizeAfterStart.Checked;
                 // The registry is touched only when the checkbox differs from the stored flag.

@@ -17,7 +17,7 @@ namespace ZenviNo.Tests
             Assert.Same(set.pnl_window, UI_BaseSet.Instance.Parent);
             UI_BaseSet.Instance.tbx_programTitle.TextStr = " Line 2 ";
             UI_BaseSet.Instance.tbx_dataPath.TextStr = "C:data2";
-            UI_BaseSet.Instance.ckb_dataSaveDays.Value = UI_BaseSet.Instance.ckb_dataSaveDays.Maximum;
+            UI_BaseSet.Instance.nud_dataSaveDays.Value = UI_BaseSet.Instance.nud_dataSaveDays.Maximum;
             UI_OtherSet.Instance.ckb_saveWhileExit.Checked = false;
             UI_OtherSet.Instance.cCheckBox1.Checked = true;
             set.tvw_setting.SelectedNode = set.tvw_setting.Nodes[1];
