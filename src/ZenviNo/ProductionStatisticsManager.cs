@@ -14,7 +14,7 @@ namespace ZenviNo
 
         // 记录上一次更新的时间
         private static DateTime lastUpdateTime = DateTime.MinValue;
-        // 将 shiftStatistics 初始化移到单独的方法中
+        // shiftStatistics 由单独的方法初始化
         private static List<ProductionStatistics.ShiftStatistics> shiftStatistics = InitializeShiftStatistics();
 
         // 定义一个事件，用于统计数据变化时通知其他部分
@@ -36,12 +36,11 @@ namespace ZenviNo
 
         private static List<ProductionStatistics.ShiftStatistics> InitializeShiftStatistics()
         {
-            var shifts = new List<ProductionStatistics.ShiftStatistics>
+            return new List<ProductionStatistics.ShiftStatistics>
             {
                 new ProductionStatistics.ShiftStatistics(ProductionStatistics.ShiftType.Day),
                 new ProductionStatistics.ShiftStatistics(ProductionStatistics.ShiftType.Night)
             };
-            return shifts;
         }
 
         /// <summary>
@@ -93,9 +92,9 @@ namespace ZenviNo
             }
 
             // 生产日从白班开始时间算起，夜班跨过午夜仍属同一生产日
-            var s = currentTime.Date + DayShiftStartTime;
-            if (currentTime < s) s = s.AddDays(-1);
-            return lastUpdateTime < s;
+            var dayStart = currentTime.Date + DayShiftStartTime;
+            if (currentTime < dayStart) dayStart = dayStart.AddDays(-1);
+            return lastUpdateTime < dayStart;
         }
         /// <summary>
         /// 根据当前时间获取班次类型

@@ -47,14 +47,14 @@ namespace ZenviNo
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        private void tvw_setting_AfterSelect(object sender, TreeViewEventArgs e)
         {
             try
             {
-                TreeNode tn = tvw_setting.SelectedNode;
+                TreeNode node = tvw_setting.SelectedNode;
                 // Matches on the node's display text, so every label ChangeEn assigns must also
                 // appear here as a case. A label with no case leaves the panel unchanged.
-                switch (tn.Text)
+                switch (node.Text)
                 {
 
                     case "基本设置":
@@ -66,7 +66,7 @@ namespace ZenviNo
                         pnl_window.Controls.Clear();
                         // A Form must stop being top-level before it can take a parent control.
                         // WinForms throws when a top-level form is added to another control.
-                        UI_BaseSet.Instance.TopLevel = false; ;
+                        UI_BaseSet.Instance.TopLevel = false;
                         UI_BaseSet.Instance.Parent = pnl_window;
                         UI_BaseSet.Instance.ChangeEn();
                         UI_BaseSet.Instance.Show();
@@ -77,7 +77,7 @@ namespace ZenviNo
                     case "その他設定":
                     case "การตั้งค่าอื่นๆ":
                         pnl_window.Controls.Clear();
-                        UI_OtherSet.Instance.TopLevel = false; ;
+                        UI_OtherSet.Instance.TopLevel = false;
                         UI_OtherSet.Instance.Parent = pnl_window;
                         UI_OtherSet.Instance.ChangeEn();
                         UI_OtherSet.Instance.Show();
@@ -138,7 +138,7 @@ namespace ZenviNo
                 UI_OtherSet.Instance.ckb_autoStartAfterStartup.Checked = Project.Instance.configuration.autoStartAfterStartup;
 
                 UI_OtherSet.Instance.cCheckBox2.Checked = Project.Instance.configuration.onlyUseHalconInterface;
-                UI_BaseSet.Instance.ckb_dataSaveDays.Value = Project.Instance.configuration.dataSaveDays;
+                UI_BaseSet.Instance.nud_dataSaveDays.Value = Project.Instance.configuration.dataSaveDays;
 
                 UI_OtherSet.Instance.ckb_saveWhileExit.Checked = Project.Instance.configuration.saveWhenExit;
 
@@ -203,23 +203,23 @@ namespace ZenviNo
                 if (isAuto)
                 {
                     //通过修改注册表实现开机自启
-                    RegistryKey foot = Registry.LocalMachine;//注册表根项
+                    RegistryKey root = Registry.LocalMachine;//注册表根项
                     // CreateSubKey opens the key for writing when it exists and creates it
                     // otherwise.
-                    RegistryKey foot_sub = foot.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");//定义注册表子健位置
-                    foot_sub.SetValue("应用名称", Application.ExecutablePath);
-                    foot_sub.Close();
-                    foot.Close();
+                    RegistryKey runKey = root.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");//定义注册表子健位置
+                    runKey.SetValue("应用名称", Application.ExecutablePath);
+                    runKey.Close();
+                    root.Close();
                 }
                 else
                 {
-                    RegistryKey foot = Registry.LocalMachine;
-                    RegistryKey foot_sub = foot.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
+                    RegistryKey root = Registry.LocalMachine;
+                    RegistryKey runKey = root.CreateSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
                     // With throwOnMissingValue set to false, removing a value that is not there
                     // does nothing.
-                    foot_sub.DeleteValue("应用名称", false);
-                    foot_sub.Close();
-                    foot.Close();
+                    runKey.DeleteValue("应用名称", false);
+                    runKey.Close();
+                    root.Close();
                 }
             }
             catch (Exception)
@@ -273,7 +273,7 @@ namespace ZenviNo
                 // endStop is taken from the same checkbox as autoRunAfterStart.
                 Project.Instance.configuration.endStop = UI_OtherSet.Instance.cCheckBox1.Checked;
                 // Convert.ToInt16 throws OverflowException for values above 32767 or below -32768.
-                Project.Instance.configuration.dataSaveDays = Convert.ToInt16(UI_BaseSet.Instance.ckb_dataSaveDays.Value);
+                Project.Instance.configuration.dataSaveDays = Convert.ToInt16(UI_BaseSet.Instance.nud_dataSaveDays.Value);
                 Project.Instance.configuration.autoLockAfterStart = UI_OtherSet.Instance.ckb_autoLock.Checked;
                 Project.Instance.configuration.maxSizeAfterStart = UI_OtherSet.Instance.ckb_maxSizeAfterStart.Checked;
                 // The registry is touched only when the checkbox differs from the stored flag.
