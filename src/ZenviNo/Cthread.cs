@@ -12,7 +12,7 @@ namespace ZenviNo
         {
             try
             {
-                string injob;
+                string newJobName;
                 while (true)
                 {
                     switch (Machine.language)
@@ -43,13 +43,13 @@ namespace ZenviNo
                     // try does not show up again.
                     UI_IntputMessage.Instance.txt_input.TextStr = string.Empty;
                     UI_IntputMessage.Instance.ShowDialog();
-                    injob = UI_IntputMessage.input;
+                    newJobName = UI_IntputMessage.input;
 
                     // An empty input cancels the whole clone. A name already in use brings back
                     // the same prompt, and the loop only leaves with a new name.
-                    if (injob == string.Empty) return;
+                    if (newJobName == string.Empty) return;
 
-                    if (!CheckJobExist(injob)) break;
+                    if (!CheckJobExist(newJobName)) break;
                     else
                     {
                         switch (Machine.language)
@@ -73,16 +73,16 @@ namespace ZenviNo
                 switch (Machine.language)
                 {
                     case Language.En:
-                        UI_Out.M_instance.OutputMsg("Copy New Job,The Name Is" + injob, Color.Black);
+                        UI_Out.M_instance.OutputMsg("Copy New Job,The Name Is" + newJobName, Color.Black);
                         break;
                     case Language.Cn:
-                        UI_Out.M_instance.OutputMsg("克隆了新流程，流程名为：" + injob, Color.Black);
+                        UI_Out.M_instance.OutputMsg("克隆了新流程，流程名为：" + newJobName, Color.Black);
                         break;
                     case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg("新しいプロセスをクローンしました。プロセス名：" + injob, Color.Black);
+                        UI_Out.M_instance.OutputMsg("新しいプロセスをクローンしました。プロセス名：" + newJobName, Color.Black);
                         break;
                     case Language.Thai:
-                        UI_Out.M_instance.OutputMsg("คลอโอนกระบวนการใหม่แล้ว ชื่อกระบวนการ：" + injob, Color.Black);
+                        UI_Out.M_instance.OutputMsg("คลอโอนกระบวนการใหม่แล้ว ชื่อกระบวนการ：" + newJobName, Color.Black);
                         break;
                 }
 
@@ -95,7 +95,7 @@ namespace ZenviNo
                 // written back to the source job.
                 newJob = ObjectCopier.Clone(newJob);
 
-                bool canusefullnum = false;
+                bool idIsFree = false;
                 int projectid = 0;
 
                 // Picks the lowest ProjectID not used by any job in the current engine. Each time
@@ -104,30 +104,30 @@ namespace ZenviNo
                 // 0 -> 1 -> 2, then a full pass finds no 2, so the clone gets 2.
                 while (true)
                 {
-                    canusefullnum = true;
-                    foreach (var m in Project.Instance.curEngine.L_jobList)
+                    idIsFree = true;
+                    foreach (var job in Project.Instance.curEngine.L_jobList)
                     {
-                        if (m.ProjectInfo.ProjectID == projectid)
+                        if (job.ProjectInfo.ProjectID == projectid)
                         {
                             projectid++;
-                            canusefullnum = false;
+                            idIsFree = false;
                             break;
                         }
                     }
-                    if (canusefullnum) break;
+                    if (idIsFree) break;
                     else continue;
                 }
 
                 newJob.ProjectInfo.ProjectID = projectid;
 
-                newJob.jobName = injob;//克隆流程名
-                newJob.ProjectInfo.ProjectName = injob;
+                newJob.jobName = newJobName;//克隆流程名
+                newJob.ProjectInfo.ProjectName = newJobName;
 
                 // Each tool keeps its own jobName and ProjectID. These are rewritten to the new
                 // name and id, so no tool in the clone still points at the source job.
                 for (int i = 0; i < newJob.L_toolList.Count; i++)
                 {
-                    newJob.L_toolList[i].jobName = injob;
+                    newJob.L_toolList[i].jobName = newJobName;
                     newJob.L_toolList[i].ModuleParam.ProjectID = projectid;
                 }
 
@@ -205,7 +205,7 @@ namespace ZenviNo
                     return;
                 }
 
-                string job;
+                string countInput;
                 int CopyCount;
                 while (true)
                 {
@@ -232,16 +232,16 @@ namespace ZenviNo
                     UI_IntputMessage.Instance.passwordChar = false;//输入框框属性
                     UI_IntputMessage.Instance.txt_input.TextStr = string.Empty;
                     UI_IntputMessage.Instance.ShowDialog();
-                    job = UI_IntputMessage.input;
+                    countInput = UI_IntputMessage.input;
 
-                    if (job == string.Empty) return;
+                    if (countInput == string.Empty) return;
                     CopyCount = 0;
                     // Any input that Convert.ToInt32 cannot parse, such as "abc" or a value past
                     // int range, is swallowed here and the prompt is shown again. An empty input
                     // exits the loop through the return above.
                     try
                     {
-                        CopyCount = Convert.ToInt32(job);
+                        CopyCount = Convert.ToInt32(countInput);
                         break;
                     }
                     catch (Exception) { }
@@ -252,11 +252,11 @@ namespace ZenviNo
                 // created.
                 for (int i = 0; i < CopyCount; i++)
                 {
-                    string temjob = "Q_" + i.ToString();
+                    string cloneName = "Q_" + i.ToString();
                     // If a generated name is already taken, the whole batch stops at that point.
                     // Copies made in earlier passes stay in the engine, and no later names are
                     // tried.
-                    if (CheckJobExist(temjob))
+                    if (CheckJobExist(cloneName))
                     {
                         switch (Machine.language)
                         {
@@ -279,16 +279,16 @@ namespace ZenviNo
                     switch (Machine.language)
                     {
                         case Language.En:
-                            UI_Out.M_instance.OutputMsg("Copy New Job Name:" + temjob, Color.Black);
+                            UI_Out.M_instance.OutputMsg("Copy New Job Name:" + cloneName, Color.Black);
                             break;
                         case Language.Cn:
-                            UI_Out.M_instance.OutputMsg("克隆了新流程，流程名为：" + temjob, Color.Black);
+                            UI_Out.M_instance.OutputMsg("克隆了新流程，流程名为：" + cloneName, Color.Black);
                             break;
                         case Language.Jpn:
-                            UI_Out.M_instance.OutputMsg("新しいプロセスをクローンしました。プロセス名：" + temjob, Color.Black);
+                            UI_Out.M_instance.OutputMsg("新しいプロセスをクローンしました。プロセス名：" + cloneName, Color.Black);
                             break;
                         case Language.Thai:
-                            UI_Out.M_instance.OutputMsg("คลอโอนกระบวนการใหม่แล้ว ชื่อกระบวนการ:：" + temjob, Color.Black);
+                            UI_Out.M_instance.OutputMsg("คลอโอนกระบวนการใหม่แล้ว ชื่อกระบวนการ:：" + cloneName, Color.Black);
                             break;
                     }
 
@@ -298,7 +298,7 @@ namespace ZenviNo
                     Cthread newJob = Cthread.FindJobByName(jobname);
                     newJob = ObjectCopier.Clone(newJob);
 
-                    bool canusefullnum = false;
+                    bool idIsFree = false;
                     int projectid = 0;
 
                     // Runs again for every copy, and the copy made in the previous pass is already
@@ -306,30 +306,30 @@ namespace ZenviNo
                     // and three copies give 1, 3 and 4.
                     while (true)
                     {
-                        canusefullnum = true;
-                        foreach (var m in Project.Instance.curEngine.L_jobList)
+                        idIsFree = true;
+                        foreach (var job in Project.Instance.curEngine.L_jobList)
                         {
-                            if (m.ProjectInfo.ProjectID == projectid)
+                            if (job.ProjectInfo.ProjectID == projectid)
                             {
                                 projectid++;
-                                canusefullnum = false;
+                                idIsFree = false;
                                 break;
                             }
                         }
-                        if (canusefullnum) break;
+                        if (idIsFree) break;
                         else continue;
                     }
                     newJob.ProjectInfo.ProjectID = projectid;
 
 
-                    newJob.jobName = temjob;//克隆流程名
-                    newJob.ProjectInfo.ProjectName = temjob;
+                    newJob.jobName = cloneName;//克隆流程名
+                    newJob.ProjectInfo.ProjectName = cloneName;
 
                     // Same per-tool rewrite as in CloneJob, using the generated name and the id
                     // chosen for this copy.
                     for (int m = 0; m < newJob.L_toolList.Count; m++)
                     {
-                        newJob.L_toolList[m].jobName = temjob;
+                        newJob.L_toolList[m].jobName = cloneName;
                         newJob.L_toolList[m].ModuleParam.ProjectID = projectid;
                     }
 
@@ -408,7 +408,7 @@ namespace ZenviNo
                     return;
                 }
 
-                string injob;
+                string newJobName;
                 while (true)
                 {
                     switch (Machine.language)
@@ -439,12 +439,12 @@ namespace ZenviNo
 
                     UI_IntputMessage.Instance.txt_input.TextStr = string.Empty;
                     UI_IntputMessage.Instance.ShowDialog();
-                    injob = UI_IntputMessage.input;
+                    newJobName = UI_IntputMessage.input;
                     // An empty input cancels. Names in use and names with a backslash are rejected
                     // and the prompt is shown again. Unlike CloneJob, this method checks for the
                     // backslash.
-                    if (injob == string.Empty) return;
-                    if (CheckJobExist(injob))
+                    if (newJobName == string.Empty) return;
+                    if (CheckJobExist(newJobName))
                     {
                         switch (Machine.language)
                         {
@@ -462,7 +462,7 @@ namespace ZenviNo
                                 break;
                         }
                     }
-                    else if (injob.Contains("\\"))
+                    else if (newJobName.Contains("\\"))
                     {
                         switch (Machine.language)
                         {
@@ -486,22 +486,22 @@ namespace ZenviNo
                 switch (Machine.language)
                 {
                     case Language.En:
-                        UI_Out.M_instance.OutputMsg($"Create New Job：{ injob}", Color.Black);
+                        UI_Out.M_instance.OutputMsg($"Create New Job：{ newJobName}", Color.Black);
                         break;
                     case Language.Cn:
-                        UI_Out.M_instance.OutputMsg($"创建了新流程，流程名为：{injob}", Color.Black);
+                        UI_Out.M_instance.OutputMsg($"创建了新流程，流程名为：{newJobName}", Color.Black);
                         break;
                     case Language.Jpn:
-                        UI_Out.M_instance.OutputMsg($"新しいプロセスを作成しました。プロセス名：{injob}", Color.Black);
+                        UI_Out.M_instance.OutputMsg($"新しいプロセスを作成しました。プロセス名：{newJobName}", Color.Black);
                         break;
                     case Language.Thai:
-                        UI_Out.M_instance.OutputMsg($"สร้างกระบวนการใหม่แล้ว ชื่อกระบวนการ:{injob}", Color.Black);
+                        UI_Out.M_instance.OutputMsg($"สร้างกระบวนการใหม่แล้ว ชื่อกระบวนการ:{newJobName}", Color.Black);
                         break;
                 }
                 Cthread newJob = new Cthread();
 
-                newJob.jobName = injob;//流程名
-                bool canuse = false;
+                newJob.jobName = newJobName;//流程名
+                bool idIsFree = false;
                 int projectid = 0;
 
                 // Jobs made from the lineangle preset search for a free id starting at 100 rather
@@ -511,17 +511,17 @@ namespace ZenviNo
                     projectid = 100;
                     while (true)
                     {
-                        canuse = true;
-                        foreach (var m in Project.Instance.curEngine.L_jobList)
+                        idIsFree = true;
+                        foreach (var job in Project.Instance.curEngine.L_jobList)
                         {
-                            if (m.ProjectInfo.ProjectID == projectid)
+                            if (job.ProjectInfo.ProjectID == projectid)
                             {
                                 projectid++;
-                                canuse = false;
+                                idIsFree = false;
                                 break;
                             }
                         }
-                        if (canuse) break;
+                        if (idIsFree) break;
                         else continue;
                     }
                 }
@@ -530,23 +530,23 @@ namespace ZenviNo
                     // Same lowest-free-id search as in CloneJob, starting at 0.
                     while (true)
                     {
-                        canuse = true;
-                        foreach (var m in Project.Instance.curEngine.L_jobList)
+                        idIsFree = true;
+                        foreach (var job in Project.Instance.curEngine.L_jobList)
                         {
-                            if (m.ProjectInfo.ProjectID == projectid)
+                            if (job.ProjectInfo.ProjectID == projectid)
                             {
                                 projectid++;
-                                canuse = false;
+                                idIsFree = false;
                                 break;
                             }
                         }
-                        if (canuse) break;
+                        if (idIsFree) break;
                         else continue;
                     }
                 }
 
                 newJob.ProjectInfo.ProjectID = projectid;
-                newJob.ProjectInfo.ProjectName = injob;
+                newJob.ProjectInfo.ProjectName = newJobName;
                 newJob.ShowNode = true;
                 Project.Instance.curEngine.L_jobList.Add(newJob);
                 newJob.CreateThread();
@@ -555,29 +555,29 @@ namespace ZenviNo
 
                 // Each job gets its own TreeView. Its select, edit, click, drag and drop events
                 // are wired to handlers on the new job instance.
-                TreeView temProj = new TreeView();//TreeView配置
-                temProj.Scrollable = true;
-                temProj.ItemHeight = 26;
-                temProj.ShowLines = false;
-                temProj.AllowDrop = true;
+                TreeView jobTree = new TreeView();//TreeView配置
+                jobTree.Scrollable = true;
+                jobTree.ItemHeight = 26;
+                jobTree.ShowLines = false;
+                jobTree.AllowDrop = true;
 
-                temProj.AfterSelect += new TreeViewEventHandler(newJob.tvw_job_AfterSelect);
-                temProj.AfterLabelEdit += new NodeLabelEditEventHandler(newJob.EditNodeText);
-                temProj.MouseClick += new MouseEventHandler(newJob.TVW_MouseClick);
-                temProj.MouseDoubleClick += new MouseEventHandler(newJob.TVW_DoubleClick);
-                temProj.ItemDrag += new ItemDragEventHandler(newJob.tvw_job_ItemDrag);
-                temProj.DragEnter += new DragEventHandler(newJob.tvw_job_DragEnter);
-                temProj.DragDrop += new DragEventHandler(newJob.tvw_job_DragDrop);
-                temProj.MouseMove += new MouseEventHandler(newJob.tvw_job_MouseMove);
-                temProj.MouseDown += new MouseEventHandler(newJob.tvw_tools_MouseDown);
+                jobTree.AfterSelect += new TreeViewEventHandler(newJob.tvw_job_AfterSelect);
+                jobTree.AfterLabelEdit += new NodeLabelEditEventHandler(newJob.EditNodeText);
+                jobTree.MouseClick += new MouseEventHandler(newJob.TVW_MouseClick);
+                jobTree.MouseDoubleClick += new MouseEventHandler(newJob.TVW_DoubleClick);
+                jobTree.ItemDrag += new ItemDragEventHandler(newJob.tvw_job_ItemDrag);
+                jobTree.DragEnter += new DragEventHandler(newJob.tvw_job_DragEnter);
+                jobTree.DragDrop += new DragEventHandler(newJob.tvw_job_DragDrop);
+                jobTree.MouseMove += new MouseEventHandler(newJob.tvw_job_MouseMove);
+                jobTree.MouseDown += new MouseEventHandler(newJob.tvw_tools_MouseDown);
 
-                temProj.Dock = DockStyle.Fill;
-                temProj.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
-                temProj.BackColor = Color.FromArgb(242, 242, 242);
+                jobTree.Dock = DockStyle.Fill;
+                jobTree.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+                jobTree.BackColor = Color.FromArgb(242, 242, 242);
 
                 // The job node is added last, and the line after this selects Nodes[Count - 1].
                 // That only selects the new job if nothing else is added between these two steps.
-                UI_Tool.M_instance.jobView.Nodes.Add("", injob, 36, 36);
+                UI_Tool.M_instance.jobView.Nodes.Add("", newJobName, 36, 36);
 
                 // Hides and undocks the panel of every other job, so only the new job's panel
                 // fills jobpanel.
@@ -586,14 +586,14 @@ namespace ZenviNo
                     Jobcontrolpanels[i].Visible = false;
                     Jobcontrolpanels[i].Dock = DockStyle.None;
                 }
-                Panel proContrl = new Panel();
+                Panel jobPanel = new Panel();
                 // The panel takes the job name as its Name, so two panels never share a Name as
                 // long as job names stay unique.
-                proContrl.Name = injob;
-                proContrl.Controls.Add(temProj);
-                proContrl.Dock = DockStyle.Fill;
-                proContrl.Parent = UI_Job.M_instance.jobpanel;
-                Jobcontrolpanels.Add(proContrl);
+                jobPanel.Name = newJobName;
+                jobPanel.Controls.Add(jobTree);
+                jobPanel.Dock = DockStyle.Fill;
+                jobPanel.Parent = UI_Job.M_instance.jobpanel;
+                Jobcontrolpanels.Add(jobPanel);
                 UI_Tool.M_instance.jobView.SelectedNode = UI_Tool.M_instance.jobView.Nodes[UI_Tool.M_instance.jobView.Nodes.Count - 1];
                 UI_Job.M_instance.joetool.Text = UI_Tool.M_instance.jobView.SelectedNode.Text;
                 // Lets pending UI messages run, so the new selection and panel are applied before
@@ -701,9 +701,9 @@ namespace ZenviNo
 
                         break;
                 }
-                // Nodes[0] only exists if a preset added a tool to temProj (shapemodels adds none).
-                if (temProj.Nodes.Count > 0) temProj.SelectedNode = temProj.Nodes[0];
-                temProj.ExpandAll();
+                // Nodes[0] only exists if a preset added a tool to jobTree (shapemodels adds none).
+                if (jobTree.Nodes.Count > 0) jobTree.SelectedNode = jobTree.Nodes[0];
+                jobTree.ExpandAll();
             }
             catch (Exception ex)
             {
