@@ -29,45 +29,45 @@ namespace ZenviNo
             m_ModuleTreeNodeMap.Clear();
             m_BaseTreeNode.ChildList.Clear();
 
-            Stack<ModuleNameTreeNode> stackX = new Stack<ModuleNameTreeNode>();
-            Stack<int> stackY = new Stack<int>();
+            Stack<ModuleNameTreeNode> blockStack = new Stack<ModuleNameTreeNode>();
+            Stack<int> loopIndexStack = new Stack<int>();
             int removetag = 0;
             foreach (string name in m_ModulenameList) //工具的名字列表
             {
-                ModuleNameTreeNode MNTN = new ModuleNameTreeNode(name); //创建一个树结点
+                ModuleNameTreeNode treeNode = new ModuleNameTreeNode(name); //创建一个树结点
 
                 //"结束执行片段"结束符应该弹出与之匹配的堆栈结点
                 if (name.StartsWith("结束") || name.StartsWith("否则") || name.StartsWith("坐标补正结束") ||
                     name.StartsWith("点云补正结束") || name.StartsWith("循环结束"))
                 {
-                    stackX.Pop();
+                    blockStack.Pop();
                 }
 
-                if (stackX.Count() > 0) //堆栈是否为空，stackX应该存入和"结束执行片段"相关的工具
+                if (blockStack.Count() > 0) //堆栈是否为空，blockStack应该存入和"结束执行片段"相关的工具
                 {
-                    ModuleNameTreeNode peekNode = stackX.Peek(); //获取栈顶结点
-                    MNTN.Parent = peekNode; //将栈顶结点设为当前结点的父节点
+                    ModuleNameTreeNode peekNode = blockStack.Peek(); //获取栈顶结点
+                    treeNode.Parent = peekNode; //将栈顶结点设为当前结点的父节点
                     peekNode.ChildList.Add(name); //此结点作为子结点添加到队列中
                 } else
                 {
-                    MNTN.Parent = m_BaseTreeNode; //基础结点作为当前结点的父节点
+                    treeNode.Parent = m_BaseTreeNode; //基础结点作为当前结点的父节点
                     m_BaseTreeNode.ChildList.Add(name); //当前结点作为子结点添加到基础结点队列中
                 }
 
-                m_ModuleTreeNodeMap.Add(name, MNTN); //添加列表中的工具
+                m_ModuleTreeNodeMap.Add(name, treeNode); //添加列表中的工具
 
                 //判断"结束执行片段"匹配的子结点
                 if (name.StartsWith("如果") || name.StartsWith("否则") || Regex.IsMatch(name, @"坐标补正[0-9]*$") ||
                     Regex.IsMatch(name, @"点云补正[0-9]*$") || Regex.IsMatch(name, @"文件夹[0-9]*$") ||
                     Regex.IsMatch(name, @"执行片段[0-9]*$") || Regex.IsMatch(name, @"循环开始[0-9]*$"))
                 {
-                    stackX.Push(MNTN); //压入堆栈
+                    blockStack.Push(treeNode); //压入堆栈
                 } else if (name.StartsWith("文件夹结束"))
                 {
-                    stackX.Pop();
+                    blockStack.Pop();
                 } else if (name.StartsWith("执行片段结束"))
                 {
-                    stackX.Pop();
+                    blockStack.Pop();
                 }
 
                 ModuleParam modulePara = m_ModuleMap[name];
@@ -78,19 +78,19 @@ namespace ZenviNo
 
                 if (name.StartsWith("循环结束"))
                 {
-                    stackY.Pop();
+                    loopIndexStack.Pop();
                 }
                 else if (name.StartsWith("循环开始"))
                 {
-                    stackY.Push(modulePara.pIndex); //将要跳转结点的下标压入
+                    loopIndexStack.Push(modulePara.pIndex); //将要跳转结点的下标压入
                 }
                 else
                 {
                     //检查堆栈是否空
-                    if (stackY.Count() > 0)
+                    if (loopIndexStack.Count() > 0)
                     {
                         //对循环中工具的索引设值
-                        modulePara.pIndex = stackY.Peek();
+                        modulePara.pIndex = loopIndexStack.Peek();
                     }
                     else
                     {
@@ -106,24 +106,24 @@ namespace ZenviNo
         /// 处理工具逻辑问题
         /// </summary>
         /// <param name="moduleParam"></param>
-        /// <param name="flag"></param>
-        /// <param name="IsNextModuleUpdate"></param>
-        private void LogicMethod(ref ModuleParam moduleParam, bool flag, ref bool IsNextModuleUpdate)
+        /// <param name="moduleResult"></param>
+        /// <param name="isNextModuleUpdate"></param>
+        private void LogicMethod(ref ModuleParam moduleParam, bool moduleResult, ref bool isNextModuleUpdate)
         {
             //如果正在执行的工具是条件制御功能的第一个工具
             if (moduleParam.PluginName == "条件分支")
             {
-                List<String> PportList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.ChildList;
-                    if (!flag && (m_ExeModuleName.StartsWith("如果") || m_ExeModuleName.StartsWith("否则如果")))
+                List<String> nameList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.ChildList;
+                    if (!moduleResult && (m_ExeModuleName.StartsWith("如果") || m_ExeModuleName.StartsWith("否则如果")))
                     {
-                        int t = PportList.IndexOf(m_ExeModuleName);
-                        for (int i = t + 1; i < PportList.Count(); i++)
+                        int index = nameList.IndexOf(m_ExeModuleName);
+                        for (int i = index + 1; i < nameList.Count(); i++)
                         {
-                            if (PportList[i].StartsWith("否则如果") || PportList[i].StartsWith("否则") ||
-                                PportList[i].StartsWith("结束"))
+                            if (nameList[i].StartsWith("否则如果") || nameList[i].StartsWith("否则") ||
+                                nameList[i].StartsWith("结束"))
                             {
-                                m_ExeModuleName = PportList[i];
-                                IsNextModuleUpdate = true;
+                                m_ExeModuleName = nameList[i];
+                                isNextModuleUpdate = true;
                                 break;
                             }
                         }
@@ -136,33 +136,33 @@ namespace ZenviNo
             //如果是循环工具
             else if (moduleParam.PluginName == "循环工具")
             {
-                List<String> PportList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.ChildList;
-                if (!(flag || !m_ExeModuleName.StartsWith("循环开始")) || !moduleParam.IsUse)
+                List<String> nameList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.ChildList;
+                if (!(moduleResult || !m_ExeModuleName.StartsWith("循环开始")) || !moduleParam.IsUse)
                 {
-                    int t = PportList.IndexOf(m_ExeModuleName);
-                    for (int i = t + 1; i < PportList.Count(); i++)
+                    int index = nameList.IndexOf(m_ExeModuleName);
+                    for (int i = index + 1; i < nameList.Count(); i++)
                     {
-                        if (PportList[i].StartsWith("循环结束"))
+                        if (nameList[i].StartsWith("循环结束"))
                         {
-                            m_ExeModuleName = PportList[i];
-                            flag = true;
-                            IsNextModuleUpdate = false;
+                            m_ExeModuleName = nameList[i];
+                            moduleResult = true;
+                            isNextModuleUpdate = false;
                             break;
                         }
                     }
                 }
                 else if (m_ExeModuleName.StartsWith("循环结束"))
                 {
-                    int t = PportList.IndexOf(m_ExeModuleName);
-                    for (int i = t - 1; i >= 0; i--)
+                    int index = nameList.IndexOf(m_ExeModuleName);
+                    for (int i = index - 1; i >= 0; i--)
                     {
-                        if (PportList[i].StartsWith("循环开始"))
+                        if (nameList[i].StartsWith("循环开始"))
                         {
-                            m_ExeModuleName = PportList[i];
+                            m_ExeModuleName = nameList[i];
                             break;
                         }
                     }
-                    IsNextModuleUpdate = true;
+                    isNextModuleUpdate = true;
                 }
             }
             else if (moduleParam.PluginName == "停止循环" && moduleParam.IsUse)
@@ -171,72 +171,72 @@ namespace ZenviNo
                 if (m_ModuleTreeNodeMap[m_ExeModuleName].Parent != null &&
                     m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Parent != null)
                 {
-                    List<String> PportList = m_ModulenameList;
-                    int t = PportList.IndexOf(m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Name);
+                    List<String> nameList = m_ModulenameList;
+                    int index = nameList.IndexOf(m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Name);
                     //循环开始之后的工具中查找循环结束工具
-                    for (int i = t + 1; i < PportList.Count(); i++)
+                    for (int i = index + 1; i < nameList.Count(); i++)
                     {
                         //遇到下一个循环开始则停止查找
-                        if (PportList[i].StartsWith("循环开始"))
+                        if (nameList[i].StartsWith("循环开始"))
                         {
                             break;
                         }
 
-                        if (PportList[i].StartsWith("循环结束"))
+                        if (nameList[i].StartsWith("循环结束"))
                         {
                             ModuleParam moduleParamCur =
                                 m_ModuleMap[m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Name];
-                            m_ExeModuleName = PportList[i];
-                            flag = true;
-                            IsNextModuleUpdate = false;
+                            m_ExeModuleName = nameList[i];
+                            moduleResult = true;
+                            isNextModuleUpdate = false;
                             break;
                         }
                     }
 
                     //循环开始之前的工具中查找循环开始工具
-                    for (int i = t - 1; i >= 0; i--)
+                    for (int i = index - 1; i >= 0; i--)
                     {
-                        if (PportList[i].StartsWith("循环开始"))
+                        if (nameList[i].StartsWith("循环开始"))
                         {
-                            ModuleParam moduleParamCur = m_ModuleMap[PportList[i]];
+                            ModuleParam moduleParamCur = m_ModuleMap[nameList[i]];
                             break;
                         }
                     }
                 }
             }
 
-            if (moduleParam.PluginName != "条件分支" || flag)
+            if (moduleParam.PluginName != "条件分支" || moduleResult)
             {
-                int m_ExeModuleNameIndex = m_ModulenameList.IndexOf(m_ExeModuleName); //获取当前工具序号，序号为全工具流程的下标
+                int curIndex = m_ModulenameList.IndexOf(m_ExeModuleName); //获取当前工具序号，序号为全工具流程的下标
                 //如果当前工具不是最后一个工具，且下一个工具是条件分支功能之一
-                if (m_ExeModuleNameIndex < m_ModulenameList.Count() - 1)
+                if (curIndex < m_ModulenameList.Count() - 1)
                 {
-                    String strNextModule = m_ModulenameList[m_ExeModuleNameIndex + 1]; //条件分支中，否则如果或否则,为条件分支中除结束符之外的工具
+                    String strNextModule = m_ModulenameList[curIndex + 1]; //条件分支中，否则如果或否则,为条件分支中除结束符之外的工具
                     //检查下一个工具是否为"否则如果"或者"否则"
                     if (strNextModule.StartsWith("否则如果") || strNextModule.StartsWith("否则"))
                     {
-                        int t;
-                        List<String> PportList;
+                        int index;
+                        List<String> nameList;
                         //判断当前工具是否为结束符，且"否则如果","否则"是不是条件分支中的最后一个工具
                         if (moduleParam.PluginName != "条件分支" || m_ExeModuleName.StartsWith("结束"))
                         {
-                            PportList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Parent.ChildList;
-                            t = PportList.IndexOf(m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Name); //获取当前工具所在条件分支中的位置
+                            nameList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Parent.ChildList;
+                            index = nameList.IndexOf(m_ModuleTreeNodeMap[m_ExeModuleName].Parent.Name); //获取当前工具所在条件分支中的位置
                         }
                         else
                         {
-                            PportList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.ChildList;
-                            t = PportList.IndexOf(m_ExeModuleName); //获取当前工具所在条件分支中的位置
+                            nameList = m_ModuleTreeNodeMap[m_ExeModuleName].Parent.ChildList;
+                            index = nameList.IndexOf(m_ExeModuleName); //获取当前工具所在条件分支中的位置
 
                         }
 
                         //迭代"否则如果"或者"否则"之前的工具
-                        for (int i = t + 1; i < PportList.Count(); i++)
+                        for (int i = index + 1; i < nameList.Count(); i++)
                         {
-                            if (PportList[i].StartsWith("结束"))
+                            if (nameList[i].StartsWith("结束"))
                             {
-                                m_ExeModuleName = PportList[i];
-                                IsNextModuleUpdate = true;
+                                m_ExeModuleName = nameList[i];
+                                isNextModuleUpdate = true;
                                 break;
                             }
                         }

@@ -195,9 +195,9 @@ namespace ZenviNo
                 {
                     m_ExeModuleName = m_ModulenameList[index];
                     ModuleParam moduleParam = m_ModuleMap[m_ExeModuleName];
-                    bool flag = moduleParam.IsUse && L_toolList[index].ExeModule();
+                    bool moduleResult = moduleParam.IsUse && L_toolList[index].ExeModule();
                     bool isNextModuleUpdate = false;
-                    LogicMethod(ref moduleParam, flag, ref isNextModuleUpdate);
+                    LogicMethod(ref moduleParam, moduleResult, ref isNextModuleUpdate);
                     index = m_ModulenameList.IndexOf(m_ExeModuleName) + (isNextModuleUpdate ? 0 : 1);
                 }
                 string image = GetoneImage();
