@@ -406,9 +406,9 @@ namespace ZenviNo
                     }
                 }
 
-                foreach (Cthread c in Project.Instance.curEngine.L_jobList)
+                foreach (Cthread other in Project.Instance.curEngine.L_jobList)
                 {
-                    if (c.ProjectInfo.ProjectID == Convert.ToInt32(job.ProjectInfo.ProjectID))
+                    if (other.ProjectInfo.ProjectID == Convert.ToInt32(job.ProjectInfo.ProjectID))
                     {
 						switch (Machine.language)
 						{
@@ -477,34 +477,34 @@ namespace ZenviNo
                     Jobcontrolpanels[i].Dock = DockStyle.None;
                 }
 
-                Panel p = new Panel();
-                p.Name = job.jobName;
-                p.Controls.Add(tvw_job);
-                p.Dock = DockStyle.Fill;
+                Panel jobPanel = new Panel();
+                jobPanel.Name = job.jobName;
+                jobPanel.Controls.Add(tvw_job);
+                jobPanel.Dock = DockStyle.Fill;
                 if (UI_Job.M_instance.jobpanel.InvokeRequired)
                 {
-                    UI_Job.M_instance.jobpanel.Invoke(new MethodInvoker(() => { p.Parent = UI_Job.M_instance.jobpanel; }));
+                    UI_Job.M_instance.jobpanel.Invoke(new MethodInvoker(() => { jobPanel.Parent = UI_Job.M_instance.jobpanel; }));
                 }
                 else
                 {
-                    p.Parent = UI_Job.M_instance.jobpanel;
+                    jobPanel.Parent = UI_Job.M_instance.jobpanel;
                 }
 
-                Jobcontrolpanels.Add(p);
+                Jobcontrolpanels.Add(jobPanel);
                 UI_Job.M_instance.joetool.Text = job.jobName;
                 tvw_job.Dock = DockStyle.Fill;
                 tvw_job.BackColor = Color.FromArgb(242, 242, 242);
                 tvw_job.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
                 for (int i = 0; i < job.L_toolList.Count; i++)
                 {
-                    string s = job.L_toolList[i].ModuleParam.ModuleName;
-                    s = Machine.TranslationStr(s);
-                    TreeNode tn = GetJobTree(job.jobName).Nodes.Add(s);
+                    string name = job.L_toolList[i].ModuleParam.ModuleName;
+                    name = Machine.TranslationStr(name);
+                    TreeNode node = GetJobTree(job.jobName).Nodes.Add(name);
 
                     if (job.L_toolList[i].ModuleParam.IsUse)
-                        tn.ForeColor = Color.Black;
+                        node.ForeColor = Color.Black;
                     else
-                        tn.ForeColor = Color.DarkGray;
+                        node.ForeColor = Color.DarkGray;
                 }
 
                 if (tvw_job.Nodes.Count > 0)
@@ -634,28 +634,28 @@ namespace ZenviNo
                 UI_Tool.M_instance.jobView.SelectedNode =
                     UI_Tool.M_instance.jobView.Nodes[UI_Tool.M_instance.jobView.Nodes.Count - 1];
 
-                foreach (Panel p1 in Jobcontrolpanels)
+                foreach (Panel panel in Jobcontrolpanels)
                 {
-                    p1.Visible = false;
-                    p1.Dock = DockStyle.None;
+                    panel.Visible = false;
+                    panel.Dock = DockStyle.None;
                 }
 
-                Panel p = new Panel()
+                Panel jobPanel = new Panel()
                 {
                     Name = job.jobName,
                     Dock = DockStyle.Fill,
                     Parent = UI_Job.M_instance.jobpanel,
                 };
 
-                p.Controls.Add(tvw_job);
-                Jobcontrolpanels.Add(p);
+                jobPanel.Controls.Add(tvw_job);
+                Jobcontrolpanels.Add(jobPanel);
 
                 UI_Job.M_instance.joetool.Text = job.jobName; //切换流程标题
-                foreach (ToolBase tb in job.L_toolList) //工具信息放入入流程工具树中
+                foreach (ToolBase tool in job.L_toolList) //工具信息放入入流程工具树中
                 {
 
-                    TreeNode tn = GetJobTree(job.jobName).Nodes.Add("", tb.ModuleParam.ModuleName, 0, 0);
-                    tn.ForeColor = tb.ModuleParam.IsUse ? Color.Black : Color.DarkGray;
+                    TreeNode node = GetJobTree(job.jobName).Nodes.Add("", tool.ModuleParam.ModuleName, 0, 0);
+                    node.ForeColor = tool.ModuleParam.IsUse ? Color.Black : Color.DarkGray;
                 }
 
                 if (tvw_job.Nodes.Count > 0)
@@ -763,21 +763,21 @@ namespace ZenviNo
                     Jobcontrolpanels[i].Dock = DockStyle.None;
                 }
 
-                Panel p = new Panel();
-                p.Name = job.jobName;
-                p.Controls.Add(tvw_job);
-                p.Dock = DockStyle.Fill;
+                Panel jobPanel = new Panel();
+                jobPanel.Name = job.jobName;
+                jobPanel.Controls.Add(tvw_job);
+                jobPanel.Dock = DockStyle.Fill;
 
                 if (UI_Job.M_instance.jobpanel.InvokeRequired)
                 {
-                    UI_Job.M_instance.jobpanel.Invoke(new MethodInvoker(() => { p.Parent = UI_Job.M_instance.jobpanel; }));
+                    UI_Job.M_instance.jobpanel.Invoke(new MethodInvoker(() => { jobPanel.Parent = UI_Job.M_instance.jobpanel; }));
                 }
                 else
                 {
-                    p.Parent = UI_Job.M_instance.jobpanel;
+                    jobPanel.Parent = UI_Job.M_instance.jobpanel;
                 }
 
-                Jobcontrolpanels.Add(p);
+                Jobcontrolpanels.Add(jobPanel);
 
                 UI_Job.M_instance.joetool.Text = job.jobName; //切换流程标题
                 tvw_job.BackColor = Color.FromArgb(242, 242, 242);
@@ -785,17 +785,17 @@ namespace ZenviNo
                 tvw_job.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
                 for (int i = 0; i < job.L_toolList.Count; i++)
                 {
-                    string s = job.L_toolList[i].ModuleParam.ModuleName;
-                    s = Machine.TranslationStr(s);
-                    job.L_toolList[i].ModuleParam.ModuleName = s;
-                    TreeNode tn = GetJobTree(job.jobName).Nodes.Add("", s, 0, 0);
-                    s = job.L_toolList[i].ModuleParam.PluginName;
-                    s = Machine.TranslationStr(s);
-                    job.L_toolList[i].ModuleParam.PluginName = s;
+                    string name = job.L_toolList[i].ModuleParam.ModuleName;
+                    name = Machine.TranslationStr(name);
+                    job.L_toolList[i].ModuleParam.ModuleName = name;
+                    TreeNode node = GetJobTree(job.jobName).Nodes.Add("", name, 0, 0);
+                    name = job.L_toolList[i].ModuleParam.PluginName;
+                    name = Machine.TranslationStr(name);
+                    job.L_toolList[i].ModuleParam.PluginName = name;
                     if (job.L_toolList[i].ModuleParam.IsUse)
-                        tn.ForeColor = Color.Black;
+                        node.ForeColor = Color.Black;
                     else
-                        tn.ForeColor = Color.DarkGray;
+                        node.ForeColor = Color.DarkGray;
                 }
 
                 if (tvw_job.Nodes.Count > 0)
