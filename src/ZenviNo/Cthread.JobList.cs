@@ -769,7 +769,7 @@ namespace ZenviNo
                 }
                 // The shared drag node is cleared before a new drag starts.
                 UI_Tool.m_DragNode = null;
-                TreeNode curDragNode = (TreeNode)((TreeView)sender).SelectedNode;        //  得到什么节点被拖放
+                TreeNode curDragNode = ((TreeView)sender).SelectedNode;        //  得到什么节点被拖放
 
                 if (curDragNode != null)
                 {

@@ -408,7 +408,7 @@ namespace ZenviNo
 
                 foreach (Cthread other in Project.Instance.curEngine.L_jobList)
                 {
-                    if (other.ProjectInfo.ProjectID == Convert.ToInt32(job.ProjectInfo.ProjectID))
+                    if (other.ProjectInfo.ProjectID == job.ProjectInfo.ProjectID)
                     {
 						switch (Machine.language)
 						{

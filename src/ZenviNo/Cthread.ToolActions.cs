@@ -298,7 +298,7 @@ namespace ZenviNo
             try
             {
                 if (GetJobTree(jobName).SelectedNode == null) return;
-                string str = GetJobTree(jobName).SelectedNode.Text.ToString();
+                string str = GetJobTree(jobName).SelectedNode.Text;
                 int level = GetJobTree(jobName).SelectedNode.Level;//文件夹层级
                 string filePath = string.Empty;//存储文件夹名字
                 if (level == 0)
@@ -334,13 +334,13 @@ namespace ZenviNo
                     {
                         if (t.Text == filePath)
                         {
-                            foreach (object node in t.Nodes)
+                            foreach (TreeNode node in t.Nodes)
                             {
                                 if (node != null)
                                 {
-                                    if (((TreeNode)node).Text == str) //如果集合里面存在文件夹并且文件夹的名字等于treeview中点击的文件夹名字， 
+                                    if (node.Text == str) //如果集合里面存在文件夹并且文件夹的名字等于treeview中点击的文件夹名字， 
                                     {
-                                        ((TreeNode)node).Remove(); //删除treeview中选中的文件夹            
+                                        node.Remove(); //删除treeview中选中的文件夹            
                                         m_OutPutMap.Remove(str);
                                         ResultsDic.Remove(str);
                                         GetJobTree(jobName).SelectedNode = null;  //将treeview选中状态清除

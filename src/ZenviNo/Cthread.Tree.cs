@@ -38,11 +38,11 @@ namespace ZenviNo
                         {
                             Point p = treeView.PointToClient(new Point(e.X, e.Y));
                             TreeNode dropNode = treeView.GetNodeAt(p);
-                            if (((TreeView)sender).Nodes.Count > 0)
+                            if (treeView.Nodes.Count > 0)
                             {
                                 // A drop below the top of the last root node appends the new tool
                                 // at the end of L_toolList.
-                                if (p.Y > ((TreeView)sender).Nodes[((TreeView)sender).Nodes.Count - 1].Bounds.Y)
+                                if (p.Y > treeView.Nodes[treeView.Nodes.Count - 1].Bounds.Y)
                                     UI_Tool.M_instance.AddTool(UI_Tool.m_DragNode.Text, null, L_toolList.Count);
                                 else if (dropNode.Level == 0)
                                 {

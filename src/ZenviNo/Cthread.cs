@@ -572,7 +572,7 @@ namespace ZenviNo
                 jobTree.MouseDown += new MouseEventHandler(newJob.tvw_tools_MouseDown);
 
                 jobTree.Dock = DockStyle.Fill;
-                jobTree.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, ((byte)(134)));
+                jobTree.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
                 jobTree.BackColor = Color.FromArgb(242, 242, 242);
 
                 // The job node is added last, and the line after this selects Nodes[Count - 1].
