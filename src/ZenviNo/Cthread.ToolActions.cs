@@ -109,13 +109,13 @@ namespace ZenviNo
         {
             try
             {
-                string jobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                string selectedJobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
                 {
-                    FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text).ModuleParam.IsUse = !FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text).ModuleParam.IsUse;
-                    if (FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text).ModuleParam.IsUse)
-                        GetJobTree(jobName).SelectedNode.ForeColor = Color.Black;
+                    FindToolInfoByName(GetJobTree(selectedJobName).SelectedNode.Text).ModuleParam.IsUse = !FindToolInfoByName(GetJobTree(selectedJobName).SelectedNode.Text).ModuleParam.IsUse;
+                    if (FindToolInfoByName(GetJobTree(selectedJobName).SelectedNode.Text).ModuleParam.IsUse)
+                        GetJobTree(selectedJobName).SelectedNode.ForeColor = Color.Black;
                     else
-                        GetJobTree(jobName).SelectedNode.ForeColor = Color.DarkGray;
+                        GetJobTree(selectedJobName).SelectedNode.ForeColor = Color.DarkGray;
                 }
                 GetJobTree().SelectedNode = null; //设置没有选中的
             }
@@ -145,15 +145,15 @@ namespace ZenviNo
         {
             try
             {
-                string jobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                string selectedJobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
                 for (int t = 0; t < L_toolList.Count; t++)
                 {
-                    List<string> dataTypes = new List<string>();
-                    List<string> remarksTypes = new List<string>();
-                    GetOutDataType(L_toolList[t].ModuleParam.ModuleName, out dataTypes, out remarksTypes);
-                    for (int i = 0; i < remarksTypes.Count; i++)
+                    List<string> outputTypes = new List<string>();
+                    List<string> outputNames = new List<string>();
+                    GetOutDataType(L_toolList[t].ModuleParam.ModuleName, out outputTypes, out outputNames);
+                    for (int i = 0; i < outputNames.Count; i++)
                     {
-                        if (remarksTypes[i] == "图像")
+                        if (outputNames[i] == "图像")
                         {
                             FindToolInfoByName(L_toolList[t].ModuleParam.ModuleName).ExeModule();
                         }
@@ -161,7 +161,7 @@ namespace ZenviNo
                 }
 
                 {
-                    FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text).ExeModule();
+                    FindToolInfoByName(GetJobTree(selectedJobName).SelectedNode.Text).ExeModule();
                 }
             }
             catch (Exception ex)
@@ -191,8 +191,8 @@ namespace ZenviNo
         {
             try
             {
-                string jobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
-                FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text).ModuleParam.IsShow = !FindToolInfoByName(GetJobTree(jobName).SelectedNode.Text).ModuleParam.IsShow;
+                string selectedJobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                FindToolInfoByName(GetJobTree(selectedJobName).SelectedNode.Text).ModuleParam.IsShow = !FindToolInfoByName(GetJobTree(selectedJobName).SelectedNode.Text).ModuleParam.IsShow;
 
                 this.GetJobTree().SelectedNode = null;//设置没有选中的
             }
@@ -298,24 +298,24 @@ namespace ZenviNo
             try
             {
                 if (GetJobTree(jobName).SelectedNode == null) return;
-                string str = GetJobTree(jobName).SelectedNode.Text;
+                string nodeText = GetJobTree(jobName).SelectedNode.Text;
                 int level = GetJobTree(jobName).SelectedNode.Level;//文件夹层级
-                string filePath = string.Empty;//存储文件夹名字
+                string folderName = string.Empty;//存储文件夹名字
                 if (level == 0)
                 {
                     switch (Machine.language)
                     {
                         case Language.En:
-                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("Are You Sure Delect Module [{0}] ?", str);
+                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("Are You Sure Delect Module [{0}] ?", nodeText);
                             break;
                         case Language.Cn:
-                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("确定要删除工具 [{0}] 吗？", str);
+                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("确定要删除工具 [{0}] 吗？", nodeText);
                             break;
                         case Language.Jpn:
-                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("ツール[{0}]を削除しますか？", str);
+                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("ツール[{0}]を削除しますか？", nodeText);
                             break;
                         case Language.Thai:
-                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("ยืนยันที่จะลบเครื่องมือ [{0}] ใช่หรือไม่？", str);
+                            UI_ConfirmBox.Instance.lbl_info.Text = string.Format("ยืนยันที่จะลบเครื่องมือ [{0}] ใช่หรือไม่？", nodeText);
                             break;
                     }
 
@@ -325,28 +325,28 @@ namespace ZenviNo
                 }
                 if (level == 1)
                 {
-                    filePath = GetJobTree(jobName).SelectedNode.Parent.Text;
+                    folderName = GetJobTree(jobName).SelectedNode.Parent.Text;
                 }
 
-                foreach (TreeNode t in GetJobTree(jobName).Nodes)
+                foreach (TreeNode rootNode in GetJobTree(jobName).Nodes)
                 {
                     if (level == 1)
                     {
-                        if (t.Text == filePath)
+                        if (rootNode.Text == folderName)
                         {
-                            foreach (TreeNode node in t.Nodes)
+                            foreach (TreeNode node in rootNode.Nodes)
                             {
                                 if (node != null)
                                 {
-                                    if (node.Text == str) //如果集合里面存在文件夹并且文件夹的名字等于treeview中点击的文件夹名字， 
+                                    if (node.Text == nodeText) //如果集合里面存在文件夹并且文件夹的名字等于treeview中点击的文件夹名字， 
                                     {
                                         node.Remove(); //删除treeview中选中的文件夹            
-                                        m_OutPutMap.Remove(str);
-                                        ResultsDic.Remove(str);
+                                        m_OutPutMap.Remove(nodeText);
+                                        ResultsDic.Remove(nodeText);
                                         GetJobTree(jobName).SelectedNode = null;  //将treeview选中状态清除
-                                        if (str.Contains("数据出队"))
+                                        if (nodeText.Contains("数据出队"))
                                         {
-                                            Project.Instance.s_QueueDic.Remove(jobName + "." + str);
+                                            Project.Instance.s_QueueDic.Remove(jobName + "." + nodeText);
                                         }
                                     }
                                 }
@@ -355,14 +355,14 @@ namespace ZenviNo
                     }
                     else
                     {
-                        if (t.Text == str)
+                        if (rootNode.Text == nodeText)
                         {
-                            m_OutPutMap.Remove(str);
-                            t.Remove();
-                            ResultsDic.Remove(str);
-                            if (str.Contains("数据出队"))
+                            m_OutPutMap.Remove(nodeText);
+                            rootNode.Remove();
+                            ResultsDic.Remove(nodeText);
+                            if (nodeText.Contains("数据出队"))
                             {
-                                Project.Instance.s_QueueDic.Remove(jobName + "." + str);
+                                Project.Instance.s_QueueDic.Remove(jobName + "." + nodeText);
                             }
                             break;
                         }
@@ -373,7 +373,7 @@ namespace ZenviNo
                 {
                     for (int i = 0; i < L_toolList.Count; i++)
                     {
-                        if (L_toolList[i].ModuleParam.ModuleName == str)
+                        if (L_toolList[i].ModuleParam.ModuleName == nodeText)
                         {
                             L_toolList.RemoveAt(i);
                         }
@@ -496,20 +496,20 @@ namespace ZenviNo
             try
             {
                 if (GetJobTree().SelectedNode.Index == 0) return;
-                TreeNode node1 = GetJobTree().SelectedNode; //获取选中的节点
-                TreeNode node2 = node1.PrevNode;    //获取选中节点的上一个节点,若没有上一个节点则返回null
-                if (node2 != null)
+                TreeNode selectedNode = GetJobTree().SelectedNode; //获取选中的节点
+                TreeNode prevNode = selectedNode.PrevNode;    //获取选中节点的上一个节点,若没有上一个节点则返回null
+                if (prevNode != null)
                 {
-                    TreeNode newNode = (TreeNode)node1.Clone();   //复制一个节点
-                    if (node1.Parent == null) //如果是根节点
+                    TreeNode newNode = (TreeNode)selectedNode.Clone();   //复制一个节点
+                    if (selectedNode.Parent == null) //如果是根节点
                     {
-                        GetJobTree().Nodes.Insert(node2.Index, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
+                        GetJobTree().Nodes.Insert(prevNode.Index, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
                     }
                     else       //如果不是根节点
                     {
-                        node1.Parent.Nodes.Insert(node2.Index, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
+                        selectedNode.Parent.Nodes.Insert(prevNode.Index, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
                     }
-                    node1.Remove(); //移除节点
+                    selectedNode.Remove(); //移除节点
 
                     GetJobTree().SelectedNode = newNode;   //设置新节点被选中
                 }
@@ -553,20 +553,20 @@ namespace ZenviNo
             try
             {
                 if (GetJobTree().SelectedNode.Index == GetJobTree().Nodes.Count - 1) return;
-                TreeNode node1 = GetJobTree().SelectedNode; //获取选中的节点
-                TreeNode node2 = node1.NextNode;    //获取选中节点的下一个节点,若没有下一个节点则返回null
-                if (node2 != null)
+                TreeNode selectedNode = GetJobTree().SelectedNode; //获取选中的节点
+                TreeNode nextNode = selectedNode.NextNode;    //获取选中节点的下一个节点,若没有下一个节点则返回null
+                if (nextNode != null)
                 {
-                    TreeNode newNode = (TreeNode)node1.Clone();   //复制一个节点
-                    if (node1.Parent == null) //如果是根节点
+                    TreeNode newNode = (TreeNode)selectedNode.Clone();   //复制一个节点
+                    if (selectedNode.Parent == null) //如果是根节点
                     {
-                        GetJobTree().Nodes.Insert(node2.Index + 1, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
+                        GetJobTree().Nodes.Insert(nextNode.Index + 1, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
                     }
                     else       //如果不是根节点
                     {
-                        node1.Parent.Nodes.Insert(node2.Index + 1, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
+                        selectedNode.Parent.Nodes.Insert(nextNode.Index + 1, newNode); //在指定的位置插入指定的 System.Windows.Forms.TreeNode。
                     }
-                    node1.Remove(); //移除节点
+                    selectedNode.Remove(); //移除节点
 
                     GetJobTree().SelectedNode = newNode;   //设置新节点被选中
                 }
@@ -807,12 +807,12 @@ namespace ZenviNo
                 try
                 {
                     IFormatter formatter = new BinaryFormatter { Binder = new JobFileBinder() };
-                    ToolBase copyedToolInfo;
+                    ToolBase loadedTool;
                     using (Stream stream = new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read, FileShare.None))
                     {
-                        copyedToolInfo = (ToolBase)formatter.Deserialize(stream);
+                        loadedTool = (ToolBase)formatter.Deserialize(stream);
                     }
-                    if (copyedToolInfo == null)
+                    if (loadedTool == null)
                     {
                         switch (Machine.language)
                         {
@@ -831,7 +831,7 @@ namespace ZenviNo
                         }
                         return;
                     }
-                    UI_Tool.M_instance.AddTool(copyedToolInfo.ModuleParam.PluginName, copyedToolInfo, GetJobTree(jobName).SelectedNode.Index);
+                    UI_Tool.M_instance.AddTool(loadedTool.ModuleParam.PluginName, loadedTool, GetJobTree(jobName).SelectedNode.Index);
                 }
                 catch
                 {
