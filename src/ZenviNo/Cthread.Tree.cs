@@ -28,8 +28,8 @@ namespace ZenviNo
                         // The tree's Tag holds a MoveTreeView value; a drop onto the same tree the
                         // drag began in only clears the pending drag state, while a drop from
                         // another tree adds a new tool.
-                        MoveTreeView _MoveTo = (MoveTreeView)(Convert.ToInt32(treeView.Tag));
-                        if (_MoveTo == UI_Tool.m_MoveTo)
+                        MoveTreeView dropTree = (MoveTreeView)(Convert.ToInt32(treeView.Tag));
+                        if (dropTree == UI_Tool.m_MoveTo)
                         {
                             UI_Tool.m_DragNode = null;
                             UI_Tool.m_NodeSource = null;
@@ -252,13 +252,13 @@ namespace ZenviNo
                 {
                     if (node.Text != nodeText)
                     {
-                        foreach (TreeNode tnode in node.Nodes)
+                        foreach (TreeNode childNode in node.Nodes)
                         {
                             // A child text shorter than three characters makes Substring throw,
                             // which ends in the catch and a null result.
-                            if (tnode.Text.Substring(3) == nodeText)
+                            if (childNode.Text.Substring(3) == nodeText)
                             {
-                                return tnode;
+                                return childNode;
                             }
                         }
                     }
@@ -628,10 +628,10 @@ namespace ZenviNo
                     return;
                 }
 
-                TreeViewHitTestInfo info1 = GetJobTree().HitTest(e.X, e.Y);
+                TreeViewHitTestInfo hitInfo = GetJobTree().HitTest(e.X, e.Y);
                 // Only a double click on a node label opens settings; clicks on blank space, icons
                 // or expanders are ignored.
-                if (info1.Node == null || !(info1.Location == TreeViewHitTestLocations.Label))
+                if (hitInfo.Node == null || !(hitInfo.Location == TreeViewHitTestLocations.Label))
                 {
                     return;
                 }
@@ -662,20 +662,20 @@ namespace ZenviNo
                 }
                 for (int i = 0; i < L_toolList.Count; i++)
                 {
-                    string TYname=L_toolList[i].ModuleParam.ModuleName ;
+                    string moduleName=L_toolList[i].ModuleParam.ModuleName ;
                     // Names are compared after translation, so node texts in the current language
                     // match stored module names.
-                    TYname = Machine.TranslationStr(TYname);
-                    if (TYname == nodeText)
+                    moduleName = Machine.TranslationStr(moduleName);
+                    if (moduleName == nodeText)
                     {
                         
                         
                         // Folder nodes have no settings window.
                         if (!nodeText.Contains("文件夹"))
                         {
-                            string TYname2 = L_toolList[i].ModuleParam.PluginName;
-                            TYname2 = Machine.TranslationStr(TYname2);
-                            PluginsInfo pluginsInfo = PluginSerice.s_PluginDic[TYname2];
+                            string pluginName = L_toolList[i].ModuleParam.PluginName;
+                            pluginName = Machine.TranslationStr(pluginName);
+                            PluginsInfo pluginsInfo = PluginSerice.s_PluginDic[pluginName];
                             using (UI_Base instance = (UI_Base)(pluginsInfo.ModuleObjType.Assembly.CreateInstance(pluginsInfo.ModuleFormType.FullName)))// 得到实例
                             {
                                 instance.ModuleObjBase = L_toolList[i];
@@ -916,14 +916,14 @@ namespace ZenviNo
         {
             for (int i = 0; i < L_toolList.Count; i++)
             {
-                List<string> lsin = new List<string>();
-                List<string> lsout = new List<string>();
-                this.GetOutDataType(L_toolList[i].ModuleParam.ModuleName, out lsin, out lsout);
-                for (int iout = 0; iout < lsout.Count; iout++)
+                List<string> outputTypes = new List<string>();
+                List<string> outputNames = new List<string>();
+                this.GetOutDataType(L_toolList[i].ModuleParam.ModuleName, out outputTypes, out outputNames);
+                for (int iout = 0; iout < outputNames.Count; iout++)
                 {
-                    if (lsout[iout] == "图像")
+                    if (outputNames[iout] == "图像")
                     {
-                        return L_toolList[i].ModuleParam.ModuleName + "." + lsout[iout];
+                        return L_toolList[i].ModuleParam.ModuleName + "." + outputNames[iout];
                     } 
                 }
             }
@@ -966,8 +966,8 @@ namespace ZenviNo
                 {
                     if (L_toolList[i].ModuleParam.ModuleName == nodeText)
                     {
-                        ToolBase myObjectList = L_toolList[i];
-                        int index = L_toolList.IndexOf(myObjectList);
+                        ToolBase tool = L_toolList[i];
+                        int index = L_toolList.IndexOf(tool);
                         // 反射连接模块
                         for (int j = 0; j < index; j++)
                         {
