@@ -53,12 +53,12 @@ namespace ZenviNo
 
         private void ReleaseJobControls()
         {
-            foreach (Panel thisPanel in Jobcontrolpanels)
+            foreach (Panel panel in Jobcontrolpanels)
             {
                 // Takes each panel's first child to be its TreeView, which is what InportJob adds.
-                TreeView tw = (TreeView)thisPanel.Controls[0];
-                tw.Dispose();
-                thisPanel.Dispose();
+                TreeView tree = (TreeView)panel.Controls[0];
+                tree.Dispose();
+                panel.Dispose();
             }
             Jobcontrolpanels.Clear();
         }
@@ -105,12 +105,12 @@ namespace ZenviNo
                         Jobcontrolpanels[i].Visible = false;
                         Jobcontrolpanels[i].Dock = DockStyle.None;
                     }
-                    Panel tjob = new Panel();
-                    tjob.Name = job.jobName;
-                    tjob.Controls.Add(tvw_job);
-                    tjob.Dock = DockStyle.Fill;
-                    tjob.Parent = UI_Job.M_instance.jobpanel;
-                    Jobcontrolpanels.Add(tjob);
+                    Panel jobPanel = new Panel();
+                    jobPanel.Name = job.jobName;
+                    jobPanel.Controls.Add(tvw_job);
+                    jobPanel.Dock = DockStyle.Fill;
+                    jobPanel.Parent = UI_Job.M_instance.jobpanel;
+                    Jobcontrolpanels.Add(jobPanel);
                     UI_Tool.M_instance.jobView.SelectedNode = UI_Tool.M_instance.jobView.Nodes[UI_Tool.M_instance.jobView.Nodes.Count - 1];
                     // Assumes each job panel sits at the same index as its node in jobView, so the
                     // panel just added is at Nodes.Count - 1; adding to one list without the other
@@ -124,13 +124,13 @@ namespace ZenviNo
                     {
                         // Node text is the translated module name, so node text can differ from
                         // ModuleName.
-                        string tempStr = job.L_toolList[i].ModuleParam.ModuleName;
-                        tempStr = Machine.TranslationStr(tempStr);
-                        TreeNode tnd2 = GetJobTree(job.jobName).Nodes.Add(tempStr);
+                        string nodeText = job.L_toolList[i].ModuleParam.ModuleName;
+                        nodeText = Machine.TranslationStr(nodeText);
+                        TreeNode node = GetJobTree(job.jobName).Nodes.Add(nodeText);
                         if (job.L_toolList[i].ModuleParam.IsUse)
-                            tnd2.ForeColor = Color.Black;
+                            node.ForeColor = Color.Black;
                         else
-                            tnd2.ForeColor = Color.DarkGray;
+                            node.ForeColor = Color.DarkGray;
                     }
                 }));
             }
@@ -209,7 +209,7 @@ namespace ZenviNo
             }
         }
 
-        void GiveupRename(object obj)
+        void GiveupRename(object state)
         {
             try
             {

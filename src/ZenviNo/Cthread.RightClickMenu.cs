@@ -40,9 +40,9 @@ namespace ZenviNo
 					{
 						try
 						{
-							TreeNode pNode = GetJobTree().SelectedNode;
+							TreeNode selectedNode = GetJobTree().SelectedNode;
 							// This message appears only when no node is selected at this point.
-							if (pNode == null)
+							if (selectedNode == null)
 							{
 								switch (Machine.language)
 								{
@@ -67,7 +67,7 @@ namespace ZenviNo
 								return;
 							}
 
-							string moduleName = pNode.Text;
+							string moduleName = selectedNode.Text;
 							// Looks up the tool whose ModuleName matches the node text. A match
 							// currently triggers no action.
 							for (int i = 0; i < L_toolList.Count; i++)
@@ -232,12 +232,12 @@ namespace ZenviNo
 						rightClickMenu.Items[10].Click += toolStripItem_忽略全部_Click;
 						break;
 					case Language.Jpn:
-						ToolStripItem yes = ((ToolStripMenuItem)rightClickMenu.Items[3]).DropDownItems.Add("エクスポート");
-						yes.BackColor = Color.White;
-						yes.Click += ExporTool;
-						ToolStripItem no = ((ToolStripMenuItem)rightClickMenu.Items[3]).DropDownItems.Add("インポート");
-						no.BackColor = Color.White;
-						no.Click += LoadTool;
+						ToolStripItem export3 = ((ToolStripMenuItem)rightClickMenu.Items[3]).DropDownItems.Add("エクスポート");
+						export3.BackColor = Color.White;
+						export3.Click += ExporTool;
+						ToolStripItem inport3 = ((ToolStripMenuItem)rightClickMenu.Items[3]).DropDownItems.Add("インポート");
+						inport3.BackColor = Color.White;
+						inport3.Click += LoadTool;
 						rightClickMenu.Items.Add("コピー");
 						rightClickMenu.Items[4].Click += CopyTool;
 						rightClickMenu.Items.Add("ペースト");
