@@ -385,7 +385,6 @@ namespace ZenviNo
 				// double-clicks get a menu whose insert entry has no children.
 				if (e.Button == MouseButtons.Right && e.Clicks == 1)
 				{
-					ToolBase toolInfo = FindToolInfoByName(GetJobTree().SelectedNode.Text);
 					// Pending window messages are processed before and after the menu is shown, so
 					// other events can run in between these steps.
 					Application.DoEvents();

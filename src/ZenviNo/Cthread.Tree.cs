@@ -293,7 +293,6 @@ namespace ZenviNo
         {
             try
             {
-                string schemeName = Project.Instance.curEngine.schemeName;
                 for (int i = 0; i < Project.Instance.curEngine.L_jobList.Count; i++)
                 {
                     if (Project.Instance.curEngine.L_jobList[i].jobName == jobName)
