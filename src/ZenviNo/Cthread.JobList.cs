@@ -205,7 +205,7 @@ namespace ZenviNo
                 tree.DragEnter += new DragEventHandler(myJob.tvw_job_DragEnter);
                 tree.DragDrop += new DragEventHandler(myJob.tvw_job_DragDrop);
                 tree.MouseMove += new MouseEventHandler(myJob.tvw_job_MouseMove);
-                tree.MouseDown += new MouseEventHandler(myJob.tvw_tools_MouseDown);
+                tree.MouseDown += new MouseEventHandler(myJob.tvw_job_SelectOnMouseDown);
                 tree.Dock = DockStyle.Fill;
                 tree.Font = new Font("微软雅黑", 9, FontStyle.Regular, GraphicsUnit.Point, 134);
                 tree.BackColor = Color.FromArgb(242, 242, 242);

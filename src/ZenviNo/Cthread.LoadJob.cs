@@ -452,7 +452,7 @@ namespace ZenviNo
                 tvw_job.ItemDrag += new ItemDragEventHandler(job.tvw_job_ItemDrag);
                 tvw_job.DragEnter += new DragEventHandler(job.tvw_job_DragEnter);
                 tvw_job.DragDrop += new DragEventHandler(job.tvw_job_DragDrop);
-                tvw_job.MouseDown += new MouseEventHandler(job.tvw_tools_MouseDown);
+                tvw_job.MouseDown += new MouseEventHandler(job.tvw_job_SelectOnMouseDown);
                 tvw_job.MouseMove += new MouseEventHandler(job.tvw_job_MouseMove);
 
                 //在运行界面添加串行节点
@@ -614,7 +614,7 @@ namespace ZenviNo
                 tvw_job.ItemDrag += new ItemDragEventHandler(job.tvw_job_ItemDrag);
                 tvw_job.DragEnter += new DragEventHandler(job.tvw_job_DragEnter);
                 tvw_job.DragDrop += new DragEventHandler(job.tvw_job_DragDrop);
-                tvw_job.MouseDown += new MouseEventHandler(job.tvw_tools_MouseDown);
+                tvw_job.MouseDown += new MouseEventHandler(job.tvw_job_SelectOnMouseDown);
                 tvw_job.MouseMove += new MouseEventHandler(job.tvw_job_MouseMove);
 
                 //在运行界面添加串行节点
@@ -738,7 +738,7 @@ namespace ZenviNo
                 tvw_job.ItemDrag += new ItemDragEventHandler(job.tvw_job_ItemDrag);
                 tvw_job.DragEnter += new DragEventHandler(job.tvw_job_DragEnter);
                 tvw_job.DragDrop += new DragEventHandler(job.tvw_job_DragDrop);
-                tvw_job.MouseDown += new MouseEventHandler(job.tvw_tools_MouseDown);
+                tvw_job.MouseDown += new MouseEventHandler(job.tvw_job_SelectOnMouseDown);
                 tvw_job.MouseMove += new MouseEventHandler(job.tvw_job_MouseMove);
 
                 //在运行界面添加串行节点

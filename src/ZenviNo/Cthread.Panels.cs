@@ -82,9 +82,9 @@ namespace ZenviNo
                 tvw_job.ItemDrag += job.tvw_job_ItemDrag;
                 tvw_job.DragEnter += job.tvw_job_DragEnter;
                 tvw_job.DragDrop += job.tvw_job_DragDrop;
-                // MouseDown gets two handlers, tvw_job_MouseDown and tvw_tools_MouseDown, and both
+                // MouseDown gets two handlers, tvw_job_MouseDown and tvw_job_SelectOnMouseDown, and both
                 // run on each press.
-                tvw_job.MouseDown += job.tvw_tools_MouseDown;
+                tvw_job.MouseDown += job.tvw_job_SelectOnMouseDown;
                 tvw_job.MouseMove += job.tvw_job_MouseMove;
                 //直接写死
                 tvw_job.Dock = DockStyle.Fill;

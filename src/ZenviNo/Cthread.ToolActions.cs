@@ -659,7 +659,7 @@ namespace ZenviNo
             }
         }
 
-        private void tvw_tools_MouseDown(object sender, MouseEventArgs e)
+        private void tvw_job_SelectOnMouseDown(object sender, MouseEventArgs e)
         {
             try
             {

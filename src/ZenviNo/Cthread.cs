@@ -569,7 +569,7 @@ namespace ZenviNo
                 jobTree.DragEnter += new DragEventHandler(newJob.tvw_job_DragEnter);
                 jobTree.DragDrop += new DragEventHandler(newJob.tvw_job_DragDrop);
                 jobTree.MouseMove += new MouseEventHandler(newJob.tvw_job_MouseMove);
-                jobTree.MouseDown += new MouseEventHandler(newJob.tvw_tools_MouseDown);
+                jobTree.MouseDown += new MouseEventHandler(newJob.tvw_job_SelectOnMouseDown);
 
                 jobTree.Dock = DockStyle.Fill;
                 jobTree.Font = new Font("微软雅黑", 9f, FontStyle.Regular, GraphicsUnit.Point, 134);
