@@ -26,7 +26,6 @@ namespace ZenviNo
         {
             //清除原有的结点记忆信息
             m_ModuleTreeNodeMap.Clear();
-            m_ModuleTreeNodeMap.Clear();
             m_BaseTreeNode.ChildList.Clear();
 
             Stack<ModuleNameTreeNode> blockStack = new Stack<ModuleNameTreeNode>();
