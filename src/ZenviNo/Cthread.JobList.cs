@@ -205,7 +205,7 @@ namespace ZenviNo
                 tree.DragEnter += new DragEventHandler(myJob.tvw_job_DragEnter);
                 tree.DragDrop += new DragEventHandler(myJob.tvw_job_DragDrop);
                 tree.MouseMove += new MouseEventHandler(myJob.tvw_job_MouseMove);
-                tree.MouseDown += new MouseEventHandler(myJob.tvw_tools_MouseDown);
+                tree.MouseDown += new MouseEventHandler(myJob.tvw_job_SelectOnMouseDown);
                 tree.Dock = DockStyle.Fill;
                 tree.Font = new Font("微软雅黑", 9, FontStyle.Regular, GraphicsUnit.Point, 134);
                 tree.BackColor = Color.FromArgb(242, 242, 242);
@@ -769,7 +769,7 @@ namespace ZenviNo
                 }
                 // The shared drag node is cleared before a new drag starts.
                 UI_Tool.m_DragNode = null;
-                TreeNode curDragNode = (TreeNode)((TreeView)sender).SelectedNode;        //  得到什么节点被拖放
+                TreeNode curDragNode = ((TreeView)sender).SelectedNode;        //  得到什么节点被拖放
 
                 if (curDragNode != null)
                 {
