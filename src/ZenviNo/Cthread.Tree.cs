@@ -29,7 +29,7 @@ namespace ZenviNo
                         // drag began in only clears the pending drag state, while a drop from
                         // another tree adds a new tool.
                         MoveTreeView dropTree = (MoveTreeView)(Convert.ToInt32(treeView.Tag));
-                        if (dropTree == UI_Tool.m_MoveTo)
+                        if (dropTree == UI_Tool.m_MoveFrom)
                         {
                             UI_Tool.m_DragNode = null;
                             UI_Tool.m_NodeSource = null;

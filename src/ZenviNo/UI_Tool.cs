@@ -45,7 +45,7 @@ namespace ZenviNo
         /// <summary>
         /// 拖动来源树
         /// </summary>
-        public static MoveTreeView m_MoveTo;
+        public static MoveTreeView m_MoveFrom;
 
         public UI_Tool()
         {
@@ -73,7 +73,7 @@ namespace ZenviNo
             TreeNode node = (TreeNode)e.Item;
             if (node.Level == 0) return;
             m_DragNode = node;
-            m_MoveTo = (MoveTreeView)Convert.ToInt32(tvw_tools.Tag);
+            m_MoveFrom = (MoveTreeView)Convert.ToInt32(tvw_tools.Tag);
             tvw_tools.DoDragDrop(node, DragDropEffects.Move);
         }
 

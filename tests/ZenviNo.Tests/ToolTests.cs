@@ -69,7 +69,7 @@ namespace ZenviNo.Tests
             NewJob();
             // As the palette's ItemDrag sets them before the drag starts.
             UI_Tool.m_DragNode = UI_Tool.M_instance.tvw_tools.Nodes[0].Nodes[0];
-            UI_Tool.m_MoveTo = (MoveTreeView)Convert.ToInt32(UI_Tool.M_instance.tvw_tools.Tag);
+            UI_Tool.m_MoveFrom = (MoveTreeView)Convert.ToInt32(UI_Tool.M_instance.tvw_tools.Tag);
             job.tvw_job_DragDrop(tree, Drop(UI_Tool.m_DragNode, 40));
             job.tvw_job_DragDrop(tree, Drop(UI_Tool.m_DragNode, 5));
             UI_Tool.m_DragNode = null;
