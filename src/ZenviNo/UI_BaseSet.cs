@@ -48,7 +48,7 @@ namespace ZenviNo
             return label;
         }
 
-        public void ChangeEn()
+        public void ChangeLanguage()
         {
             lbl_dataPath.Text = UI_Main.L("Data path", "数据路径", "データパス", "ที่เก็บข้อมูล");
             lbl_programTitle.Text = UI_Main.L("Station title", "工位名称", "工程名", "ชื่อสถานี");

@@ -29,7 +29,7 @@ namespace ZenviNo
                 return _instance;
              }
          }
-       public void ChangeEn()
+       public void ChangeLanguage()
         {
 
             switch (Machine.language)

@@ -52,7 +52,7 @@ namespace ZenviNo
             try
             {
                 TreeNode node = tvw_setting.SelectedNode;
-                // Matches on the node's display text, so every label ChangeEn assigns must also
+                // Matches on the node's display text, so every label ChangeLanguage assigns must also
                 // appear here as a case. A label with no case leaves the panel unchanged.
                 switch (node.Text)
                 {
@@ -68,7 +68,7 @@ namespace ZenviNo
                         // WinForms throws when a top-level form is added to another control.
                         UI_BaseSet.Instance.TopLevel = false;
                         UI_BaseSet.Instance.Parent = pnl_window;
-                        UI_BaseSet.Instance.ChangeEn();
+                        UI_BaseSet.Instance.ChangeLanguage();
                         UI_BaseSet.Instance.Show();
                         windowType = 3;
                         break;
@@ -79,7 +79,7 @@ namespace ZenviNo
                         pnl_window.Controls.Clear();
                         UI_OtherSet.Instance.TopLevel = false;
                         UI_OtherSet.Instance.Parent = pnl_window;
-                        UI_OtherSet.Instance.ChangeEn();
+                        UI_OtherSet.Instance.ChangeLanguage();
                         UI_OtherSet.Instance.Show();
                         windowType = 1;
                         break;
@@ -145,7 +145,7 @@ namespace ZenviNo
 
                 // Applied last so the labels match Machine.language and not the texts loaded from
                 // resources.
-                ChangeEn();
+                ChangeLanguage();
             }
             catch (Exception ex)
             {
@@ -158,7 +158,7 @@ namespace ZenviNo
         /// Assumes the tree has at least two nodes. An unlisted language leaves the texts as they
         /// are.
         /// </summary>
-        private void ChangeEn()
+        private void ChangeLanguage()
         {
             switch (Machine.language)
             {
@@ -309,7 +309,7 @@ namespace ZenviNo
             {
                 // Reapplied on every show because the language may have changed while the
                 // singleton was hidden.
-                ChangeEn();
+                ChangeLanguage();
             }
         }
 
