@@ -88,8 +88,8 @@ namespace ZenviNo
 
                 // The source is whichever node is selected in jobView when the name is confirmed.
                 // This throws if no node is selected, and the catch below reports a failed clone.
-                string jobname = UI_Tool.M_instance.jobView.SelectedNode.Text;
-                Cthread newJob = Cthread.FindJobByName(jobname);
+                string sourceJobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                Cthread newJob = Cthread.FindJobByName(sourceJobName);
                 // The cloned job is a copy made by ObjectCopier, not the selected job itself.
                 // Every field set below is set on the copy, so the new name and id are never
                 // written back to the source job.
@@ -206,7 +206,7 @@ namespace ZenviNo
                 }
 
                 string countInput;
-                int CopyCount;
+                int copyCount;
                 while (true)
                 {
                     switch (Machine.language)
@@ -235,22 +235,22 @@ namespace ZenviNo
                     countInput = UI_IntputMessage.input;
 
                     if (countInput == string.Empty) return;
-                    CopyCount = 0;
+                    copyCount = 0;
                     // Any input that Convert.ToInt32 cannot parse, such as "abc" or a value past
                     // int range, is swallowed here and the prompt is shown again. An empty input
                     // exits the loop through the return above.
                     try
                     {
-                        CopyCount = Convert.ToInt32(countInput);
+                        copyCount = Convert.ToInt32(countInput);
                         break;
                     }
                     catch (Exception) { }
                 }
 
-                // Clone names are always Q_0, Q_1 and so on up to CopyCount - 1, whatever the
+                // Clone names are always Q_0, Q_1 and so on up to copyCount - 1, whatever the
                 // source name is. A count of 0 or a negative count runs no passes, so nothing is
                 // created.
-                for (int i = 0; i < CopyCount; i++)
+                for (int i = 0; i < copyCount; i++)
                 {
                     string cloneName = "Q_" + i.ToString();
                     // If a generated name is already taken, the whole batch stops at that point.
@@ -294,8 +294,8 @@ namespace ZenviNo
 
                     // The source node is read again on every pass, so all copies come from
                     // whichever job is selected while the loop runs.
-                    string jobname = UI_Tool.M_instance.jobView.SelectedNode.Text;
-                    Cthread newJob = Cthread.FindJobByName(jobname);
+                    string sourceJobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                    Cthread newJob = Cthread.FindJobByName(sourceJobName);
                     newJob = ObjectCopier.Clone(newJob);
 
                     bool idIsFree = false;
