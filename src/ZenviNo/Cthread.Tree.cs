@@ -140,8 +140,8 @@ namespace ZenviNo
                                     // The suffix after the four-character loop-start prefix pairs
                                     // it with the end node, for example prefix + "_1" with end
                                     // prefix + "_1".
-                                    string addStr = moveNode.Text.Substring(4);
-                                    string endModuleName = "循环结束" + addStr;
+                                    string suffix = moveNode.Text.Substring(4);
+                                    string endModuleName = "循环结束" + suffix;
                                     TreeNode endNode = GetJobTree(jobName).Nodes.Cast<TreeNode>().First(n => n.Text == endModuleName);
                                     // Dropping a loop start onto its own end node changes nothing.
                                     if (targetNode == endNode)
@@ -149,16 +149,16 @@ namespace ZenviNo
                                     moveNode.Remove();
                                     endNode.Remove();
                                     GetJobTree(jobName).Nodes.Insert(targetNode.Index, moveNode);
-                                    int forIndex = L_toolList.FindIndex(c => c.ModuleParam.ModuleName == moveNode.Text);
-                                    int forEndIndex = L_toolList.FindIndex(c => c.ModuleParam.ModuleName == endModuleName);
+                                    int loopStartIndex = L_toolList.FindIndex(c => c.ModuleParam.ModuleName == moveNode.Text);
+                                    int loopEndIndex = L_toolList.FindIndex(c => c.ModuleParam.ModuleName == endModuleName);
                                     // The loop-end node's new position comes from the distance
                                     // between the two tools in L_toolList, worked out before
                                     // L_toolList is reordered; an end that would fall past the
                                     // last node goes last.
-                                    GetJobTree(jobName).Nodes.Insert(Math.Min(targetNode.Index - 1 + (forEndIndex - forIndex), GetJobTree(jobName).Nodes.Count), endNode);
+                                    GetJobTree(jobName).Nodes.Insert(Math.Min(targetNode.Index - 1 + (loopEndIndex - loopStartIndex), GetJobTree(jobName).Nodes.Count), endNode);
                                     // Both tools are taken out and put back at their nodes'
                                     // places, the start first, so run order follows the tree.
-                                    ToolBase endTool = L_toolList[forEndIndex];
+                                    ToolBase endTool = L_toolList[loopEndIndex];
                                     L_toolList.Remove(endTool);
                                     for (int i = 0; i < L_toolList.Count; i++)
                                     {
@@ -651,8 +651,8 @@ namespace ZenviNo
                 {
                     if (node.Text.Length > 2)
                     {
-                        string addString = node.Text.Substring(2);
-                        nodeText = "条件分支" + addString;
+                        string suffix = node.Text.Substring(2);
+                        nodeText = "条件分支" + suffix;
                     }
                     else
                     {
@@ -700,24 +700,24 @@ namespace ZenviNo
         /// </summary>
         public void AddModuleObj(ToolBase moduleObjBase)
         {
-            bool isAllow = false;
+            bool encodeIsFree = false;
             int encode = 0;
             // Each pass restarts the scan after raising encode, so the loop ends only when no tool
             // of this plugin holds the current number.
             while (true)
             {
-                isAllow = true;
+                encodeIsFree = true;
                 foreach (ToolBase moduleObj in this.L_toolList)
                 {
                     ModuleParam  moduleParam = moduleObj.ModuleParam;
                     if (moduleObjBase.ModuleParam.PluginName == moduleParam.PluginName && moduleParam.ModuleEncode == encode)
                     {
                         encode++;
-                        isAllow = false;
+                        encodeIsFree = false;
                         break;
                     }
                 }
-                if (isAllow)
+                if (encodeIsFree)
                 {
                     break;
                 }
