@@ -69,8 +69,8 @@ namespace ZenviNo
                     blockStack.Pop();
                 }
 
-                ModuleParam modulePara = m_ModuleMap[name];
-                if (!modulePara.ModuleName.Contains("执行片段结束"))
+                ModuleParam moduleParam = m_ModuleMap[name];
+                if (!moduleParam.ModuleName.Contains("执行片段结束"))
                 {
                     removetag++;
                 }
@@ -81,7 +81,7 @@ namespace ZenviNo
                 }
                 else if (name.StartsWith("循环开始"))
                 {
-                    loopIndexStack.Push(modulePara.pIndex); //将要跳转结点的下标压入
+                    loopIndexStack.Push(moduleParam.pIndex); //将要跳转结点的下标压入
                 }
                 else
                 {
@@ -89,11 +89,11 @@ namespace ZenviNo
                     if (loopIndexStack.Count() > 0)
                     {
                         //对循环中工具的索引设值
-                        modulePara.pIndex = loopIndexStack.Peek();
+                        moduleParam.pIndex = loopIndexStack.Peek();
                     }
                     else
                     {
-                        modulePara.pIndex = -1;
+                        moduleParam.pIndex = -1;
                     }
                 }
             }
@@ -210,9 +210,9 @@ namespace ZenviNo
                 //如果当前工具不是最后一个工具，且下一个工具是条件分支功能之一
                 if (curIndex < m_ModulenameList.Count() - 1)
                 {
-                    String strNextModule = m_ModulenameList[curIndex + 1]; //条件分支中，否则如果或否则,为条件分支中除结束符之外的工具
+                    String nextModuleName = m_ModulenameList[curIndex + 1]; //条件分支中，否则如果或否则,为条件分支中除结束符之外的工具
                     //检查下一个工具是否为"否则如果"或者"否则"
-                    if (strNextModule.StartsWith("否则如果") || strNextModule.StartsWith("否则"))
+                    if (nextModuleName.StartsWith("否则如果") || nextModuleName.StartsWith("否则"))
                     {
                         int index;
                         List<String> nameList;
@@ -373,9 +373,9 @@ namespace ZenviNo
 
                 IFormatter formatter = new BinaryFormatter { Binder = new JobFileBinder() };
                 Cthread job;
-                using (Stream myStream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None)) //读完关闭二进制文件
+                using (Stream stream = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.None)) //读完关闭二进制文件
                 {
-                    job = (Cthread) formatter.Deserialize(myStream);
+                    job = (Cthread) formatter.Deserialize(stream);
                 }
 
                 for (int i = 0; i < Jobcontrolpanels.Count; i++)
