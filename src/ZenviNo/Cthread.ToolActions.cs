@@ -699,10 +699,10 @@ namespace ZenviNo
         {
             try
             {
-                string pathName = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                string name = GetJobTree(jobName).SelectedNode.Text;
+                string desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+                string toolName = GetJobTree(jobName).SelectedNode.Text;
                 SaveFileDialog sfd = new SaveFileDialog();
-                sfd.FileName = name;
+                sfd.FileName = toolName;
 
                 switch (Machine.language)
                 {
@@ -723,7 +723,7 @@ namespace ZenviNo
                         sfd.Filter = "ไฟล์โมดูล|*.tool";
                         break;
                 }
-                sfd.InitialDirectory = pathName;
+                sfd.InitialDirectory = desktopPath;
                 if (sfd.ShowDialog() == DialogResult.OK)
                 {
                     IFormatter formatter = new BinaryFormatter();
@@ -868,10 +868,10 @@ namespace ZenviNo
             {
                 if (Project.Instance.curEngine.L_jobList.Count > 0)
                 {
-                    string pathName = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
-                    string name = UI_Tool.M_instance.jobView.SelectedNode.Text;
+                    string desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
+                    string selectedJobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
                     SaveFileDialog sfd = new SaveFileDialog();
-                    sfd.FileName = name;
+                    sfd.FileName = selectedJobName;
                     switch (Machine.language)
                     {
                         case Language.En:
@@ -891,13 +891,13 @@ namespace ZenviNo
                             sfd.Filter = "ไฟล์กระบวนการ|*.job";
                             break;
                     }
-                    sfd.InitialDirectory = pathName;
+                    sfd.InitialDirectory = desktopPath;
                     if (sfd.ShowDialog() == DialogResult.OK)
                     {
                         IFormatter formatter = new BinaryFormatter();
                         using (Stream stream = new FileStream(sfd.FileName, FileMode.Create, FileAccess.Write, FileShare.None))
                         {
-                            formatter.Serialize(stream, Cthread.FindJobByName(name));
+                            formatter.Serialize(stream, Cthread.FindJobByName(selectedJobName));
                         }
                         switch (Machine.language)
                         {
