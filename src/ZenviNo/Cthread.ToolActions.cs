@@ -148,8 +148,8 @@ namespace ZenviNo
                 string selectedJobName = UI_Tool.M_instance.jobView.SelectedNode.Text;
                 for (int t = 0; t < L_toolList.Count; t++)
                 {
-                    List<string> outputTypes = new List<string>();
-                    List<string> outputNames = new List<string>();
+                    List<string> outputTypes;
+                    List<string> outputNames;
                     GetOutDataType(L_toolList[t].ModuleParam.ModuleName, out outputTypes, out outputNames);
                     for (int i = 0; i < outputNames.Count; i++)
                     {

@@ -915,8 +915,8 @@ namespace ZenviNo
         {
             for (int i = 0; i < L_toolList.Count; i++)
             {
-                List<string> outputTypes = new List<string>();
-                List<string> outputNames = new List<string>();
+                List<string> outputTypes;
+                List<string> outputNames;
                 this.GetOutDataType(L_toolList[i].ModuleParam.ModuleName, out outputTypes, out outputNames);
                 for (int iout = 0; iout < outputNames.Count; iout++)
                 {
