@@ -200,8 +200,8 @@ namespace ZenviNo
                     LogicMethod(ref moduleParam, moduleResult, ref isNextModuleUpdate);
                     index = m_ModulenameList.IndexOf(m_ExeModuleName) + (isNextModuleUpdate ? 0 : 1);
                 }
-                string image = GetoneImage();
-                if (image != null) GetImageWindowControl()?.ShowImage(GeOutPutParamByNamestring(image, "HImage") as HImage);
+                string imageId = GetoneImage();
+                if (imageId != null) GetImageWindowControl()?.ShowImage(GeOutPutParamByNamestring(imageId, "HImage") as HImage);
             }
             catch (Exception ex)
             {
