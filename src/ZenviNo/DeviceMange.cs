@@ -18,7 +18,7 @@ namespace ZenviNo
         /// </summary>
         internal bool Hexrecstr;
         /// <summary>
-        /// Transmission result of the instruction executed last time
+        /// Log of the text received on this connection, one timestamped line per message
         /// </summary>
         internal string Restr = string.Empty;
         /// <summary>
@@ -34,7 +34,7 @@ namespace ZenviNo
         /// </summary>
         public int LocalPort = 0;
         /// <summary>
-        /// Local serial port number
+        /// Serial port name
         /// </summary>
         internal string PortName = string.Empty;
         /// <summary>
@@ -42,19 +42,19 @@ namespace ZenviNo
         /// </summary>
         internal string BaudRate = string.Empty;
         /// <summary>
-        /// Data digit
+        /// Data bits
         /// </summary>
         internal string DataBits = string.Empty;
         /// <summary>
-        /// Stop bit
+        /// Stop bits
         /// </summary>
         internal string StopBits = string.Empty;
         /// <summary>
-        /// Check bit
+        /// Parity
         /// </summary>
         internal string Parity = string.Empty;
         /// <summary>
-        /// Opening status
+        /// Whether the connection was open; reopened at start when auto-connect is on
         /// </summary>
         public bool Open = false;
         /// <summary>
