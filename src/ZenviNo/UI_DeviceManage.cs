@@ -1144,18 +1144,18 @@ namespace ZenviNo
         {
             try
             {
-                // This local shadows the devicekey field, so the field keeps whatever was selected
-                // before. With nothing selected, SelectedRows[0] throws, and the exception is logged.
-                string devicekey = dgv_deviceList.SelectedRows[0].Cells[0].Value.ToString();
+                // Key of the selected row. With nothing selected, SelectedRows[0] throws, and the
+                // exception is logged.
+                string key = dgv_deviceList.SelectedRows[0].Cells[0].Value.ToString();
                 //删除该连接
               
-                EComManageer.DeleteECom(devicekey);
+                EComManageer.DeleteECom(key);
 
                 // The index is read again here, after the connection was deleted. Removing the row
                 // moves the selection, so SelectionChanged loads the next row's editor or clears
                 // the panel if none remain; the stored entry is removed only after that.
                 dgv_deviceList.Rows.RemoveAt(dgv_deviceList.SelectedRows[0].Index);
-                DevicePriject.Instance.deviceManges.Remove(devicekey);
+                DevicePriject.Instance.deviceManges.Remove(key);
             }
             catch (Exception ex)
             {
