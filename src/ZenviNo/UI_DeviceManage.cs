@@ -106,11 +106,11 @@ namespace ZenviNo
         /// <summary>
         /// 发送指令
         /// </summary>
-        /// <param name="str"></param>
-        internal void Sendstr(string str)
+        /// <param name="text"></param>
+        internal void Sendstr(string text)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-           EComManageer.SendStr(devicekey, str);
+           EComManageer.SendStr(devicekey, text);
 
         }
 
@@ -179,7 +179,7 @@ namespace ZenviNo
         /// the log of the connection it came from (key), and the matching editor box is refreshed
         /// if that connection's row is the one selected and its editor is visible.
         /// </summary>
-        internal void ECommunacation_ReceiveString(string key, string str)
+        internal void ECommunacation_ReceiveString(string key, string text)
         {
             // Text still queued when its connection was deleted has no log left to go to.
             DeviceMange device;
@@ -188,7 +188,7 @@ namespace ZenviNo
             // Each entry is the local time, a colon, the text and a newline; for example, "OK" at
             // 14:05:09 adds "14:05:09:OK\r\n". A null Restr, as left by Clearstr, concatenates as
             // an empty string, so the first entry starts the log cleanly.
-            device.Restr = device.Restr + DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+            device.Restr = device.Restr + DateTime.Now.ToString("HH:mm:ss") + ":" + text + Environment.NewLine;
 
             // With no row selected, the text is only logged and the editor panel is emptied.
             if (dgv_deviceList.SelectedRows.Count == 0)
@@ -215,12 +215,12 @@ namespace ZenviNo
 
                 case "Serial":
                     if (UI_Serial.Instance.Visible)
-                        UI_Serial.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_Serial.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + text + Environment.NewLine;
                     break;
 
                 case "UDP":
                     if (UI_UDPServer.Instance.Visible)
-                        UI_UDPServer.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_UDPServer.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + text + Environment.NewLine;
                     break;
 
                 default:
@@ -305,9 +305,9 @@ namespace ZenviNo
         /// <summary>
         /// Replies to a message that starts with "Test" by sending "TestOK," plus CR LF to every
         /// registered connection, not only the one the message came from. Any other text is
-        /// ignored; a null str throws, and the exception is logged.
+        /// ignored; a null text throws, and the exception is logged.
         /// </summary>
-        public void SendTest(string str)
+        public void SendTest(string text)
         {
             try
             {
@@ -317,7 +317,7 @@ namespace ZenviNo
                 string reply = string.Empty;
                 // StartsWith(string) compares using the current culture and is case-sensitive, so
                 // "test" does not match.
-                if (str.StartsWith("Test"))
+                if (text.StartsWith("Test"))
                 {
                     reply = "TestOK," + cr + lf;
                     foreach (var item in EComManageer.s_ECommunacationDic.Keys)
