@@ -80,7 +80,7 @@ namespace ZenviNo
         private void AddButton(Func<string> text, int x, Action click)
         {
             Button button = new Button { Location = new Point(x, 375), Size = new Size(80, 25) };
-            button.Click += Do(click);
+            button.Click += LoggingErrors(click);
             texts[button] = text;
             Controls.Add(button);
         }
@@ -88,11 +88,11 @@ namespace ZenviNo
         /// <summary>
         /// 事件处理，出错写入错误日志
         /// </summary>
-        protected static EventHandler Do(Action act)
+        protected static EventHandler LoggingErrors(Action action)
         {
             return (s, e) =>
             {
-                try { act(); }
+                try { action(); }
                 catch (Exception ex) { Log.SaveError(ex); }
             };
         }
@@ -121,8 +121,8 @@ namespace ZenviNo
             Row(() => UI_Main.L("Local port", "本地端口", "ローカルポート", "พอร์ตภายใน"), localPort);
             Row(() => UI_Main.L("Send as hex", "十六进制发送", "16進数で送信", "ส่งเป็นฐานสิบหก"), sendHex);
             Row(() => UI_Main.L("Receive as hex", "十六进制接收", "16進数で受信", "รับเป็นฐานสิบหก"), receiveHex);
-            sendHex.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetSendByHex(sendHex.Checked));
-            receiveHex.CheckedChanged += Do(() => UI_DeviceManage.Instance.SetReceivedByHex(receiveHex.Checked));
+            sendHex.CheckedChanged += LoggingErrors(() => UI_DeviceManage.Instance.SetSendByHex(sendHex.Checked));
+            receiveHex.CheckedChanged += LoggingErrors(() => UI_DeviceManage.Instance.SetReceivedByHex(receiveHex.Checked));
             AddLog(true);
         }
     }
