@@ -915,12 +915,11 @@ namespace ZenviNo
             {
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.TCPIPSever);
 
-                DeviceMange device = new DeviceMange();
                 // deviceManges can be null before any device exists, so it is created on first
                 // use. The other add handlers repeat this check.
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 // cancel is raised after the stored entry exists and before the row is added,
                 // since Rows.Add can itself change the selection.
@@ -1016,10 +1015,9 @@ namespace ZenviNo
                 // Same flow as CreadEcom, for a TCP client with the client editor.
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.TCPIPClient);
 
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 cancel = true;
 
@@ -1102,10 +1100,9 @@ namespace ZenviNo
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.UDP);
                 cancel = true;
 
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 int row = dgv_deviceList.Rows.Add();
                 dgv_deviceList.Rows[row].Tag = "UDP";
@@ -1214,10 +1211,9 @@ namespace ZenviNo
             {
                 // Same flow as CreadEcom, for an MC connection; its row uses the 客户端 icon.
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.MC);
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 cancel = true;
 
@@ -1253,10 +1249,9 @@ namespace ZenviNo
                 // Same flow as CreadEcom, for an S7 connection; its row uses the 客户端 icon.
                 m_CurKey = EComManageer.CreateECom( CommunicationModel.S7);
               
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 cancel = true;
 
