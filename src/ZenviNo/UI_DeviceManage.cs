@@ -106,11 +106,11 @@ namespace ZenviNo
         /// <summary>
         /// 发送指令
         /// </summary>
-        /// <param name="str"></param>
-        internal void Sendstr(string str)
+        /// <param name="text"></param>
+        internal void Sendstr(string text)
         {
             EComManageer.Settimeoutsends(devicekey,false,0);
-           EComManageer.SendStr(devicekey, str);
+           EComManageer.SendStr(devicekey, text);
 
         }
 
@@ -179,7 +179,7 @@ namespace ZenviNo
         /// the log of the connection it came from (key), and the matching editor box is refreshed
         /// if that connection's row is the one selected and its editor is visible.
         /// </summary>
-        internal void ECommunacation_ReceiveString(string key, string str)
+        internal void ECommunacation_ReceiveString(string key, string text)
         {
             // Text still queued when its connection was deleted has no log left to go to.
             DeviceMange device;
@@ -188,7 +188,7 @@ namespace ZenviNo
             // Each entry is the local time, a colon, the text and a newline; for example, "OK" at
             // 14:05:09 adds "14:05:09:OK\r\n". A null Restr, as left by Clearstr, concatenates as
             // an empty string, so the first entry starts the log cleanly.
-            device.Restr = device.Restr + DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+            device.Restr = device.Restr + DateTime.Now.ToString("HH:mm:ss") + ":" + text + Environment.NewLine;
 
             // With no row selected, the text is only logged and the editor panel is emptied.
             if (dgv_deviceList.SelectedRows.Count == 0)
@@ -215,12 +215,12 @@ namespace ZenviNo
 
                 case "Serial":
                     if (UI_Serial.Instance.Visible)
-                        UI_Serial.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_Serial.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + text + Environment.NewLine;
                     break;
 
                 case "UDP":
                     if (UI_UDPServer.Instance.Visible)
-                        UI_UDPServer.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + str + Environment.NewLine;
+                        UI_UDPServer.Instance.log.Text += DateTime.Now.ToString("HH:mm:ss") + ":" + text + Environment.NewLine;
                     break;
 
                 default:
@@ -305,9 +305,9 @@ namespace ZenviNo
         /// <summary>
         /// Replies to a message that starts with "Test" by sending "TestOK," plus CR LF to every
         /// registered connection, not only the one the message came from. Any other text is
-        /// ignored; a null str throws, and the exception is logged.
+        /// ignored; a null text throws, and the exception is logged.
         /// </summary>
-        public void SendTest(string str)
+        public void SendTest(string text)
         {
             try
             {
@@ -317,7 +317,7 @@ namespace ZenviNo
                 string reply = string.Empty;
                 // StartsWith(string) compares using the current culture and is case-sensitive, so
                 // "test" does not match.
-                if (str.StartsWith("Test"))
+                if (text.StartsWith("Test"))
                 {
                     reply = "TestOK," + cr + lf;
                     foreach (var item in EComManageer.s_ECommunacationDic.Keys)
@@ -915,12 +915,11 @@ namespace ZenviNo
             {
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.TCPIPSever);
 
-                DeviceMange device = new DeviceMange();
                 // deviceManges can be null before any device exists, so it is created on first
                 // use. The other add handlers repeat this check.
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 // cancel is raised after the stored entry exists and before the row is added,
                 // since Rows.Add can itself change the selection.
@@ -1016,10 +1015,9 @@ namespace ZenviNo
                 // Same flow as CreadEcom, for a TCP client with the client editor.
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.TCPIPClient);
 
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 cancel = true;
 
@@ -1102,10 +1100,9 @@ namespace ZenviNo
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.UDP);
                 cancel = true;
 
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 int row = dgv_deviceList.Rows.Add();
                 dgv_deviceList.Rows[row].Tag = "UDP";
@@ -1144,18 +1141,18 @@ namespace ZenviNo
         {
             try
             {
-                // This local shadows the devicekey field, so the field keeps whatever was selected
-                // before. With nothing selected, SelectedRows[0] throws, and the exception is logged.
-                string devicekey = dgv_deviceList.SelectedRows[0].Cells[0].Value.ToString();
+                // Key of the selected row. With nothing selected, SelectedRows[0] throws, and the
+                // exception is logged.
+                string key = dgv_deviceList.SelectedRows[0].Cells[0].Value.ToString();
                 //删除该连接
               
-                EComManageer.DeleteECom(devicekey);
+                EComManageer.DeleteECom(key);
 
                 // The index is read again here, after the connection was deleted. Removing the row
                 // moves the selection, so SelectionChanged loads the next row's editor or clears
                 // the panel if none remain; the stored entry is removed only after that.
                 dgv_deviceList.Rows.RemoveAt(dgv_deviceList.SelectedRows[0].Index);
-                DevicePriject.Instance.deviceManges.Remove(devicekey);
+                DevicePriject.Instance.deviceManges.Remove(key);
             }
             catch (Exception ex)
             {
@@ -1214,10 +1211,9 @@ namespace ZenviNo
             {
                 // Same flow as CreadEcom, for an MC connection; its row uses the 客户端 icon.
                 m_CurKey = EComManageer.CreateECom(CommunicationModel.MC);
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 cancel = true;
 
@@ -1253,10 +1249,9 @@ namespace ZenviNo
                 // Same flow as CreadEcom, for an S7 connection; its row uses the 客户端 icon.
                 m_CurKey = EComManageer.CreateECom( CommunicationModel.S7);
               
-                DeviceMange device = new DeviceMange();
                 if (DevicePriject.Instance.deviceManges == null)
                     DevicePriject.Instance.deviceManges = new Dictionary<string, DeviceMange>();
-                DevicePriject.Instance.deviceManges.Add(m_CurKey, device);
+                DevicePriject.Instance.deviceManges.Add(m_CurKey, new DeviceMange());
 
                 cancel = true;
 
